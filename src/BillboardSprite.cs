@@ -1,0 +1,25 @@
+/*
+ * Each frame copies the assigned camera's Euler angles onto this object, then reassigns them from
+ * its forward direction turned by rotateAngle about Y.
+ */
+using UnityEngine;
+
+public class BillboardSprite : MonoBehaviour
+{
+
+    public Camera camera;
+    private Transform MyTransform;
+    public float rotateAngle;
+    // Use this for initialization
+    void Start()
+    {
+        MyTransform = transform;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        MyTransform.eulerAngles = camera.transform.eulerAngles;
+        MyTransform.eulerAngles = Quaternion.Euler(0, rotateAngle, 0) * MyTransform.forward;
+    }
+}

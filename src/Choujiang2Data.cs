@@ -1,0 +1,6 @@
+public class Choujiang2Data
+{
+	public int id;
+	public int num;
+	public float jiazhi;
+}

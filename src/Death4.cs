@@ -1,0 +1,28 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System.Collections;
+public class Death4 : DeathInterface
+{
+    public Death4()
+    { }
+    public IEnumerator Death(PlaneM planeBase, Transform tran)
+    {
+        Music.Instance().PlayCombatMusic("emy_die");
+        planeBase.GetComponent<Collider>().enabled = false;
+        planeBase.EndBullet();
+        if (planeBase.normalModel == null)
+        {
+            planeBase.normalModel = tran.GetChild(0).gameObject;
+        }
+        planeBase.normalModel.SetActive(false);
+
+        if (planeBase.changeModel != null)
+            planeBase.changeModel.SetActive(false);
+
+        GameObject obj = Object.Instantiate(PlaneAssetManage.bomb, tran.position, Quaternion.identity) as GameObject;
+        yield return new WaitForSeconds(0.8f);
+        Object.Destroy(obj);
+        yield return null;
+        Object.Destroy(planeBase.gameObject);
+    }
+}

@@ -1,0 +1,69 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class EnemyBombAtk : AttackAiInterface
+{
+    private float timer = 5;
+    private float min;
+    private Transform tran;
+    private GameObject sc;
+    private Text text;
+    public EnemyBombAtk()
+    { }
+    public void AttackAI(PlaneM planeBase)
+    {
+        if (planeBase.IsDeath)
+        {
+            return;
+        }
+        if (tran == null)
+        {
+            tran = planeBase.transform;
+            text = tran.Find("Enemy4(Clone)/Enemy4/Bone002/Dummy001/Bone001/Canvas/Text").GetComponent<Text>();
+        }
+        if (Camera.main.WorldToScreenPoint(tran.position).x > Screen.width - 20)
+        {
+            return;
+        }
+        text.text = "0" + ((int)timer + 1);
+        timer -= Time.deltaTime;
+        min += Time.deltaTime;
+        if (min >= 1f && timer > 0)
+        {
+            Music.Instance().PlayCombatMusic("emy_sed");
+            min = 0;
+        }
+        if (timer <= 1f && timer >= 0f)
+        {
+            planeBase.normalanim.SetTrigger("attack");
+        }
+        if (timer <= 0)
+        {
+            timer = -0.1f;
+            //断续爆炸的处理方案
+            if (sc == null)
+            {
+                sc = Object.Instantiate(PlaneAssetManage.bombTrigger1) as GameObject;
+                sc.transform.position = planeBase.transform.position;
+            }
+            else
+            {
+                GameObject tt = Object.Instantiate(PlaneAssetManage.bomb, tran.position, Quaternion.identity) as GameObject;
+                Music.Instance().PlayCombatMusic("emy_bigboom");
+                Object.Destroy(tt, 0.5f);
+                if (planeBase.normalModel == null)
+                {
+                    planeBase.normalModel = tran.Find(planeBase.plane.model + "(Clone)").gameObject;
+                }
+                planeBase.normalModel.SetActive(false);
+                Collider[] cs = tran.GetComponents<Collider>();
+                for (int i = 0; i < cs.Length; i++)
+                {
+                    cs[i].enabled = false;
+                }
+                Object.Destroy(tran.gameObject, 1f);
+            }
+
+        }
+    }
+}

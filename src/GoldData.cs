@@ -1,0 +1,7 @@
+public class GoldData
+{ 
+	public int num;
+	public int price;
+	public int tuijian;
+	public string info;
+}

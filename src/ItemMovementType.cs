@@ -1,0 +1,5 @@
+public enum ItemMovementType : byte
+{
+    Liner = 0,          //直线
+    Bounce = 1,         //弹跳
+}

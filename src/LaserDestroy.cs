@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LaserDestroy : MonoBehaviour {
+
+    public float destroyTime;
+    public void DoDestroy()
+    {
+        Destroy(this.gameObject, destroyTime);
+    }
+
+}

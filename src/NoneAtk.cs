@@ -1,0 +1,7 @@
+public class NoneAtk : AttackAiInterface
+{
+    public NoneAtk()
+    { }
+    public void AttackAI(PlaneM planeBase)
+    { }
+}

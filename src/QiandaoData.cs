@@ -1,0 +1,6 @@
+public class QiandaoData
+{ 
+	public int type;
+	public int num;
+	public int vipshuangbei;
+}

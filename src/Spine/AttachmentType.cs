@@ -1,0 +1,5 @@
+namespace Spine {
+public enum AttachmentType {
+	Region, Boundingbox, Mesh, Linkedmesh, Path
+}
+}

@@ -1,0 +1,7 @@
+namespace Spine {
+public interface TextureLoader {
+	void Load (AtlasPage page, string path);
+
+	void Unload (object texture);
+}
+}

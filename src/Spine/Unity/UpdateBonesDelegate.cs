@@ -1,0 +1,3 @@
+namespace Spine.Unity {
+	public delegate void UpdateBonesDelegate (ISkeletonAnimation skeletonRenderer);
+}

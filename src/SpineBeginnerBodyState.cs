@@ -1,0 +1,10 @@
+using Spine;
+using Spine.Unity;
+using UnityEngine;
+
+public enum SpineBeginnerBodyState
+{
+    Idle = 0,           //待机
+    Running = 1,        //跑
+    Jumping = 2,        //跳
+}

@@ -1,0 +1,4 @@
+public interface TalkCallBack
+{
+    void talkfinish();
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TestEnemy : MonoBehaviour
+{
+	public int hitPoint;
+
+	public void OnDamage(int damage)
+	{
+		hitPoint -= damage;
+	}
+}

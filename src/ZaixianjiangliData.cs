@@ -1,0 +1,7 @@
+public class ZaixianjiangliData
+{ 
+	public string name;
+	public int type;
+	public int jilv;
+	public int num;
+}
