@@ -803,6 +803,6 @@ public class Libao : MonoBehaviour {
         GameData.itemNum[1]++;
         GameData.itemNum[2]++;
         GameData.Instance.openTips(parent, "购买成功");
-        closeLibao2();
+        closeLibao12();
     }
 }

@@ -73,12 +73,6 @@ public class MoveManage {
         return moveFor;
     }
 }
-public enum PlaneMoveType
-{
-    DEFAULT,
-    GENERAL,
-    ELITE
-}
 public class MoveMethod {
     
 }

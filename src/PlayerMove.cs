@@ -276,7 +276,7 @@ public class PlayerMove : MoveInterFace
         {
             if (Input.GetTouch(0).phase == TouchPhase.Stationary)
             {
-                offset = tran.position - camera.ScreenToWorldPoint(new Vector3(Input.GetTouch(1).position.x, Input.GetTouch(1).position.y, screenPos.z));
+                offset = tran.position - camera.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, screenPos.z));
                 myRigidbody.velocity = Vector3.zero;
             }
         }

@@ -17,13 +17,31 @@ public class RawData {
 	public static JsonData gameDataToJsonData() {
 
 		json.Clear ();
-		
+		uid = MyData.myUid;
+		gameUid = MyData.gameUid;
+		channel = MyData.gameCid;
+		gold = GameData.gold.ToString();
+		diamond = GameData.diamond.ToString();
+		lv = GameBean.heroBean[GameData.zhuangbeiID[0]].lv.ToString();//当前主角等级
+		nickname = uid;
+		ram = GameData.ram;
+		tag = getGameData();
+		json["uid"] = uid;
+		json["gameUid"] = gameUid;
+		json["channel"] = channel;
+		json["gold"] = gold;
+		json["diamond"] = diamond;
+		json["lv"] = lv;
+		json["nickname"] = nickname;
+		json["ram"] = ram;
+		json["tag"] = tag;
 		return json;
 	}
 	
 	private static string getGameData() {
 		string tagData = string.Empty;
 		JsonData jsonData = new JsonData();
+		jsonData = JsonMapper.ToObject(PlayerPrefs.GetString(SaveData.KEY, "{}"));//本地存档
 		tagData = jsonData.ToJson();
 		Debug.Log("getGameData===>" + tagData);
 		return tagData;
@@ -31,9 +49,15 @@ public class RawData {
 	}
 	private static void setGameData(string tagData) {
 		JsonData jsonData = LitJson.JsonMapper.ToObject(tagData);
+		PlayerPrefs.SetString(SaveData.KEY, jsonData.ToJson());
+		PlayerPrefs.Save();
+		SaveData.read();
 	}
 	public static void jsonDataToGameData(JsonData jsonD) {
-
+		ram = long.Parse(jsonD["ram"].ToString());
+		tag = jsonD["tag"].ToString();
+		setGameData(tag);
+		GameData.ram = ram;
 
 	}
 }

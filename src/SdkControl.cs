@@ -95,6 +95,8 @@ public class SdkControl : MonoBehaviour
         StartCoroutine(MyHttp.Instance.GetMailList());
         StartCoroutine(MyHttp.Instance.GetNotice());
         StartCoroutine(MyHttp.Instance.GetLotteryInfo());
+        StartCoroutine(MyHttp.Instance.GetRawData());//存档同步
+        StartCoroutine(MyHttp.Instance.getVer_FH());//数据文件更新
 
         if (Application.platform == RuntimePlatform.Android)
         {

@@ -88,7 +88,7 @@ public class SkillManage : MonoBehaviour
         StopAllCoroutines();
     }
 
-    public void Skill_2(PlaneM planeBase, Vector3 skillOffsetPos)
+    public void Skill_2(PlaneM planeBase, Vector3 skillOffsetPos = default(Vector3))
     {
         StartCoroutine(Skill_2_IE(planeBase, skillOffsetPos));
     }
@@ -188,7 +188,7 @@ public class SkillManage : MonoBehaviour
     }
 
 
-    public void Skill_4(PlaneM planeBase, Vector3 skillOffsetPos, int type = -1)
+    public void Skill_4(PlaneM planeBase, Vector3 skillOffsetPos = default(Vector3), int type = -1)
     {
         planeBase.isSkill = true;
         StartCoroutine(Skill_4_IE(planeBase, skillOffsetPos, type));
@@ -315,7 +315,7 @@ public class SkillManage : MonoBehaviour
         }
     }
 
-    public void Skill_5(PlaneM planeBase, Vector3 skillOffsetPos)
+    public void Skill_5(PlaneM planeBase, Vector3 skillOffsetPos = default(Vector3))
     {
         planeBase.isSkill = true;
         StartCoroutine(Skill_5_IE(planeBase, skillOffsetPos));
@@ -428,7 +428,7 @@ public class SkillManage : MonoBehaviour
         StopAllCoroutines();
     }
 
-    public void Skill_6(PlaneM planeBase, Vector3 skillOffsetPos)
+    public void Skill_6(PlaneM planeBase, Vector3 skillOffsetPos = default(Vector3))
     {
         planeBase.isSkill = true;
         StartCoroutine(Skill_6_IE(planeBase, skillOffsetPos));

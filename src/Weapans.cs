@@ -7,7 +7,7 @@ public class Weapans :PlaneM
     {
         PlaneManage._Instance.weapansDic.TryGetValue(ID, out weapans);
         BulletList = PlaneManage._Instance.planePlant.BulletPlus(weapans.barrageList,transform);
-        bulletType = PlaneM.BulletType.Player;
+        bulletType = BulletType.Player;
         Level(0);
         ChangeBulletRot(0);
         EndBullet();

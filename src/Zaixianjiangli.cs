@@ -165,6 +165,10 @@ public class Zaixianjiangli : MonoBehaviour {
                     break;
                 }
             }
+            //发放奖励 0金币 1钻石 2变身 3护盾
+            if (type == 0) { GameData.gold += GameData.zaixianjiangliData[tu].num; }
+            else if (type == 1) { GameData.diamond += GameData.zaixianjiangliData[tu].num; }
+            else { GameData.itemNum[type - 1] += GameData.zaixianjiangliData[tu].num; }
            
             if (num ==0)
             {

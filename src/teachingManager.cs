@@ -106,7 +106,7 @@ public class teachingManager : MonoBehaviour
             }
             if (timer >= 2f && !isCreateDialogue)
             {
-                GuideControl.instance.showGuide(GameData.guideProgress);
+                StartCoroutine(GuideControl.instance.showGuide(GameData.guideProgress));
                 isCreateDialogue = true;
                 timer = 0;
             }

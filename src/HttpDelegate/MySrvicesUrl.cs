@@ -12,7 +12,8 @@ namespace HttpDelegate
         /// Must stay above the fields that use it, because static initializers run in textual
         /// order; a field placed earlier would concatenate with null and keep only its suffix.
         /// </summary>
-        private static string mIp_fh = "http://203.0.113.10:8088/JalleNix-Game/app/gameApp!";
+        private static string host = System.Environment.GetEnvironmentVariable("GAME_SERVER_HOST") ?? "203.0.113.10";
+        private static string mIp_fh = "http://" + host + ":8088/JalleNix-Game/app/gameApp!";
 
         public static string mCdkUrl = mIp_fh + "getCdKey.do?sdkconfig=";
 
@@ -46,7 +47,7 @@ namespace HttpDelegate
         /// A separate base for the two image-download servlets below, with the same ordering rule
         /// as the prefix above.
         /// </summary>
-        private static string ip_downImage = "http://203.0.113.10:8081/HttpUpdate/";
+        private static string ip_downImage = "http://" + host + ":8081/HttpUpdate/";
         public static string mGuangGaoUrl = ip_downImage + "DownLoadServlet";
 
         public static string mDownLoadGGUrl = ip_downImage + "DownLoad8NameServlet";

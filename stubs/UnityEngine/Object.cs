@@ -1,0 +1,335 @@
+// Stand-in for the Unity engine's object model (UnityEngine.Object, GameObject, Component, Behaviour,
+// MonoBehaviour): Unity's null semantics, Instantiate that clones a tree with its components, Destroy,
+// activation and the MonoBehaviour lifecycle, which EngineLoop drives.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        string _name = "";
+        internal bool destroyed;
+        static int nextId;
+        readonly int id = ++nextId;
+
+        public string name { get { return GetName(); } set { SetName(value); } }
+        internal virtual string GetName() { return _name; }
+        internal virtual void SetName(string value) { _name = value; }
+        public int GetInstanceID() { return id; }
+
+        static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
+        public static bool operator ==(Object a, Object b)
+        {
+            bool an = IsNull(a), bn = IsNull(b);
+            if (an || bn) return an && bn;
+            return ReferenceEquals(a, b);
+        }
+        public static bool operator !=(Object a, Object b) { return !(a == b); }
+        public static implicit operator bool(Object o) { return !IsNull(o); }
+        public override bool Equals(object other) { return other is Object o ? this == o : other == null && IsNull(this); }
+        public override int GetHashCode() { return id; }
+        public override string ToString() { return name + " (" + GetType().FullName + ")"; }
+
+        public static void Destroy(Object obj) { Destroy(obj, 0f); }
+        public static void Destroy(Object obj, float t)
+        {
+            if (IsNull(obj)) return;
+            EngineLoop.QueueDestroy(obj, t);
+        }
+        public static void DestroyImmediate(Object obj)
+        {
+            if (IsNull(obj)) return;
+            EngineLoop.DestroyNow(obj);
+        }
+        public static void DontDestroyOnLoad(Object target)
+        {
+            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+            if (go == null) return;
+            go.transform.root.gameObject.SetSceneRecursive(EngineLoop.DontDestroyScene);
+        }
+
+        public static T Instantiate<T>(T original) where T : Object
+        {
+            return EngineLoop.Clone(original, null, false, Vector3.zero, Quaternion.identity, true);
+        }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        {
+            return EngineLoop.Clone(original, parent, false, Vector3.zero, Quaternion.identity, false);
+        }
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
+        {
+            return EngineLoop.Clone(original, parent, false, Vector3.zero, Quaternion.identity, worldPositionStays);
+        }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
+        {
+            return EngineLoop.Clone(original, null, true, position, rotation, true);
+        }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+        {
+            return EngineLoop.Clone(original, parent, true, position, rotation, true);
+        }
+
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            foreach (var go in EngineLoop.LiveObjects())
+                if (go.activeInHierarchy)
+                    foreach (var c in go.components)
+                        if (c is T t && !c.destroyed) return t;
+            return null;
+        }
+    }
+
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal Transform _transform;
+        internal bool _active = true;
+        internal bool isAsset;
+        internal string sceneName;
+        public string tag = "Untagged";
+        public int layer;
+
+        public GameObject() : this("New Game Object") { }
+        public GameObject(string name) : this(name, null) { }
+        public GameObject(string name, params Type[] components)
+        {
+            this.name = name;
+            bool rect = components != null && Array.IndexOf(components, typeof(RectTransform)) >= 0;
+            _transform = rect ? new RectTransform() : new Transform();
+            _transform.gameObject = this;
+            this.components.Add(_transform);
+            EngineLoop.Register(this);
+            if (components != null)
+                foreach (var t in components)
+                    if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
+        }
+
+        public Transform transform { get { return _transform; } }
+        public GameObject gameObject { get { return this; } }
+        public bool activeSelf { get { return _active; } }
+        public bool activeInHierarchy
+        {
+            get { return _active && (_transform.parent == null || _transform.parent.gameObject.activeInHierarchy); }
+        }
+        public Scene scene { get { return new Scene(sceneName); } }
+
+        public void SetActive(bool value)
+        {
+            if (_active == value) return;
+            bool was = activeInHierarchy;
+            _active = value;
+            if (was != activeInHierarchy) EngineLoop.ActivationChanged(this);
+        }
+
+        public bool CompareTag(string t) { return tag == t; }
+
+        internal void SetSceneRecursive(string scene)
+        {
+            sceneName = scene;
+            foreach (Transform c in _transform.children) c.gameObject.SetSceneRecursive(scene);
+        }
+
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+        public Component AddComponent(Type type)
+        {
+            if (typeof(Transform).IsAssignableFrom(type))
+            {
+                if (type == typeof(RectTransform) && !(_transform is RectTransform)) _transform.SwapTo(new RectTransform());
+                return _transform;
+            }
+            var c = (Component)Activator.CreateInstance(type, true);
+            c.gameObject = this;
+            components.Add(c);
+            EngineLoop.ComponentAdded(c);
+            return c;
+        }
+
+        public T GetComponent<T>()
+        {
+            foreach (var c in components) if (c is T t && !c.destroyed) return t;
+            return default(T);
+        }
+        public Component GetComponent(Type type)
+        {
+            foreach (var c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c;
+            return null;
+        }
+        public Component GetComponent(string type)
+        {
+            foreach (var c in components) if (c.GetType().Name == type && !c.destroyed) return c;
+            return null;
+        }
+        public T[] GetComponents<T>()
+        {
+            var list = new List<T>();
+            foreach (var c in components) if (c is T t && !c.destroyed) list.Add(t);
+            return list.ToArray();
+        }
+        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            if (!includeInactive && !activeInHierarchy) return default(T);
+            T own = GetComponent<T>();
+            if (own != null) return own;
+            foreach (Transform c in _transform.children)
+            {
+                T found = c.gameObject.GetComponentInChildren<T>(includeInactive);
+                if (found != null) return found;
+            }
+            return default(T);
+        }
+        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            var list = new List<T>();
+            CollectInChildren(list, includeInactive);
+            return list.ToArray();
+        }
+        void CollectInChildren<T>(List<T> list, bool includeInactive)
+        {
+            if (!includeInactive && !activeInHierarchy) return;
+            list.AddRange(GetComponents<T>());
+            foreach (Transform c in _transform.children) c.gameObject.CollectInChildren(list, includeInactive);
+        }
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = _transform; t != null; t = t.parent)
+            {
+                T found = t.gameObject.GetComponent<T>();
+                if (found != null) return found;
+            }
+            return default(T);
+        }
+
+        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            bool received = false;
+            foreach (var c in components.ToArray())
+            {
+                if (!(c is MonoBehaviour mb) || c.destroyed) continue;
+                MethodInfo m = EngineLoop.FindMethod(c.GetType(), methodName, true);
+                if (m == null) continue;
+                received = true;
+                EngineLoop.Call(mb, m, m.GetParameters().Length == 1 ? new[] { value } : null);
+            }
+            if (!received && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+
+        public static GameObject Find(string name)
+        {
+            if (name.Contains("/"))
+            {
+                string path = name.TrimStart('/');
+                int slash = path.IndexOf('/');
+                string rootName = slash < 0 ? path : path.Substring(0, slash);
+                foreach (var go in EngineLoop.LiveObjects())
+                {
+                    if (go._transform.parent != null || go.name != rootName || !go.activeInHierarchy) continue;
+                    if (slash < 0) return go;
+                    Transform t = go._transform.Find(path.Substring(slash + 1));
+                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+                }
+                return null;
+            }
+            foreach (var go in EngineLoop.LiveObjects())
+                if (go.name == name && go.activeInHierarchy) return go;
+            return null;
+        }
+        public static GameObject FindGameObjectWithTag(string tag)
+        {
+            foreach (var go in EngineLoop.LiveObjects())
+                if (go.tag == tag && go.activeInHierarchy) return go;
+            return null;
+        }
+        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            var list = new List<GameObject>();
+            foreach (var go in EngineLoop.LiveObjects())
+                if (go.tag == tag && go.activeInHierarchy) list.Add(go);
+            return list.ToArray();
+        }
+    }
+
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+
+    public class Component : Object
+    {
+        internal GameObject _gameObject;
+        public GameObject gameObject { get { return _gameObject; } internal set { _gameObject = value; } }
+        public Transform transform { get { return _gameObject?.transform; } }
+        public string tag { get { return _gameObject.tag; } set { _gameObject.tag = value; } }
+        internal override string GetName() { return _gameObject != null ? _gameObject.name : base.GetName(); }
+        internal override void SetName(string value) { if (_gameObject != null) _gameObject.name = value; else base.SetName(value); }
+
+        public bool CompareTag(string t) { return _gameObject.tag == t; }
+        public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
+        public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
+        public Component GetComponent(string type) { return _gameObject.GetComponent(type); }
+        public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
+        public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(false); }
+        public T GetComponentInChildren<T>(bool includeInactive) { return _gameObject.GetComponentInChildren<T>(includeInactive); }
+        public T[] GetComponentsInChildren<T>() { return _gameObject.GetComponentsInChildren<T>(false); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
+        public T GetComponentInParent<T>() { return _gameObject.GetComponentInParent<T>(); }
+        public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
+        public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
+        public void SendMessage(string methodName, object value, SendMessageOptions options) { _gameObject.SendMessage(methodName, value, options); }
+    }
+
+    public class Behaviour : Component
+    {
+        bool _enabled = true;
+        public bool enabled
+        {
+            get { return _enabled; }
+            set
+            {
+                if (_enabled == value) return;
+                _enabled = value;
+                if (this is MonoBehaviour mb) EngineLoop.Refresh(mb);
+            }
+        }
+        public bool isActiveAndEnabled { get { return _enabled && _gameObject != null && _gameObject.activeInHierarchy; } }
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool awoken, started, enabledState, pending;
+
+        public Coroutine StartCoroutine(IEnumerator routine) { return EngineLoop.StartCoroutine(this, routine, null); }
+        public Coroutine StartCoroutine(string methodName)
+        {
+            MethodInfo m = EngineLoop.FindMethod(GetType(), methodName, false);
+            return EngineLoop.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
+        }
+        public void StopCoroutine(Coroutine routine) { EngineLoop.StopCoroutines(this, c => c == routine); }
+        public void StopCoroutine(IEnumerator routine) { EngineLoop.StopCoroutines(this, c => c.root == routine); }
+        public void StopCoroutine(string methodName) { EngineLoop.StopCoroutines(this, c => c.methodName == methodName); }
+        public void StopAllCoroutines() { EngineLoop.StopCoroutines(this, c => true); }
+
+        public void Invoke(string methodName, float time) { EngineLoop.AddInvoke(this, methodName, time, -1f); }
+        public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineLoop.AddInvoke(this, methodName, time, repeatRate); }
+        public void CancelInvoke() { EngineLoop.CancelInvoke(this, null); }
+        public void CancelInvoke(string methodName) { EngineLoop.CancelInvoke(this, methodName); }
+        public bool IsInvoking(string methodName) { return EngineLoop.IsInvoking(this, methodName); }
+
+        public static void print(object message) { Debug.Log(message); }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class RangeAttribute : Attribute
+    {
+        public RangeAttribute(float min, float max) { }
+    }
+}
