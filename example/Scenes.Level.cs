@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 // The level's scenes: Level0_0 (every level of the map: LevelManage reads Level0_<GameData.guanID>) and
-// level0_00 (the tutorial: the same level with teachingManager, GuideControl and the talk panel).
+// level0_00 (the tutorial: the same level with teachingManager).
 // The planes, bullets, items and effects are prefabs that Resources doesn't hold here.
 public static partial class Scenes
 {
@@ -23,8 +23,10 @@ public static partial class Scenes
         cam.AddComponent<Animator>();
 
         Obj("LevelControl").AddComponent<LevelControl>();
-        // GuideControl wakes before teachingManager, which reads it in Awake
-        if (tutorial) AddGuide();
+        // the guide layer serves the tutorial and the try-out levels (TryOutManager); it wakes before
+        // teachingManager, which reads it in Awake
+        AddGuide();
+        if (tutorial) Obj("teachingManager").AddComponent<teachingManager>().camera = Obj("teachingCamera");
         Obj("PlaneManage").AddComponent<PlaneManage>();
         Obj("PlaneAssetManage").AddComponent<PlaneAssetManage>();
         Obj("BulletPool").AddComponent<BulletPool>().pools = new BulletObject[0];
@@ -35,7 +37,7 @@ public static partial class Scenes
         Obj("WingPlaneManager").AddComponent<WingPlaneManager>().wingPlanePrefabs = MetaPrefabs(5, "WingPlane");
         Obj("LevelManage").AddComponent<LevelManage>();
         Obj("QTEManager").AddComponent<QTEManager>();
-        Obj("QTEButtonUIManage").AddComponent<QTEButtonUIManage>().continuousClickEffect = Prefab("ContinuousClickEffect");
+        Obj("QTEButtonUIManage").AddComponent<QTEButtonUIManage>();
 
         GameObject player = Obj("Player");
         player.tag = "Player";
@@ -46,7 +48,7 @@ public static partial class Scenes
         AddShopAndLibao(AddGameHUD());
     }
 
-    /// The tutorial's guide layer (GuideControl) with its talk panel prefab, and teachingManager.
+    /// The guide layer (GuideControl): mask, hands, the lifted targets' parent and the talk panel prefab.
     static void AddGuide()
     {
         GuideControl guide = Ui<Canvas>("GuideControl").gameObject.AddComponent<GuideControl>();
@@ -69,8 +71,6 @@ public static partial class Scenes
         t.name2 = Ui<Text>("name2", talk.transform);
         t.txSprite = MetaSprites(2);
         guide.talkPrefab = talk;
-
-        Obj("teachingManager").AddComponent<teachingManager>().camera = Obj("teachingCamera");
     }
 
     /// The level's HUD, on its canvas: top and bottom bars, item buttons, and the pause, win, card, lose,
@@ -122,6 +122,7 @@ public static partial class Scenes
         Transform c = hud.choujiangObj;
         hud.choujiangPrice = Ui<Text>("choujiangPrice", c);
         hud.choujiangkapai = Many<SkeletonGraphic>(6, "kapai", c);
+        hud.actionEnd = true; // the cards can be picked (set in the scene)
         hud.choujiangIcon = MetaSprites(15);
         hud.jiangpinGuang = Many<Image>(6, "jiangpinGuang", c);
         hud.jiangpinIcon = Many<Image>(6, "jiangpinIcon", c);

@@ -29,6 +29,7 @@ public static partial class Scenes
     {
         Transform canvas = Ui("Canvas").transform;
         AddShopAndLibao(canvas);
+        AddGuide();
 
         Zaixianjiangli z = Ui<Zaixianjiangli>("Zaixianjiangli", canvas);
         z.lingqu = Ui("lingqu", z.transform);
@@ -59,6 +60,7 @@ public static partial class Scenes
     {
         Transform canvas = Ui("Canvas").transform;
         AddShopAndLibao(canvas);
+        AddGuide();
 
         Map map = Ui<Map>("Map", canvas);
         Transform m = map.transform;

@@ -1,20 +1,7 @@
-using UnityEngine;
-
 /// <summary>
 /// 自爆怪爆炸的伤害范围
+/// (伤害为自爆怪的攻击力，碰到主角时与机关一样造成伤害)
 /// </summary>
-public class BombTrigger : MonoBehaviour
+public class BombTrigger : DamageGear
 {
-    /// <summary>
-    /// 爆炸伤害（自爆怪的攻击力）
-    /// </summary>
-    public int damage;
-
-    void OnTriggerEnter(Collider other)
-    {
-        if (other.CompareTag("Player"))
-        {
-            PresentPlayer._Instance.Hit(damage);
-        }
-    }
 }

@@ -70,6 +70,12 @@ public class Lobby : MonoBehaviour {
         {
             Shop.Instance.openGuanggao(AdManager.Instance.getImage());
         }
+        //公告（每次启动一次），关闭后接大转盘公告或礼包
+        if (Libao.gonggaoNum > 0 && GameData.noitce.Count > 0)
+        {
+            Libao.Instance.gonggaoText.text = string.Join("\n", GameData.noitce.ToArray());
+            Libao.Instance.openGonggao();
+        }
     }
 
     /// <summary>

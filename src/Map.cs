@@ -98,6 +98,16 @@ public class Map : MonoBehaviour {
         bool you = GameBean.heroBean[2].yongyou == 1 || GameBean.heroBean[3].yongyou == 1 || GameBean.heroBean[4].yongyou == 1;
         itemBuy[3].gameObject.SetActive(!you);
         tuijianZhuangbei.SetActive(you);
+        //战斗力：主角+副武器+僚机
+        GameData.power = GameData.heroData[GameData.zhuangbeiID[0]].power[GameBean.heroBean[GameData.zhuangbeiID[0]].lv];
+        if (GameData.zhuangbeiID[1] >= 0)
+        {
+            GameData.power += GameData.fuwuqiData[GameData.zhuangbeiID[1]].power[GameBean.fuwuqiBean[GameData.zhuangbeiID[1]].lv];
+        }
+        if (GameData.zhuangbeiID[2] >= 0)
+        {
+            GameData.power += GameData.liaojiData[GameData.zhuangbeiID[2]].power[GameBean.liaojiBean[GameData.zhuangbeiID[2]].lv];
+        }
         setItemNum();
         levelInfoPanel.SetActive(true);
     }

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// boss的QTE
 /// (boss血量低于10%时开始，按步骤index推进，QTE特效和炮台跟着步骤播放：
-/// 0清屏 1boss被击飞 2爆炸 3慢镜头，依次点击按钮 4恢复，炮台就位 5主角蓄力，连续点击 6成功，终结boss 7失败)
+/// 0清屏 1boss被击飞 2爆炸 3慢镜头，依次点击按钮 4恢复，炮台就位 5主角蓄力 6成功，终结boss 7失败)
 /// </summary>
 public class QTEManager : MonoBehaviour
 {
@@ -45,8 +45,8 @@ public class QTEManager : MonoBehaviour
         {
             GameData.guideProgress++;
         }
-        PresentPlayer._Instance.EndAllBullet();
         StartCoroutine(QTE());
+        PresentPlayer._Instance.EndAllBullet();
     }
 
     IEnumerator QTE()
@@ -58,21 +58,15 @@ public class QTEManager : MonoBehaviour
         yield return StartCoroutine(Wait(1f));
         index = 3;
         QTEButtonUIManage._Instance.OrderClickButtonFun();
-        yield return StartCoroutine(WaitResult());
+        while (QTEButtonUIManage._Instance.winType == 0)
+        {
+            yield return null;
+        }
         qteResult = QTEButtonUIManage._Instance.winType == 2;
         index = 4;
         yield return StartCoroutine(Wait(1.5f));
         index = 5;
-        if (qteResult)
-        {
-            QTEButtonUIManage._Instance.ContinuousClick();
-            yield return StartCoroutine(WaitResult());
-            qteResult = QTEButtonUIManage._Instance.winType == 2;
-        }
-        else
-        {
-            yield return StartCoroutine(Wait(1f));
-        }
+        yield return StartCoroutine(Wait(1.5f));
         index = qteResult ? 6 : 7;
         yield return StartCoroutine(Wait(2f));
         isRunning = false;
@@ -101,17 +95,6 @@ public class QTEManager : MonoBehaviour
             {
                 time -= Time.deltaTime;
             }
-            yield return null;
-        }
-    }
-
-    /// <summary>
-    /// 等待按钮的结果
-    /// </summary>
-    IEnumerator WaitResult()
-    {
-        while (QTEButtonUIManage._Instance.winType == 0)
-        {
             yield return null;
         }
     }

@@ -187,6 +187,7 @@ public class TalkingControl : MonoBehaviour
                 name1.DOFade(1, 0.5f).OnComplete(() =>
                 {
                     backLeft.SetActive(true);
+                    isDoTalkLeftBackFinish = true;
 
 
                 });
@@ -205,6 +206,7 @@ public class TalkingControl : MonoBehaviour
                 {
 
                     backRight.SetActive(true);
+                    isDoTalkRightBackFinish = true;
 
 
                 });
@@ -286,6 +288,7 @@ public class TalkingControl : MonoBehaviour
             name1.DOFade(1, 0.5f).OnComplete(() =>
             {
                 backLeft.SetActive(true);
+                isDoTalkLeftBackFinish = true;
             });
             int intpic = int.Parse(data.talkPic[talkIndex]);
             if (intpic != -1)
@@ -301,6 +304,7 @@ public class TalkingControl : MonoBehaviour
             name2.DOFade(1, 0.5f).OnComplete(() =>
             {
                 backRight.SetActive(true);
+                isDoTalkRightBackFinish = true;
             });
             int intpic = int.Parse(data.talkPic[talkIndex]);
             if (intpic != -1)

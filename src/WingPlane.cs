@@ -10,7 +10,10 @@ public class WingPlane : MonoBehaviour
     /// <summary>
     /// 场景中所有的僚机
     /// </summary>
-    public static List<WingPlane> WingPlanes;
+    public static List<WingPlane> WingPlanes
+    {
+        get { return WingPlaneManager.Instance.wingPlanes; }
+    }
 
     /// <summary>
     /// 相对主角的位置
@@ -32,17 +35,7 @@ public class WingPlane : MonoBehaviour
 
     void Awake()
     {
-        if (WingPlanes == null)
-        {
-            WingPlanes = new List<WingPlane>();
-        }
-        WingPlanes.Add(this);
         WingPlaneManager.Instance.Add(this);
-    }
-
-    void OnDestroy()
-    {
-        WingPlanes.Remove(this);
     }
 
     void Update()

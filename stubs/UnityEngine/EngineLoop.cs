@@ -204,6 +204,7 @@ namespace UnityEngine
                 mb.awoken = true;
                 CallLifecycle(mb, "Awake");
                 if (mb.destroyed) return;
+                active = mb.gameObject.activeInHierarchy;
             }
             bool want = active && mb.enabled && mb.awoken;
             if (want && !mb.enabledState) { mb.enabledState = true; CallLifecycle(mb, "OnEnable"); }

@@ -24,7 +24,7 @@ namespace UnityEngine
                 {
                     if (url.StartsWith("file://"))
                     {
-                        string path = new Uri(url).LocalPath;
+                        string path = "/" + url.Substring("file://".Length).TrimStart('/');
                         if (File.Exists(path)) body = File.ReadAllBytes(path); else err = "Couldn't open file " + path;
                         return;
                     }
