@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -24,13 +27,45 @@ public static class GameHost
             DataPath = Directory.CreateTempSubdirectory("game-test-").FullName;
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", DataPath);
         EngineLoop.Reset();
-        // a new process: every static of the game as the runtime first set it
-        foreach (Type t in typeof(GameData).Assembly.GetTypes())
-            if (!t.IsGenericTypeDefinition) t.TypeInitializer?.Invoke(null, null);
+        RestoreStatics();
         TipsRecorder.shown.Clear();
         Scenes.RegisterAll();
         SceneManager.LoadScene("Boot");
         Run(0.5f);
+    }
+
+    static List<(FieldInfo field, object value)> initial;
+
+    /// <summary>A new process: every static of the game (and of the SDK stand-ins) as first set.</summary>
+    static void RestoreStatics()
+    {
+        if (initial == null)
+        {
+            initial = new List<(FieldInfo, object)>();
+            foreach (Assembly a in new[] { typeof(GameData).Assembly, typeof(PublicSDKAndroid).Assembly })
+                foreach (Type t in a.GetTypes())
+                    if (!t.IsGenericTypeDefinition)
+                        foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                            if (!f.IsLiteral && !f.IsInitOnly) initial.Add((f, Copy(f.GetValue(null))));
+        }
+        foreach (var (f, v) in initial) f.SetValue(null, Copy(v));
+    }
+    static object Copy(object v)
+    {
+        if (v is Array a) return a.Clone();
+        if (v is IList list && v.GetType().IsGenericType)
+        {
+            var c = (IList)Activator.CreateInstance(v.GetType());
+            foreach (var x in list) c.Add(x);
+            return c;
+        }
+        if (v is IDictionary d && v.GetType().IsGenericType)
+        {
+            var c = (IDictionary)Activator.CreateInstance(v.GetType());
+            foreach (DictionaryEntry x in d) c.Add(x.Key, x.Value);
+            return c;
+        }
+        return v;
     }
 
     /// <summary>Runs frames for this much game time, at the clock's pace.</summary>
