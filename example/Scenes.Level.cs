@@ -13,9 +13,12 @@ public static partial class Scenes
     {
         SceneManager.RegisterBuilder("Level0_0", () => BuildLevel(false));
         SceneManager.RegisterBuilder("level0_00", () => BuildLevel(true));
+        // the try-out levels: the level with TryOutManager (LevelManage reads Level0_00<id>)
+        foreach (int id in new[] { 3, 5, 7, 9 })
+            SceneManager.RegisterBuilder("Level00" + id, () => BuildLevel(false, id));
     }
 
-    static void BuildLevel(bool tutorial)
+    static void BuildLevel(bool tutorial, int tryOut = 0)
     {
         GameObject cam = Obj("Main Camera");
         cam.tag = "MainCamera";
@@ -36,6 +39,7 @@ public static partial class Scenes
         Obj("ItemManager").AddComponent<ItemManager>();
         Obj("WingPlaneManager").AddComponent<WingPlaneManager>().wingPlanePrefabs = MetaPrefabs(5, "WingPlane");
         Obj("LevelManage").AddComponent<LevelManage>();
+        if (tryOut > 0) Obj("TryOutManager").AddComponent<TryOutManager>().id = tryOut;
         Obj("QTEManager").AddComponent<QTEManager>();
         Obj("QTEButtonUIManage").AddComponent<QTEButtonUIManage>();
 

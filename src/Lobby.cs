@@ -229,6 +229,18 @@ public class Lobby : MonoBehaviour {
     }
 
     /// <summary>
+    /// 试玩当前显示的主角（主角1-4的试玩关卡3、5、7、9）
+    /// </summary>
+    public void shiwan()
+    {
+        if (heroID > 0)
+        {
+            Music.Instance().playSound(1);
+            LoadLevel.loadLevel("Level00" + (heroID * 2 + 1));
+        }
+    }
+
+    /// <summary>
     /// 进入地图
     /// </summary>
     public void goMap()

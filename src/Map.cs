@@ -195,6 +195,15 @@ public class Map : MonoBehaviour {
     }
 
     /// <summary>
+    /// 切换普通/英雄关卡 0普通 1英雄
+    /// </summary>
+    public void tabLevelType(int type)
+    {
+        GameData.levelType = type;
+        LoadLevel.loadNewLevel(LoadLevel.SceneName.Map.ToString());
+    }
+
+    /// <summary>
     /// 返回机库
     /// </summary>
     public void backLobby()

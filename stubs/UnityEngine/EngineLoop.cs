@@ -61,6 +61,7 @@ namespace UnityEngine
             while (posted.TryDequeue(out _)) { }
             Exceptions.Clear();
             deferDepth = 0;
+            Generation++;
             Time.Reset();
             SceneManager.Reset();
         }
@@ -71,6 +72,8 @@ namespace UnityEngine
             try { return new GameObject(name, components); }
             finally { makingAsset = false; }
         }
+        /// <summary>Counts the player's fresh starts, so that an answer meant for an earlier one is dropped.</summary>
+        internal static int Generation { get; private set; }
         /// <summary>Queues an action for the main thread's next frame (answers from other threads).</summary>
         internal static void Post(Action action) { posted.Enqueue(action); }
 

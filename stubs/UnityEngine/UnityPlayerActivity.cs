@@ -45,6 +45,7 @@ namespace UnityEngine
             json[json.Length - 1] = '}';
             string host = Environment.GetEnvironmentVariable("GAME_SERVER_HOST") ?? "203.0.113.10";
             string url = "http://" + host + ":8088/JalleNix-Game/app/gameApp!" + Paths[type] + "?sdkconfig=" + Uri.EscapeDataString(json.ToString());
+            int start = EngineLoop.Generation;
             Task.Run(async () =>
             {
                 string body;
@@ -57,7 +58,8 @@ namespace UnityEngine
                 {
                     body = "error";
                 }
-                EngineLoop.Post(() => GameObject.Find(objectName).SendMessage(method, body));
+                if (start == EngineLoop.Generation)
+                    EngineLoop.Post(() => GameObject.Find(objectName).SendMessage(method, body));
             });
         }
 

@@ -1,0 +1,393 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The level (Level0_0, the tutorial level0_00, a try-out level) as far as the game's own code goes:
+/// the planes, bullets, items and effects are prefabs that aren't here, so the player is never
+/// assembled and no troop or boss appears by itself.
+/// </summary>
+public class LevelTests
+{
+    /// <summary>A saved game past the tutorial, started on the level chosen.</summary>
+    static GameHUD EnterLevel(int guan)
+    {
+        GameHost.Boot();
+        GameHost.RunUntil(() => GameHost.Scene == "Cover");
+        GameData.guideProgress = 110;
+        GameData.guanID = guan;
+        LoadLevel.loadLevel("Level0_0");
+        GameHost.RunUntil(() => GameHost.Scene == "Level0_0");
+        GameHost.Run(0.1f);
+        return GameHUD.Instance;
+    }
+
+    /// <summary>Gives the player what its model's assembly would (its row, model, empty barrages) and
+    /// holds its own frame code, which needs that model.</summary>
+    static PresentPlayer Player()
+    {
+        PresentPlayer p = PresentPlayer._Instance;
+        p.enabled = false;
+        p.plane = Row(PlaneManage._Instance.playerPlaneDic[p.ID]);
+        p.normalModel = Scenes.Obj(p.plane.model + "(Clone)", p.transform);
+        p.BulletList = new List<GameObject>();
+        p.myRig = p.GetComponent<Rigidbody>();
+        return p;
+    }
+
+    /// <summary>A plane made by hand as LevelManage makes one: the component on an object with its
+    /// collider and model, the data from PlaneManage's row for this level.</summary>
+    static T Plane<T>(int id, bool enabled = false) where T : PlaneM
+    {
+        var m = PlaneManage._Instance;
+        string key = id + "_" + GameData.guanID;
+        GameObject go = Scenes.Obj("Plane" + id);
+        go.tag = "Enemy";
+        go.AddComponent<BoxCollider>();
+        T p = go.AddComponent<T>();
+        p.enabled = enabled;
+        p.ID = id;
+        p.plane = Row(id >= 250 ? m.bossPlaneDic[key] : m.enemyPlaneDic[key]);
+        p.BulletList = new List<GameObject>();
+        Scenes.Obj(p.plane.model + "(Clone)", go.transform);
+        return p;
+    }
+
+    static PlaneInfo Row(PlaneInfo r)
+    {
+        return new PlaneInfo { id = r.id, name = r.name, hp = r.hp, maxHp = r.maxHp, model = r.model, moveSpeed = r.moveSpeed, attack = r.attack, goodsID = new List<int>(r.goodsID ?? new List<int>()) };
+    }
+
+    [Fact]
+    public void LevelStartedFromTheMapReadsItsPlanAndTablesAndAssemblesThePlayerAsFarAsTheAssetsGo()
+    {
+        GameHost.Boot();
+        GameHost.RunUntil(() => GameHost.Scene == "Cover");
+        GameData.guideProgress = 110;
+        GameBean.levelBean[3].star = 1;
+        GameHost.Tap("UICreatePlayer", "Enter");
+        GameHost.RunUntil(() => GameHost.Scene == "Lobby");
+        GameHost.Tap("Lobby", "goMap");
+        GameHost.RunUntil(() => GameHost.Scene == "Map");
+        GameHost.Tap("3", "open");
+        GameHost.Tap("Map", "kaishiyouxi");
+        GameHost.RunUntil(() => GameHost.Scene == "Level0_0");
+        GameHost.Run(0.2f);
+
+        EnemyCreateInfo plan = LevelManage._instance.enemyCreateInfo;
+        Assert.Equal(254, plan.BossID);
+        Assert.Equal(19, plan.enemyTroopInfoList.Count);
+        Assert.Equal(new[] { 601 }, plan.enemyTroopInfoList[3].troopGoodsID);
+        Assert.Equal(800, plan.enemyAwardList.Single().score);
+        PlaneManage tables = PlaneManage._Instance;
+        Assert.Equal(new[] { 101, 102, 103, 104, 105 }, tables.playerPlaneDic.Keys);
+        Assert.Equal(new[] { 301, 302, 303, 304, 305 }, tables.weapansDic.Keys);
+        Assert.Equal(4375, tables.bossPlaneDic["254_3"].hp);
+        Assert.Equal(PlanType.AERIAL, tables.enemyPlaneDic["202_3"].planType);
+        Assert.Equal(101, PresentPlayer._Instance.ID);
+        Assert.Equal(1.2f, PresentPlayer._Instance.EnemyFighting); // power 100 against the level's 250
+        // every troop's prefab is looked up in turn (none is here), then the boss's
+        GameHost.RunUntil(() => LevelManage._instance.count == 19);
+        GameHost.RunUntil(() => EngineLoop.Exceptions.Any(e => e.StackTrace.Contains("LevelManage.CreateBoss")));
+    }
+
+    [Fact]
+    public void LevelHudPausesSwitchesSoundUsesBuysItemsRevivesAndLeaves()
+    {
+        GameHUD hud = EnterLevel(1);
+        GameHost.Tap("GameHUD", "openPause");
+        Assert.True(LevelControl._Instance.isPause && hud.pausePanel.activeSelf);
+        GameHost.Tap("GameHUD", "closePause");
+        Assert.True(LevelControl._Instance.isPause); // until the panel's tween ends
+        GameHost.Run(0.3f);
+        Assert.False(LevelControl._Instance.isPause || hud.pausePanel.activeSelf);
+
+        hud.yinyue.isOn = true;
+        GameHost.Tap("GameHUD", "setYinyue");
+        hud.yinxiao.isOn = true;
+        GameHost.Tap("GameHUD", "setYinxiao");
+        Assert.True(GameData.yinyue == 1 && GameData.yinxiao == 1 && Music.Instance().MusicSource.isPlaying);
+
+        GameHost.Tap("GameHUD", "bianshen");
+        Assert.True(hud.daojubuzuPanel.activeSelf && LevelControl._Instance.isPause);
+        GameData.diamond = 150;
+        GameHost.Tap("GameHUD", "buyItem", "1");
+        Assert.Equal("变身道具+1", GameHost.LastTip);
+        Assert.True(GameData.diamond == 50 && GameData.itemNum[1] == 1 && hud.itemNum[0].text == "1");
+        GameHost.Tap("GameHUD", "FuHuo");
+        Assert.Equal("钻石不足！", GameHost.LastTip);
+        Assert.Equal(50, GameData.diamond);
+        GameData.diamond = 250;
+        // the revive goes on into the player's model and shield, which are prefabs
+        Exception revive = Record.Exception(() => GameHost.Tap("GameHUD", "FuHuo"));
+        Assert.Contains("PresentPlayer.Resurgence", revive.InnerException.StackTrace);
+        Assert.True(GameData.diamond == 50 && GameData.itemNum[1] == 2 && GameData.itemNum[2] == 2 && !LevelControl._Instance.isPause);
+
+        LevelManage first = LevelManage._instance;
+        GameHost.Tap("GameHUD", "chonglai");
+        GameHost.RunUntil(() => GameHost.Scene == "Level0_0" && LevelManage._instance != first && LevelManage._instance != null);
+        GameHost.Tap("GameHUD", "backLobby");
+        GameHost.RunUntil(() => GameHost.Scene == "Lobby");
+
+        GameHost.Boot(keepData: true);
+        Assert.True(GameData.yinyue == 1 && GameData.yinxiao == 1 && GameData.diamond == 50 && GameData.itemNum[2] == 2);
+    }
+
+    [Fact]
+    public void LevelEndGrabsGoldDrawsACardRefusesUnpaidBuyAllAndCreditsTheFirstClear()
+    {
+        GameHUD hud = EnterLevel(2);
+        GameBean.levelBean[2].star = 1;
+        GameData.kaiguan_qiangjinbi_21 = 1; // the server's switches: the gold grab, then the cards
+        GameData.kaiguan_11 = 1;
+        PaidBilling billing = PaidBilling.Use(pays: false);
+        int gold = GameData.gold, diamond = GameData.diamond;
+
+        // the level's end, where the player's exit flight calls it
+        GameHost.Tap("GameHUD", "openChoujiang");
+        Assert.True(hud.goldPanel.activeSelf && LevelControl._Instance.isPause);
+        GameHost.Tap("GameHUD", "qiangjinbi");
+        GameHost.RunUntil(() => hud.goldQueding.activeSelf);
+        GameHost.Tap("GameHUD", "buyGold");
+        Assert.Equal(gold + 50, GameData.gold);
+        Assert.True(hud.choujiangPanel.activeSelf);
+
+        gold = GameData.gold;
+        int[] items = (int[])GameData.itemNum.Clone();
+        GameHost.Tap("GameHUD", "chouqu", "4");
+        GameHost.RunUntil(() => hud.jiangpinName[4].text.StartsWith("x"));
+        GameHost.Run(0.1f);
+        int n = int.Parse(hud.jiangpinName[4].text.Substring(1));
+        var got = new Dictionary<string, int> { ["金币"] = GameData.gold - gold, ["钻石"] = GameData.diamond - diamond, ["护盾"] = GameData.itemNum[2] - items[2], ["变身"] = GameData.itemNum[1] - items[1] };
+        Assert.Equal(n, got.Values.Sum());
+        Assert.Equal(n, got[GameHost.LastTip.Substring(0, 2)]);
+
+        gold = GameData.gold;
+        diamond = GameData.diamond;
+        GameHost.Tap("GameHUD", "buyAll");
+        Assert.Equal(new[] { 12 }, billing.Asked);
+        Assert.True(GameData.gold == gold && GameData.diamond == diamond && hud.choujiangPanel.activeSelf);
+
+        GameHost.Tap("GameHUD", "closeChoujiang");
+        Assert.True(hud.winPanel.activeSelf);
+        Assert.Equal(gold + GameData.levelData[2].gold, GameData.gold);
+        Assert.Equal(diamond + GameData.levelData[2].shoushengNum, GameData.diamond);
+        GameHost.Tap("GameHUD", "backMap");
+        GameHost.RunUntil(() => GameHost.Scene == "Map");
+
+        GameHost.Boot(keepData: true);
+        Assert.True(GameData.gold == gold + GameData.levelData[2].gold && GameBean.levelBean[2].star == 2 && GameBean.levelBean[3].star == 1);
+    }
+
+    [Fact]
+    public void TutorialDialogueComesFromTheTalkTableAndTheGuideAdvancesToTheDragStep()
+    {
+        GameHost.Boot();
+        GameHost.RunUntil(() => GameHost.Scene == "Cover");
+        GameHost.Tap("UICreatePlayer", "Enter");
+        GameHost.RunUntil(() => GameObject.Find("TalkingControl") != null);
+        Assert.Equal("level0_00", GameHost.Scene);
+        Assert.Equal(2, GameData.guideProgress);
+        TalkingControl talk = TalkingControl.instance;
+        Assert.Equal("指挥官", talk.name1.text);
+        GameHost.Run(0.6f);
+        GameHost.Tap("TalkingControl", "next"); // the whole line at once
+        GameHost.Run(0.2f);
+        Assert.Equal("驾驶员，欢迎加入战斗！我是你的指挥官。", talk.talkTxt.text);
+        GameHost.Tap("TalkingControl", "next");
+        GameHost.RunUntil(() => talk.talkTxt2.text == "收到！机甲已就位，随时可以出击！");
+        Assert.Equal("驾驶员", talk.name2.text);
+        for (int i = 0; i < 10 && GameData.guideProgress == 2; i++)
+        {
+            GameHost.Tap("TalkingControl", "next");
+            GameHost.Run(0.6f);
+        }
+        // step 3 is the guide's own click: the drag hand shows for step 4, a drag of the player's model
+        GameHost.RunUntil(() => GameData.guideProgress == 4);
+        Assert.True(GuideControl.instance.guideHand_drag.activeSelf);
+        Assert.True(talk == null);
+    }
+
+    [Fact]
+    public void TryOutLevelRunsTheTrialHerosStepsAndAdvancesTheGuide()
+    {
+        GameHost.Boot();
+        GameHost.RunUntil(() => GameHost.Scene == "Cover");
+        GameData.guideProgress = 110;
+        SaveData.save();
+        // the hangar's try-out of hero 1: its try-out level (TryOutManager id 3)
+        GameHost.Tap("UICreatePlayer", "Enter");
+        GameHost.RunUntil(() => GameHost.Scene == "Lobby");
+        GameHost.Tap("Lobby", "tabHero", "1");
+        GameHost.Tap("Lobby", "shiwan");
+        GameHost.RunUntil(() => GameHost.Scene == "Level003");
+        GameHost.Run(4);
+        Assert.Equal(1001, GameData.guideProgress);
+        Assert.True(LevelManage._instance.isTry);
+        Assert.Equal(6, LevelManage._instance.enemyCreateInfo.enemyTroopInfoList.Count);
+        Assert.Equal(0, LevelManage._instance.count); // no troops before the trial starts
+
+        PresentPlayer p = Player();
+        // the hero's entry flight (PlayerMove, on its model) ends by handing over to the trial
+        TryOutManager._instance.levelIndex = 1;
+        GameHost.RunUntil(() => GameObject.Find("TalkingControl") != null);
+        GameHost.Run(0.6f);
+        GameHost.Tap("TalkingControl", "next");
+        GameHost.Run(0.2f);
+        Assert.Equal("欢迎来到试玩关卡！马上为你换上长星号。", TalkingControl.instance.talkTxt.text);
+        GameHost.Tap("TalkingControl", "next");
+        Assert.Equal(1002, GameData.guideProgress);
+        // the player flies off to the left and is rebuilt as the trial hero (102), whose model is a prefab
+        GameHost.RunUntil(() => p.ID == 102);
+        Assert.True(Camera.main.WorldToScreenPoint(p.transform.position).x <= -200);
+    }
+
+    [Fact]
+    public void HitsFollowTheRulesOfEachKindOfPlane()
+    {
+        GameHUD hud = EnterLevel(1);
+        PresentPlayer player = Player();
+        PlaneM enemy = Plane<PlaneM>(202);
+        int hp = enemy.plane.hp;
+        enemy.Hit(30);
+        Assert.True(enemy.plane.hp == hp - 30 && enemy.isWaggle);
+        enemy.shieldObj = Scenes.Obj("shield", enemy.transform); // a shield up takes the hit
+        enemy.Hit(30);
+        PlaneM ghost = Plane<PlaneM>(213);
+        ghost.Hit(1000);
+        Assert.True(enemy.plane.hp == hp - 30 && ghost.plane.hp == ghost.plane.maxHp);
+        PlaneM crab = Plane<PlaneM>(251); // boss 1, its shield (Dun) on its model
+        GameObject dun = Scenes.Obj("Dun", crab.transform.GetChild(0));
+        dun.AddComponent<BoxCollider>();
+        dun.AddComponent<Animator>();
+        Scenes.Obj("Canvas", dun.transform);
+        Shield shield = dun.AddComponent<Shield>();
+        shield.hpImage = dun.AddComponent<Image>();
+        crab.attackFun = new Boss1Atk();
+        crab.Hit(100);
+        ((Boss1Hit)crab.hitFun).isShield = true; // its attack raises the shield below 70% hp
+        crab.Hit(600);
+        crab.Hit(600);
+        Assert.True(crab.plane.hp == crab.plane.maxHp - 100 && shield.hp == 0 && !dun.GetComponent<Collider>().enabled);
+        Assert.Equal(3, ((Boss1Atk)crab.attackFun).levelCount); // the shield broken, its last phase
+
+        player.Hit(100);
+        player.Hit(100); // a moment without harm after a hit
+        Assert.True(player.plane.hp == player.plane.maxHp - 100 && player.isInvincible);
+        GameHost.RunUntil(() => !player.isInvincible);
+        LevelManage._instance.isTry = true; // the trial hero of a try-out level takes no harm
+        player.Hit(100);
+        LevelManage._instance.isTry = false;
+        Assert.Equal(player.plane.maxHp - 100, player.plane.hp);
+        player.Hit(player.plane.hp); // the player's death offers the revive
+        GameHost.RunUntil(() => hud.fuhuoPanel.activeSelf);
+        Assert.True(player.IsDeath && LevelControl._Instance.isPause);
+    }
+
+    [Fact]
+    public void StrategiesAreChosenByPlaneIdAndMoveType()
+    {
+        GameHost.Boot();
+        GameHost.RunUntil(() => GameHost.Scene == "Cover");
+        GameData.guideProgress = 110;
+        var move = new MoveManage();
+        Func<int, PlaneM> p = id =>
+        {
+            PlaneM m = Scenes.Obj("p" + id).AddComponent<PlaneM>();
+            m.enabled = false;
+            m.ID = m.plane.id = id;
+            return m;
+        };
+        // the player's plane moves as the scene wants: shown in the Lobby, on the Loading screen, flown in a level
+        GameHost.Tap("UICreatePlayer", "Enter");
+        GameHost.RunUntil(() => GameHost.Scene == "Lobby");
+        Assert.IsType<PlayerMoveUI>(move.MoveStrategy(p(101)));
+        GameHost.Tap("Lobby", "goMap");
+        GameHost.RunUntil(() => GameHost.Scene == "Loading");
+        Assert.IsType<PlayerMoveUI_1>(move.MoveStrategy(p(101)));
+        GameHost.RunUntil(() => GameHost.Scene == "Map");
+        GameHost.Tap("0", "open");
+        GameHost.Tap("Map", "kaishiyouxi");
+        GameHost.RunUntil(() => GameHost.Scene == "Level0_0");
+        GameHost.Run(0.1f);
+
+        var attack = new AttackAIManage();
+        var death = new DeathManage();
+        var hit = new HitManage();
+        // move types as the prefabs keep them: 0 path (default), 1 general, 2 elite
+        var table = new (object got, Type want)[]
+        {
+            (move.MoveStrategy(p(101)), typeof(PlayerMove)), (move.MoveStrategy(p(202), (PlaneMoveType)0), typeof(PathMove)),
+            (move.MoveStrategy(p(202), (PlaneMoveType)1), typeof(StraightMove)), (move.MoveStrategy(p(202), (PlaneMoveType)2), typeof(EliteMove)),
+            (move.MoveStrategy(p(202), PlaneMoveType.预留), typeof(OtherMove)), (move.MoveStrategy(p(203)), typeof(ScoreMove)),
+            (move.MoveStrategy(p(251)), typeof(Boss1Move)), (move.MoveStrategy(p(254)), typeof(Boss4Move)),
+            (attack.AttackStrategy(101), typeof(Player1Atk)), (attack.AttackStrategy(105), typeof(Player5Atk)),
+            (attack.AttackStrategy(201), typeof(ShieldAtk)), (attack.AttackStrategy(204), typeof(EnemyBombAtk)),
+            (attack.AttackStrategy(208), typeof(EnemyEliteAtk)), (attack.AttackStrategy(301), typeof(NoneAtk)),
+            (attack.AttackStrategy(251), typeof(Boss1Atk)), (attack.AttackStrategy(254), typeof(Boss4Atk)),
+            (death.DeathStrategy(p(101)), typeof(DeathPlayer)), (death.DeathStrategy(p(202)), typeof(Death2)),
+            (death.DeathStrategy(p(204)), typeof(Death4)), (death.DeathStrategy(p(210)), typeof(Death3)),
+            (death.DeathStrategy(p(254)), typeof(Death1)),
+            (hit.HitStrategy(101), typeof(PlayerHit)), (hit.HitStrategy(201), typeof(ShieldEnemyHit)),
+            (hit.HitStrategy(205), typeof(EnemyHit)), (hit.HitStrategy(213), typeof(NullHit)),
+            (hit.HitStrategy(251), typeof(Boss1Hit)), (hit.HitStrategy(254), typeof(Boss4Hit)),
+        };
+        foreach (var (got, want) in table) Assert.IsType(want, got);
+        Assert.Null(attack.AttackStrategy(202)); // the plain troops shoot by their barrages only
+        GameData.isteaching = true;
+        Assert.IsType<boss4Teaching>(attack.AttackStrategy(254));
+    }
+
+    [Fact]
+    public void BossQteStepsThroughItsIndexAndTheButtonsResultDecidesTheBossesEnd()
+    {
+        EnterLevel(1);
+        Player();
+        QTEManager qte = QTEManager.Instance;
+        Assert.False(qte.gameObject.activeSelf);
+        foreach (int winType in new[] { 1, 2 })
+        {
+            Enemy boss = Plane<Enemy>(254, true);
+            LevelManage._instance.bossPlane = boss;
+            GameHost.Run(0.1f); // on screen: it fights, and can be hit
+            boss.Hit(boss.plane.maxHp / 2); // a hit above a fifth of its hp readies the QTE
+            Assert.True(qte.gameObject.activeSelf && !qte.isRunning);
+            boss.Hit(boss.plane.maxHp); // it can't die before its QTE: left at 1 hp, the QTE begins
+            Assert.True(boss.plane.hp == 1 && qte.isRunning && qte.index == 0);
+            boss.Hit(1);
+            LevelControl._Instance.isPause = true;
+            GameHost.Run(2);
+            Assert.True(boss.plane.hp == 1 && qte.index == 0);
+            LevelControl._Instance.isPause = false;
+            GameHost.RunUntil(() => qte.index == 3);
+            // the order buttons (prefabs) tapped in turn give 2, a miss gives 1
+            QTEButtonUIManage._Instance.winType = winType;
+            GameHost.RunUntil(() => qte.index >= 6);
+            Assert.Equal(winType == 2 ? 6 : 7, qte.index);
+            GameHost.RunUntil(() => !qte.isRunning);
+            Assert.Equal(winType == 2, qte.qteResult);
+            Assert.Equal(winType == 2, boss.IsDeath);
+        }
+    }
+
+    [Fact]
+    public void DeadPlanesDropTheirTableGoodsAndTheirScoreCountsInTheWinGold()
+    {
+        GameHUD hud = EnterLevel(1);
+        Player();
+        PlaneM elite = Plane<PlaneM>(208);
+        Assert.Equal(new[] { 610, 610, 610, 610, 610, 601 }, elite.plane.goodsID); // "610*5,601"
+        elite.scoure = 1000;
+        elite.Hit(elite.plane.hp); // each item prefab is looked up by its id; none is here
+        Assert.True(elite.IsDeath);
+        GameHost.RunUntil(() => hud.fenshu.text == "得分:1000");
+        int gold = GameData.gold;
+        GameHost.Tap("GameHUD", "openWin");
+        Assert.Equal(gold + GameData.levelData[1].gold + 1000 / 50, GameData.gold);
+    }
+}
