@@ -37,7 +37,7 @@ namespace UnityEngine
         public static float deltaTime { get { return 0.02f; } }
         public static float fixedDeltaTime = 0.02f;
         public static float time { get; private set; }
-        public static int frameCount { get; private set; }
+        internal static int frameCount { get; private set; }
         internal static void Advance() { frameCount++; time = frameCount * deltaTime; }
         internal static void Reset() { frameCount = 0; time = 0; }
     }
@@ -53,9 +53,7 @@ namespace UnityEngine
             if (logger.logEnabled) Console.WriteLine(kind + message);
         }
         public static void Log(object message) { Write("", message); }
-        public static void LogWarning(object message) { Write("Warning: ", message); }
         public static void LogError(object message) { Write("Error: ", message); }
-        public static void LogException(Exception e) { EngineLoop.LogException(e); }
         public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
@@ -86,7 +84,6 @@ namespace UnityEngine
             return Values.TryGetValue(key, out string v) ? v : defaultValue;
         }
         public static void SetString(string key, string value) { Values[key] = value; Save(); }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteAll() { Values.Clear(); Save(); }
         public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(Values)); }
     }
@@ -111,15 +108,14 @@ namespace UnityEngine
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public struct Touch
     {
-        public int fingerId;
-        public Vector2 position, deltaPosition;
+        public Vector2 position;
         public TouchPhase phase;
     }
 
     public static class Input
     {
-        /// <summary>Touches of this frame; a host may set them.</summary>
-        public static readonly List<Touch> touches = new List<Touch>();
+        /// <summary>Touches of this frame: none, no finger is on the screen.</summary>
+        static readonly List<Touch> touches = new List<Touch>();
         public static int touchCount { get { return touches.Count; } }
         public static Touch GetTouch(int index) { return touches[index]; }
     }

@@ -11,8 +11,8 @@ namespace UnityEngine
         public bool enabled = true;
         public bool isTrigger;
     }
-    public class SphereCollider : Collider { public float radius = 0.5f; public Vector3 center; }
-    public class BoxCollider : Collider { public Vector3 size = Vector3.one; public Vector3 center; }
+    public class SphereCollider : Collider { public float radius = 0.5f; }
+    public class BoxCollider : Collider { public Vector3 size = Vector3.one; }
     public class Collision { public Collider collider; public GameObject gameObject { get { return collider?.gameObject; } } }
     public struct RaycastHit
     {
@@ -25,8 +25,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public bool isKinematic, useGravity = true;
-        public void AddForce(Vector3 force) { velocity += force; }
     }
 
     public struct LayerMask
@@ -41,13 +39,6 @@ namespace UnityEngine
             int i = names.IndexOf(layerName);
             if (i < 0) { names.Add(layerName); i = names.Count - 1; }
             return i;
-        }
-        public static string LayerToName(int layer) { return layer < names.Count ? names[layer] : ""; }
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (var n in layerNames) mask |= 1 << NameToLayer(n);
-            return mask;
         }
     }
 
@@ -79,26 +70,18 @@ namespace UnityEngine
         }
     }
 
-    public class Shader : Object
-    {
-        public static Shader Find(string name) { return new Shader { name = name }; }
-    }
     public class Material : Object
     {
-        public Shader shader;
         public Color color = Color.white;
         public Texture mainTexture;
         public Vector2 mainTextureScale = Vector2.one;
-        public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; }
-        public Material(Shader shader) { this.shader = shader; }
         public void SetColor(string propertyName, Color value) { color = value; }
         public Color GetColor(string propertyName) { return color; }
-        public void SetTexture(string propertyName, Texture value) { mainTexture = value; }
     }
     public class Renderer : Component
     {
         public bool enabled = true;
-        public Material material = new Material((Shader)null);
+        public Material material = new Material();
         public Material[] materials = new Material[0];
         public Material sharedMaterial;
     }
@@ -108,7 +91,6 @@ namespace UnityEngine
     {
         public int positionCount;
         public void SetPosition(int index, Vector3 position) { if (index >= positionCount) positionCount = index + 1; }
-        public void SetVertexCount(int count) { positionCount = count; }
     }
     public class Mesh : Object { }
 
@@ -123,9 +105,6 @@ namespace UnityEngine
         public void Play(string stateName) { current = stateName; }
         public void SetTrigger(string name) { current = name; }
         public void SetBool(string name, bool value) { parameters[name] = value; }
-        public void SetInteger(string name, int value) { parameters[name] = value; }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
-        public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && (bool)v; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(current); }
     }
     public struct AnimatorStateInfo
@@ -157,21 +136,17 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop, mute, playOnAwake = true;
+        public bool loop;
         public float volume = 1;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
         public void Pause() { isPlaying = false; }
-        public void UnPause() { isPlaying = clip != null; }
-        public void PlayOneShot(AudioClip c) { }
     }
 
     public class Camera : Behaviour
     {
         public float orthographicSize = 10;
-        public bool orthographic;
-        public float fieldOfView = 60;
         /// <summary>The first enabled camera tagged MainCamera.</summary>
         public static Camera main
         {
@@ -200,12 +175,9 @@ namespace UnityEngine
         }
     }
 
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
     public class Canvas : Behaviour
     {
         public Camera worldCamera;
-        public RenderMode renderMode;
-        public int sortingOrder;
     }
     public class CanvasGroup : Component { public float alpha = 1; }
 

@@ -317,10 +317,6 @@ namespace UnityEngine
         {
             invokes.RemoveAll(i => i.owner == mb && (method == null || i.method == method));
         }
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            return invokes.Exists(i => i.owner == mb && i.method == method);
-        }
 
         // ---- Instantiate ----
         internal static T Clone<T>(T original, Transform parent, bool placed, Vector3 position, Quaternion rotation, bool worldPositionStays) where T : Object

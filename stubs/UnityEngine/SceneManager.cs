@@ -11,7 +11,6 @@ namespace UnityEngine.SceneManagement
     {
         internal Scene(string name) { this.name = name; }
         public string name { get; }
-        public bool isLoaded { get { return name != null && SceneManager.loaded.Contains(name); } }
     }
 
     public static class SceneManager
