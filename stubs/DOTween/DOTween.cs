@@ -182,10 +182,7 @@ namespace DG.Tweening
         }
         public static Tweener DOLookAt(this Transform target, Vector3 towards, float duration)
         {
-            Vector3 d = towards - target.position;
-            float pitch = -Mathf.Atan2(d.y, Mathf.Sqrt(d.x * d.x + d.z * d.z)) * Mathf.Rad2Deg;
-            float yaw = Mathf.Atan2(d.x, d.z) * Mathf.Rad2Deg;
-            return target.DORotate(new Vector3(pitch, yaw, 0), duration);
+            return target.DORotate(Quaternion.LookRotation(towards - target.position).eulerAngles, duration);
         }
 
         static Tweener Rotate(Transform target, bool local, Vector3 endValue, float duration, RotateMode mode)
@@ -343,8 +340,6 @@ namespace DG.Tweening.Plugins.Options
     /// <summary>The offsets a position shake passes through: random inside strength, fading to zero.</summary>
     internal static class ShakeOptions
     {
-        static readonly System.Random rand = new System.Random();
-
         internal static Vector3[] Points(Vector3 strength, int count)
         {
             Vector3[] points = new Vector3[count + 1];
@@ -356,6 +351,6 @@ namespace DG.Tweening.Plugins.Options
             return points;
         }
 
-        static float R() { return (float)(rand.NextDouble() * 2 - 1); }
+        static float R() { return UnityEngine.Random.Range(-1f, 1f); }
     }
 }

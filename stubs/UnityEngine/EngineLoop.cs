@@ -13,8 +13,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal IEnumerator root;
-        internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;
         internal int yieldFrame;
@@ -85,8 +83,6 @@ namespace UnityEngine
             foreach (var mb in behaviours.ToArray())
                 if (mb.enabledState && !mb.started && !mb.destroyed) { mb.started = true; CallLifecycle(mb, "Start"); }
             foreach (var mb in behaviours.ToArray())
-                if (mb.enabledState && mb.started && !mb.destroyed) CallLifecycle(mb, "FixedUpdate");
-            foreach (var mb in behaviours.ToArray())
                 if (mb.enabledState && mb.started && !mb.destroyed) CallLifecycle(mb, "Update");
             foreach (var c in coroutines.ToArray())
                 if (!c.done && Ready(c)) Advance(c);
@@ -155,7 +151,7 @@ namespace UnityEngine
             MethodInfo m = FindMethod(mb.GetType(), name, false);
             if (m == null) return;
             object r = Call(mb, m, null);
-            if (r is IEnumerator e && name == "Start") StartCoroutine(mb, e, null);
+            if (r is IEnumerator e && name == "Start") StartCoroutine(mb, e);
         }
 
         // ---- objects and the lifecycle ----
@@ -254,9 +250,9 @@ namespace UnityEngine
         }
 
         // ---- coroutines ----
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var c = new Coroutine { owner = owner, root = routine, methodName = methodName };
+            var c = new Coroutine { owner = owner };
             if (routine == null) { c.done = true; return c; }
             if (!owner.gameObject.activeInHierarchy)
             {
@@ -280,7 +276,6 @@ namespace UnityEngine
             {
                 case WaitForSeconds w: return Time.time >= w.until;
                 case Coroutine other: return other.done;
-                case CustomYieldInstruction y: return !y.keepWaiting;
                 default: return Time.frameCount > c.yieldFrame;
             }
         }
@@ -319,7 +314,7 @@ namespace UnityEngine
         }
 
         // ---- Instantiate ----
-        internal static T Clone<T>(T original, Transform parent, bool placed, Vector3 position, Quaternion rotation, bool worldPositionStays) where T : Object
+        internal static T Clone<T>(T original, bool placed, Vector3 position, Quaternion rotation) where T : Object
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject src = original as GameObject ?? (original as Component)?.gameObject;
@@ -332,7 +327,6 @@ namespace UnityEngine
                 copy.name = src.name + "(Clone)";
                 foreach (var pair in map)
                     if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, map);
-                if (parent != null) copy.transform.SetParent(parent, worldPositionStays && !placed);
                 if (placed) { copy.transform.position = position; copy.transform.rotation = rotation; }
                 return (T)map[original];
             }
