@@ -91,6 +91,8 @@ public static class Program
             + "  tickets: " + GameData.choujiangjuan + "  guide: " + GameData.guideProgress);
         s.AppendLine("heroes (lv/owned/equipped): " + string.Join(" ", GameBean.heroBean.Select(h => h.lv + "/" + h.yongyou + "/" + h.zhuangbei))
             + "  equipped ids: " + string.Join(",", GameData.zhuangbeiID));
+        s.AppendLine("sub-weapons, wingmen (lv/owned/equipped): " + string.Join(" ", GameBean.fuwuqiBean.Select(h => h.lv + "/" + h.yongyou + "/" + h.zhuangbei))
+            + ", " + string.Join(" ", GameBean.liaojiBean.Select(h => h.lv + "/" + h.yongyou + "/" + h.zhuangbei)));
         s.AppendLine("levels (stars): " + string.Join(" ", GameBean.levelBean.Select(l => l.star)) + "  chosen: " + GameData.guanID);
         s.AppendLine("mails: " + string.Join(" | ", GameData.mails.Select(m => m.id + ":" + m.title)));
         s.AppendLine("notices: " + string.Join(" | ", GameData.noitce.Select(n => n.Replace('\n', '~'))));

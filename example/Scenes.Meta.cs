@@ -54,6 +54,19 @@ public static partial class Scenes
         lobby.attText = Ui<Text>("attText", x);
         lobby.hpText = Ui<Text>("hpText", x);
         lobby.upPriceText = Ui<Text>("upPriceText", x);
+        // the sub-weapon's equip button is the one the guide lifts
+        lobby.fuwuqiPanel = ZhuangbeiPanel("fuwuqiPanel", l, lobby.yindao_fuwuqiZhuangbei.gameObject);
+        lobby.liaojiPanel = ZhuangbeiPanel("liaojiPanel", l, null);
+    }
+
+    static Lobby.ZhuangbeiPanel ZhuangbeiPanel(string name, Transform parent, GameObject zhuangbeiButton)
+    {
+        Transform p = Ui(name, parent).transform;
+        return new Lobby.ZhuangbeiPanel
+        {
+            name = Ui<Text>("name", p), info = Ui<Text>("info", p), lv = Ui<Text>("lv", p), power = Ui<Text>("power", p),
+            upPrice = Ui<Text>("upPrice", p), zhuangbeiButton = zhuangbeiButton ?? Ui("zhuangbeiButton", p), yizhuangbei = Ui("yizhuangbei", p)
+        };
     }
 
     static void BuildMap()

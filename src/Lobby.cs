@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -52,6 +53,29 @@ public class Lobby : MonoBehaviour {
     public Text hpText;
     public Text upPriceText;
 
+    /// <summary>
+    /// 副武器、僚机面板：名字、介绍、等级、战斗力、升级价格、装备按钮、已装备标记
+    /// </summary>
+    [System.Serializable]
+    public class ZhuangbeiPanel
+    {
+        public Text name;
+        public Text info;
+        public Text lv;
+        public Text power;
+        public Text upPrice;
+        public GameObject zhuangbeiButton;
+        public GameObject yizhuangbei;
+    }
+    public ZhuangbeiPanel fuwuqiPanel;
+    public ZhuangbeiPanel liaojiPanel;
+
+    /// <summary>
+    /// 当前显示的副武器、僚机ID
+    /// </summary>
+    public int fuwuqiID;
+    public int liaojiID;
+
     public void Awake()
     {
         Instance = this;
@@ -60,6 +84,8 @@ public class Lobby : MonoBehaviour {
     void Start()
     {
         tabHero(GameData.zhuangbeiID[0]);
+        tabFuwuqi(Mathf.Max(GameData.zhuangbeiID[1], 0));
+        tabLiaoji(Mathf.Max(GameData.zhuangbeiID[2], 0));
         setHongdian(0);
         if (up)
         {
@@ -75,6 +101,11 @@ public class Lobby : MonoBehaviour {
         {
             Libao.Instance.gonggaoText.text = string.Join("\n", GameData.noitce.ToArray());
             Libao.Instance.openGonggao();
+        }
+        //新手引导第100步：机库的对话
+        if (GameData.guideProgress == 100)
+        {
+            StartCoroutine(GuideControl.instance.showGuide(GameData.guideProgress));
         }
     }
 
@@ -192,6 +223,171 @@ public class Lobby : MonoBehaviour {
     }
 
     /// <summary>
+    /// 升级当前主角
+    /// </summary>
+    public void updataHero()
+    {
+        HeroData data = GameData.heroData[heroID];
+        if (shengji(GameBean.heroBean[heroID].lv, data.att.Length, data.upType, data.upPrice))
+        {
+            GameBean.heroBean[heroID].lv++;
+            showUpdataHero(0);
+            SaveData.save();
+        }
+    }
+
+    /// <summary>
+    /// 升级一级：未满级时花费upPrice[lv]（upType 0金币 1钻石），不足时打开购买窗口
+    /// </summary>
+    bool shengji(int lv, int maxLv, int[] upType, int[] upPrice)
+    {
+        Music.Instance().playSound(0);
+        if (lv >= maxLv - 1)
+        {
+            return false;
+        }
+        if (upType[lv] == 0)
+        {
+            if (GameData.gold < upPrice[lv])
+            {
+                GameData.openGold();
+                return false;
+            }
+            GameData.gold -= upPrice[lv];
+        }
+        else
+        {
+            if (GameData.diamond < upPrice[lv])
+            {
+                GameData.openDiamond();
+                return false;
+            }
+            GameData.diamond -= upPrice[lv];
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// 切换显示的副武器
+    /// </summary>
+    public void tabFuwuqi(int id)
+    {
+        fuwuqiID = id;
+        showZhuangbei(fuwuqiPanel, GameData.fuwuqiData[id], GameBean.fuwuqiBean[id], GameData.zhuangbeiID[1] == id);
+    }
+
+    /// <summary>
+    /// 切换显示的僚机
+    /// </summary>
+    public void tabLiaoji(int id)
+    {
+        liaojiID = id;
+        showZhuangbei(liaojiPanel, GameData.liaojiData[id], GameBean.liaojiBean[id], GameData.zhuangbeiID[2] == id);
+    }
+
+    void showZhuangbei(ZhuangbeiPanel panel, ZhuangbeiData data, ZhuangbeiBean bean, bool isZhuangbei)
+    {
+        panel.name.text = data.name;
+        panel.info.text = data.info;
+        panel.lv.text = "Lv." + (bean.lv + 1);
+        panel.power.text = data.power[bean.lv] + "";
+        if (bean.lv >= data.power.Length - 1)
+        {
+            panel.upPrice.text = "已满级";
+        }
+        else
+        {
+            panel.upPrice.text = data.upPrice[bean.lv] + "";
+        }
+        panel.zhuangbeiButton.SetActive(!isZhuangbei);
+        panel.yizhuangbei.SetActive(isZhuangbei);
+    }
+
+    /// <summary>
+    /// 装备当前显示的副武器（已拥有）；引导提起的装备按钮放回原处
+    /// </summary>
+    public void zhuangbeiFuwuqi()
+    {
+        Music.Instance().playSound(0);
+        if (yindao_fuwuqiZhuangbei.parent == GuideControl.instance.targetParent)
+        {
+            GuideControl.instance.setTargetParentOld(yindao_fuwuqiZhuangbei);
+            GuideControl.instance.p_guideCamera.SetActive(false);
+        }
+        if (zhuangbei(GameBean.fuwuqiBean, 1, fuwuqiID))
+        {
+            tabFuwuqi(fuwuqiID);
+        }
+    }
+
+    /// <summary>
+    /// 装备当前显示的僚机（已拥有）
+    /// </summary>
+    public void zhuangbeiLiaoji()
+    {
+        Music.Instance().playSound(0);
+        if (zhuangbei(GameBean.liaojiBean, 2, liaojiID))
+        {
+            tabLiaoji(liaojiID);
+        }
+    }
+
+    /// <summary>
+    /// 装备 type 1副武器 2僚机
+    /// </summary>
+    bool zhuangbei(List<ZhuangbeiBean> beans, int type, int id)
+    {
+        if (beans[id].yongyou != 1)
+        {
+            return false;
+        }
+        if (GameData.zhuangbeiID[type] >= 0)
+        {
+            beans[GameData.zhuangbeiID[type]].zhuangbei = 0;
+        }
+        beans[id].zhuangbei = 1;
+        GameData.zhuangbeiID[type] = id;
+        SaveData.save();
+        return true;
+    }
+
+    /// <summary>
+    /// 升级当前副武器
+    /// </summary>
+    public void updataFuwuqi()
+    {
+        if (updataZhuangbei(GameData.fuwuqiData[fuwuqiID], GameBean.fuwuqiBean[fuwuqiID]))
+        {
+            tabFuwuqi(fuwuqiID);
+        }
+    }
+
+    /// <summary>
+    /// 升级当前僚机
+    /// </summary>
+    public void updataLiaoji()
+    {
+        if (updataZhuangbei(GameData.liaojiData[liaojiID], GameBean.liaojiBean[liaojiID]))
+        {
+            tabLiaoji(liaojiID);
+        }
+    }
+
+    /// <summary>
+    /// 升级副武器、僚机（未拥有不能升级）
+    /// </summary>
+    bool updataZhuangbei(ZhuangbeiData data, ZhuangbeiBean bean)
+    {
+        if (bean.yongyou != 1 || !shengji(bean.lv, data.power.Length, data.upType, data.upPrice))
+        {
+            return false;
+        }
+        bean.lv++;
+        SaveData.save();
+        return true;
+    }
+
+    /// <summary>
     /// 打开主角详情
     /// </summary>
     /// <param name="id"></param>
@@ -236,6 +432,7 @@ public class Lobby : MonoBehaviour {
         if (heroID > 0)
         {
             Music.Instance().playSound(1);
+            gameType = 1;
             LoadLevel.loadLevel("Level00" + (heroID * 2 + 1));
         }
     }

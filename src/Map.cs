@@ -118,6 +118,7 @@ public class Map : MonoBehaviour {
     public void kaishiyouxi()
     {
         Music.Instance().playSound(1);
+        Lobby.gameType = 0;
         GameData.guanID = levelID;
         LoadLevel.loadLevel("Level0_0");
     }

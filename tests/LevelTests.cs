@@ -245,6 +245,8 @@ public class LevelTests
         // the player flies off to the left and is rebuilt as the trial hero (102), whose model is a prefab
         GameHost.RunUntil(() => p.ID == 102);
         Assert.True(Camera.main.WorldToScreenPoint(p.transform.position).x <= -200);
+        GameHost.Tap("GameHUD", "backMap"); // a level entered from the hangar goes back to it
+        GameHost.RunUntil(() => GameHost.Scene == "Lobby");
     }
 
     [Fact]

@@ -3,7 +3,7 @@ using System.Reflection;
 using LitJson;
 using Xunit;
 
-/// <summary>The rules the meta game's jobs rest on: the save, the tables, the online reward's roll, locked levels.</summary>
+/// <summary>The rules the meta game's jobs rest on: the save, the tables, the online reward's roll, locked levels, the hangar.</summary>
 public class MetaRuleTests
 {
     /// <summary>Everything SaveData keeps, as one text.</summary>
@@ -115,5 +115,40 @@ public class MetaRuleTests
         Assert.False(Map.Instance.levelInfoPanel.activeSelf);
         GameHost.Tap("2", "open");
         Assert.Equal(GameData.levelData[2].name, Map.Instance.levelName.text);
+    }
+
+    [Fact]
+    public void HangarGuideLiftsTheSubWeaponButtonAfterAPaidMaxLevelAndTheRulesOfLevelsAndEquipping()
+    {
+        GameHost.Boot();
+        MetaTests.ToLobby();
+        PaidBilling.Use(true);
+        MetaTests.ThroughTheHangarDialogue(); // step 101: hero 1's one-tap max level, paid, and its "got" panel
+        Assert.Equal(GameData.heroData[1].att.Length - 1, GameBean.heroBean[1].lv);
+        GameHost.Run(0.4f);
+        GameHost.Tap("Shop", "closeHuode");
+        GameHost.RunUntil(() => GameData.guideProgress == 102);
+        Lobby lobby = Lobby.Instance;
+        Assert.Equal(GuideControl.instance.targetParent, lobby.yindao_fuwuqiZhuangbei.parent);
+
+        GameData.gold = 100000; // at the top level a level costs nothing and nothing changes
+        GameHost.Tap("Lobby", "updataHero");
+        Assert.Equal(100000, GameData.gold);
+        GameHost.Tap("Lobby", "updataFuwuqi"); // not owned
+        Assert.Equal((100000, 0), (GameData.gold, GameBean.fuwuqiBean[0].lv));
+        GameBean.fuwuqiBean[0].yongyou = 1;
+        GameHost.Tap("Lobby", "zhuangbeiFuwuqi");
+        Assert.Equal(lobby.transform, lobby.yindao_fuwuqiZhuangbei.parent);
+        Assert.False(GuideControl.instance.p_guideCamera.activeSelf);
+        GameHost.Tap("Lobby", "updataFuwuqi");
+        Assert.Equal((99500, 1, "Lv.2"), (GameData.gold, GameBean.fuwuqiBean[0].lv, lobby.fuwuqiPanel.lv.text));
+
+        // a wingman equipped in place of another
+        GameBean.liaojiBean[0].yongyou = GameBean.liaojiBean[3].yongyou = 1;
+        GameHost.Tap("Lobby", "zhuangbeiLiaoji");
+        GameHost.Tap("Lobby", "tabLiaoji", "3");
+        GameHost.Tap("Lobby", "zhuangbeiLiaoji");
+        GameHost.Tap("Lobby", "updataLiaoji");
+        Assert.Equal((3, 0, 1, 1), (GameData.zhuangbeiID[2], GameBean.liaojiBean[0].zhuangbei, GameBean.liaojiBean[3].zhuangbei, GameBean.liaojiBean[3].lv));
     }
 }

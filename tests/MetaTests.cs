@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 /// <summary>The meta game's jobs (JOBS.md 2, 4, 6, 7, 9, 12, 13), one test each, played from the title screen.</summary>
@@ -15,6 +16,17 @@ public class MetaTests
         GameHost.Tap("UICreatePlayer", "Enter");
         GameHost.RunUntil(() => GameHost.Scene == "Lobby");
         GameHost.Run(0.1f);
+    }
+
+    /// <summary>The Lobby's guide dialogue of step 100, tapped through line by line.</summary>
+    internal static void ThroughTheHangarDialogue()
+    {
+        GameHost.RunUntil(() => GameObject.Find("TalkingControl") != null);
+        for (int i = 0; i < 10 && GameData.guideProgress == 100; i++)
+        {
+            GameHost.Run(0.6f);
+            GameHost.Tap("TalkingControl", "next");
+        }
     }
 
     /// <summary>What the player owns: gold, diamonds, items, tickets, heroes (owned/level).</summary>
@@ -132,7 +144,7 @@ public class MetaTests
     }
 
     [Fact]
-    public void HangarShowsAndEquipsHeroesSellsTheMaxLevelAndShowsTheAd()
+    public void HangarShowsEquipsAndUpgradesHeroesEquipsASubWeaponSellsTheMaxLevelAndShowsTheAd()
     {
         using var server = GameServer.Server.Start(Path.Combine(AppContext.BaseDirectory, "data"), 8088, 8081);
         GameHost.Boot();
@@ -159,28 +171,59 @@ public class MetaTests
         Assert.Equal(new[] { 9, 15, 15 }, billing.Asked);
         Assert.Equal(GameData.heroData[2].att.Length - 1, GameBean.heroBean[2].lv);
         Assert.Equal("已满级", Lobby.Instance.upPriceText.text);
+
+        // a level bought with gold: 1000 for Lv.2, 2000 for Lv.3
+        GameHost.Tap("Lobby", "tabHero", "0");
+        GameData.gold = 1500;
+        GameHost.Tap("Lobby", "updataHero");
+        Assert.Equal((500, 1, "Lv.2"), (GameData.gold, GameBean.heroBean[0].lv, Lobby.Instance.lvText.text));
+        GameHost.Tap("Lobby", "updataHero");
+        Assert.Equal("金币不足！", GameHost.LastTip);
+        Assert.Equal((500, 1), (GameData.gold, GameBean.heroBean[0].lv));
+
+        // a sub-weapon is equipped once owned (a level's card gives it), and the Map's power counts it
+        GameHost.Tap("Lobby", "tabFuwuqi", "1");
+        GameHost.Tap("Lobby", "zhuangbeiFuwuqi");
+        Assert.Equal(-1, GameData.zhuangbeiID[1]);
+        GameBean.fuwuqiBean[1].yongyou = 1;
+        GameHost.Tap("Lobby", "zhuangbeiFuwuqi");
+        Assert.Equal(1, GameData.zhuangbeiID[1]);
+        Assert.True(Lobby.Instance.fuwuqiPanel.yizhuangbei.activeSelf);
+        GameHost.Tap("Lobby", "goMap");
+        GameHost.RunUntil(() => GameHost.Scene == "Map");
+        GameHost.Tap("0", "open");
+        Assert.Equal(GameData.heroData[2].power[GameBean.heroBean[2].lv] + GameData.fuwuqiData[1].power[0], GameData.power);
+
+        GameHost.Boot(keepData: true);
+        Assert.Equal((500, 1, 1), (GameData.gold, GameBean.heroBean[0].lv, GameData.zhuangbeiID[1]));
     }
 
     [Fact]
-    public void MapRefusesLockedLevelsShowsOpenOnesAndStartsTheChosenOne()
+    public void MapRefusesLockedLevelsStartsTheChosenOneAndAWinAfterTheHangarDialogueOpensTheNext()
     {
         GameHost.Boot();
         ToLobby();
-        GameBean.levelBean[1].star = 1; // the first level cleared: the second is open
+        PaidBilling billing = PaidBilling.Use(false);
+        ThroughTheHangarDialogue();
+        Assert.Equal(101, GameData.guideProgress);
+        Assert.Equal(new[] { 15 }, billing.Asked); // the one-tap max level of hero 1, unpaid
         GameHost.Tap("Lobby", "goMap");
         GameHost.RunUntil(() => GameHost.Scene == "Map");
         GameHost.Run(0.1f);
 
-        GameHost.Tap("2", "open");
-        Assert.Equal("请通关第2关", GameHost.LastTip);
-        Assert.False(Map.Instance.levelInfoPanel.activeSelf);
         GameHost.Tap("1", "open");
+        Assert.Equal("请通关第1关", GameHost.LastTip);
+        Assert.False(Map.Instance.levelInfoPanel.activeSelf);
+        GameHost.Tap("0", "open");
         Assert.True(Map.Instance.levelInfoPanel.activeSelf);
-        Assert.Equal(GameData.levelData[1].name, Map.Instance.levelName.text);
+        Assert.Equal(GameData.levelData[0].name, Map.Instance.levelName.text);
 
         GameHost.Tap("Map", "kaishiyouxi");
         Assert.Equal("Loading", GameHost.Scene);
         GameHost.RunUntil(() => GameHost.Scene == "Level0_0");
-        Assert.Equal(1, GameData.guanID);
+        Assert.Equal(0, GameData.guanID);
+        GameHost.Run(0.1f);
+        GameHost.Tap("GameHUD", "openWin");
+        Assert.Equal(new[] { 2, 1, 0 }, GameBean.levelBean.Take(3).Select(l => l.star));
     }
 }
