@@ -97,6 +97,18 @@ public static class GameHost
         Run(0.1f);
     }
 
+    /// <summary>The guide's dialogue on screen, tapped through line by line until its step ends.</summary>
+    public static void TapThroughDialogue()
+    {
+        RunUntil(() => GameObject.Find("TalkingControl") != null);
+        int step = GameData.guideProgress;
+        for (int i = 0; i < 10 && GameData.guideProgress == step; i++)
+        {
+            Run(0.6f);
+            Tap("TalkingControl", "next");
+        }
+    }
+
     public static string LastTip { get { return TipsRecorder.shown.Count == 0 ? null : TipsRecorder.shown[TipsRecorder.shown.Count - 1]; } }
     public static string Scene { get { return SceneManager.GetActiveScene().name; } }
 }

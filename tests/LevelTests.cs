@@ -202,11 +202,7 @@ public class LevelTests
         GameHost.Tap("TalkingControl", "next");
         GameHost.RunUntil(() => talk.talkTxt2.text == "收到！机甲已就位，随时可以出击！");
         Assert.Equal("驾驶员", talk.name2.text);
-        for (int i = 0; i < 10 && GameData.guideProgress == 2; i++)
-        {
-            GameHost.Tap("TalkingControl", "next");
-            GameHost.Run(0.6f);
-        }
+        GameHost.TapThroughDialogue();
         // step 3 is the guide's own click: the drag hand shows for step 4, a drag of the player's model
         GameHost.RunUntil(() => GameData.guideProgress == 4);
         Assert.True(GuideControl.instance.guideHand_drag.activeSelf);

@@ -123,7 +123,7 @@ public class MetaRuleTests
         GameHost.Boot();
         MetaTests.ToLobby();
         PaidBilling.Use(true);
-        MetaTests.ThroughTheHangarDialogue(); // step 101: hero 1's one-tap max level, paid, and its "got" panel
+        GameHost.TapThroughDialogue(); // the Lobby's, of step 100; then 101: hero 1's one-tap max level, paid, and its "got" panel
         Assert.Equal(GameData.heroData[1].att.Length - 1, GameBean.heroBean[1].lv);
         GameHost.Run(0.4f);
         GameHost.Tap("Shop", "closeHuode");

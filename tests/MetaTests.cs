@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using UnityEngine;
 using Xunit;
 
 /// <summary>The meta game's jobs (JOBS.md 2, 4, 6, 7, 9, 12, 13), one test each, played from the title screen.</summary>
@@ -16,17 +15,6 @@ public class MetaTests
         GameHost.Tap("UICreatePlayer", "Enter");
         GameHost.RunUntil(() => GameHost.Scene == "Lobby");
         GameHost.Run(0.1f);
-    }
-
-    /// <summary>The Lobby's guide dialogue of step 100, tapped through line by line.</summary>
-    internal static void ThroughTheHangarDialogue()
-    {
-        GameHost.RunUntil(() => GameObject.Find("TalkingControl") != null);
-        for (int i = 0; i < 10 && GameData.guideProgress == 100; i++)
-        {
-            GameHost.Run(0.6f);
-            GameHost.Tap("TalkingControl", "next");
-        }
     }
 
     /// <summary>What the player owns: gold, diamonds, items, tickets, heroes (owned/level).</summary>
@@ -204,7 +192,7 @@ public class MetaTests
         GameHost.Boot();
         ToLobby();
         PaidBilling billing = PaidBilling.Use(false);
-        ThroughTheHangarDialogue();
+        GameHost.TapThroughDialogue(); // the Lobby's, of step 100
         Assert.Equal(101, GameData.guideProgress);
         Assert.Equal(new[] { 15 }, billing.Asked); // the one-tap max level of hero 1, unpaid
         GameHost.Tap("Lobby", "goMap");
