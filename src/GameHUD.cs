@@ -389,7 +389,7 @@ public class GameHUD : MonoBehaviour {
     public void setFenshu(int mum)
     {
         defen += mum;
-        addDefen = (defen - defenTemp) / 20;
+        addDefen = Mathf.Max(1, (defen - defenTemp) / 20);
     }
 
     public void setItemNum()
@@ -925,7 +925,7 @@ public class GameHUD : MonoBehaviour {
 
         if (type == 0)
         {
-            int num = rand.Next(0,GameData.winChoujiang1Data.Count-1);
+            int num = rand.Next(0,GameData.winChoujiang1Data.Count);
             switch (GameData.levelData[GameData.guanID].zhang)
             {
                 case 0:

@@ -1,7 +1,8 @@
 /*
  * Shows a one-line message on the canvas. ShowText fades the child Text in over one second with
- * DOTween, and a coroutine blanks it again one second later. The instance registers itself as
- * _instance in Awake, and its coroutines are stopped when it is destroyed.
+ * DOTween, and a coroutine blanks it again one second later; a new message first stops the fade and
+ * the timer of the one before. The instance registers itself as _instance in Awake, and its
+ * coroutines are stopped when it is destroyed.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -32,6 +33,8 @@ public class PlaneCanvasManage : MonoBehaviour {
     public void ShowText(string str)
     {
 
+        StopAllCoroutines();
+        text.DOKill();
         text.color = new Color(text.color.r, text.color.g, text.color.b, 0);
         text.text = str;
 

@@ -236,6 +236,8 @@ public class QTEContinuousCkickPanel :MonoBehaviour
 
         for (int i = 0; i < Input.touchCount; i++)
         {
+            if (Input.GetTouch(i).phase != TouchPhase.Began)
+                continue;
             if (effect != null)
             {
                 Instantiate(effect);

@@ -127,13 +127,12 @@ public class TalkingControl : MonoBehaviour
         if (talkIndex < talkLength)
         {
 
-            // A tap during typing jumps to one short of the end. For a 20-character line at index
-            // 5, the index becomes 19, so 19 characters show and then all 20 after nextTime. A
+            // A tap during typing jumps to the end: the whole line shows on the next frame, and a
             // second tap then advances.
             if (txtIndex < Talk.Instance.getTalkTxt(data.talkID[talkIndex]).Length)
             {
 
-                txtIndex = Talk.Instance.getTalkTxt(data.talkID[talkIndex]).Length - 1;
+                txtIndex = Talk.Instance.getTalkTxt(data.talkID[talkIndex]).Length;
                 return;
 
             }

@@ -159,6 +159,7 @@ public class LevelTests
 
         gold = GameData.gold;
         int[] items = (int[])GameData.itemNum.Clone();
+        typeof(GameHUD).GetField("rand", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(hud, new TopRoll());
         GameHost.Tap("GameHUD", "chouqu", "4");
         GameHost.RunUntil(() => hud.jiangpinName[4].text.StartsWith("x"));
         GameHost.Run(0.1f);
@@ -166,6 +167,7 @@ public class LevelTests
         var got = new Dictionary<string, int> { ["金币"] = GameData.gold - gold, ["钻石"] = GameData.diamond - diamond, ["护盾"] = GameData.itemNum[2] - items[2], ["变身"] = GameData.itemNum[1] - items[1] };
         Assert.Equal(n, got.Values.Sum());
         Assert.Equal(n, got[GameHost.LastTip.Substring(0, 2)]);
+        Assert.Equal("金币400", GameHost.LastTip); // the card table's last row (chapter 2: 200-400 gold) can be drawn
 
         gold = GameData.gold;
         diamond = GameData.diamond;
@@ -207,6 +209,10 @@ public class LevelTests
         GameHost.RunUntil(() => GameData.guideProgress == 4);
         Assert.True(GuideControl.instance.guideHand_drag.activeSelf);
         Assert.True(talk == null);
+        // the first troops' fight (prefabs) ends at step 6: the player holds still for the step-7 dialogue
+        GameData.guideProgress = 6;
+        GameHost.TapThroughDialogue();
+        Assert.Equal(8, GameData.guideProgress);
     }
 
     [Fact]
@@ -374,6 +380,31 @@ public class LevelTests
     }
 
     [Fact]
+    public void AHealsMessageShownWhileTheLastOneFadesInStaysUpForItsWholeSecond()
+    {
+        EnterLevel(1);
+        PresentPlayer p = Player();
+        // the player's canvas (a prefab): its message Text
+        p.planeCanvas = Scenes.Obj("Canvas", p.transform);
+        Text text = Scenes.Ui<Text>("Text", p.planeCanvas.transform);
+        p.planeCanvas.AddComponent<PlaneCanvasManage>();
+        p.SetHp(0.1f);
+        GameHost.Run(0.5f);
+        p.SetHp(0.1f);
+        for (float t = 0; t < 0.9f; t += Time.deltaTime)
+        {
+            EngineLoop.Step();
+            Assert.True(text.color.a > 0);
+        }
+    }
+
+    /// <summary>A roll that always comes out at the top of its range.</summary>
+    class TopRoll : System.Random
+    {
+        public override int Next(int minValue, int maxValue) { return maxValue - 1; }
+    }
+
+    [Fact]
     public void DeadPlanesDropTheirTableGoodsAndTheirScoreCountsInTheWinGold()
     {
         GameHUD hud = EnterLevel(1);
@@ -384,6 +415,10 @@ public class LevelTests
         elite.Hit(elite.plane.hp); // each item prefab is looked up by its id; none is here
         Assert.True(elite.IsDeath);
         GameHost.RunUntil(() => hud.fenshu.text == "得分:1000");
+        PlaneM troop = Plane<PlaneM>(202);
+        troop.scoure = 10; // a score under 20 counts up too
+        troop.Hit(troop.plane.hp);
+        GameHost.RunUntil(() => hud.fenshu.text == "得分:1010");
         int gold = GameData.gold;
         GameHost.Tap("GameHUD", "openWin");
         Assert.Equal(gold + GameData.levelData[1].gold + 1000 / 50, GameData.gold);
