@@ -632,7 +632,7 @@ public class GameData : MonoBehaviour {
             var g = p[i].Trim().Split('\t');
             data.id         = int.Parse(g[0]);
             data.num        = int.Parse(g[1]);
-            data.jiazhi     = float.Parse(g[2]);
+            data.jiazhi     = float.Parse(g[2], System.Globalization.CultureInfo.InvariantCulture);
 
             winChoujiang2Data.Add(data);
         }
@@ -653,7 +653,7 @@ public class GameData : MonoBehaviour {
             var g = p[i].Trim().Split('\t');
             data.id         = int.Parse(g[0]);
             data.num        = int.Parse(g[1]);
-            data.jiazhi     = float.Parse(g[2]);
+            data.jiazhi     = float.Parse(g[2], System.Globalization.CultureInfo.InvariantCulture);
 
             winChoujiang3Data.Add(data);
         }

@@ -368,7 +368,11 @@ public class MyHttp : MonoBehaviour
             Debug.Log("下载文件------------->" + url);
             WWW w = new WWW(url);
             yield return w;
-            downLoad(downFile[0].name, w);
+            if (!downLoad(downFile[0].name, w))
+            {
+                downFile.Clear();
+                yield break;
+            }
             downFile.RemoveAt(0);
             if (downFile.Count == 0) {
                 GameData.oldVer = st_newVer;
@@ -530,6 +534,10 @@ public class MyHttp : MonoBehaviour
                 nextVerIsNew = true;
                 break;
             }
+            if (m_pVers[i] < m_gVers[i])
+            {
+                break;
+            }
         }
 
         return nextVerIsNew;
@@ -555,6 +563,10 @@ public class MyHttp : MonoBehaviour
             if (m_pVers[i] > m_gVers[i])
             {
                 nextVerIsNew = true;
+                break;
+            }
+            if (m_pVers[i] < m_gVers[i])
+            {
                 break;
             }
         }

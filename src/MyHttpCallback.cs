@@ -81,7 +81,7 @@ public class MyHttpCallback : MonoBehaviour {
 	public void GetLotteryInfoCallBackOnAndroid(string result){
 		Debug.LogError("MyHttp: GetLotteryInfoCallBackOnAndroid result = " + result );
 		if (result.Equals ("error") || result.Equals ("500")) {
-			GetNoticeCallBack(-2, string.Empty);
+			GetLotteryInfoCallBack(-2, string.Empty);
 			return;
 		}
 		JsonData data = JsonMapper.ToObject (result);

@@ -225,17 +225,25 @@ public class NetworkTests
     public void NewerDataFilesAreDownloadedAndReadOnTheNextStart()
     {
         string dir = DataCopy();
-        File.WriteAllText(Path.Combine(dir, "update.txt"), "0.00.002\nGold.txt\n");
+        File.WriteAllText(Path.Combine(dir, "update.txt"), "0.00.002\nGold.txt\nDiamond.txt\n");
         Directory.CreateDirectory(Path.Combine(dir, "files"));
         string gold = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources/Data/Gold.txt")).Replace("\n5000\t", "\n7777\t");
         File.WriteAllText(Path.Combine(dir, "files", "Gold.txt"), gold);
         using var server = Serve(dir);
         GameHost.Boot();
-        GameHost.RunUntil(() => GameData.oldVer == "0.00.002");
+        GameHost.RunUntil(() => File.Exists(FrameworkInit.downPath + "Gold.txt"));
+        GameHost.Run(0.5f); // Diamond.txt is not on the server yet: its download fails, so the update is not done
         Assert.Equal(gold, File.ReadAllText(FrameworkInit.downPath + "Gold.txt"));
         Assert.Equal(5000, GameData.goldData[0].num);
+        Assert.Equal(("0.00.001", ""), (GameData.oldVer, PlayerPrefs.GetString(MyHttp.GAME_FILEOLDVER)));
+
+        // the next start reads the file already there, and fetches the update again
+        File.Copy(Path.Combine(AppContext.BaseDirectory, "Resources/Data/Diamond.txt"), Path.Combine(dir, "files", "Diamond.txt"));
         GameHost.Boot(keepData: true);
         Assert.Equal(7777, GameData.goldData[0].num);
+        GameHost.RunUntil(() => GameData.oldVer == "0.00.002");
+        Assert.True(File.Exists(FrameworkInit.downPath + "Diamond.txt"));
+        Assert.Equal("0.00.002", PlayerPrefs.GetString(MyHttp.GAME_FILEOLDVER));
     }
 
     [Fact]
