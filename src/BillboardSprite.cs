@@ -1,6 +1,6 @@
 /*
- * Each frame copies the assigned camera's Euler angles onto this object, then reassigns them from
- * its forward direction turned by rotateAngle about Y.
+ * Each frame copies the assigned camera's Euler angles onto this object, then points its forward
+ * direction along that forward turned by rotateAngle about Y.
  */
 using UnityEngine;
 
@@ -20,6 +20,6 @@ public class BillboardSprite : MonoBehaviour
     void Update()
     {
         MyTransform.eulerAngles = camera.transform.eulerAngles;
-        MyTransform.eulerAngles = Quaternion.Euler(0, rotateAngle, 0) * MyTransform.forward;
+        MyTransform.forward = Quaternion.Euler(0, rotateAngle, 0) * MyTransform.forward;
     }
 }

@@ -39,6 +39,7 @@ public class Bullet : MonoBehaviour {
     private bool readyPre;
 
     private bool firstInstance = true;
+    private bool defaultAutoPush;
     private Tween t;
     private Transform myTransform;
 
@@ -48,6 +49,7 @@ public class Bullet : MonoBehaviour {
     public bool isBounce;
     void Awake()
     {
+        defaultAutoPush = autoPush;
         readyPre = false;
         isGrounded = false;
     }
@@ -200,7 +202,7 @@ public class Bullet : MonoBehaviour {
     }
     void Falling()
     {
-        this.transform.DOLocalMoveY(-4, 10).SetSpeedBased(true).SetEase(Ease.InSine).OnComplete(SetPreTrue);
+        t = this.transform.DOLocalMoveY(-4, 10).SetSpeedBased(true).SetEase(Ease.InSine).OnComplete(SetPreTrue);
     }
     void FallingTime()
     {
@@ -365,7 +367,7 @@ public class Bullet : MonoBehaviour {
                             {
                                 Bullet tempBullet = BulletPool.Instance.Pop(30).GetComponent<Bullet>();
                                 tempBullet.transform.position = myTransform.position;
-                                tempBullet.transform.eulerAngles = Vector3.Reflect(myTransform.eulerAngles, Vector3.right) + new Vector3(i * 10, 0, 0);
+                                tempBullet.transform.eulerAngles = Vector3.Reflect(myTransform.eulerAngles, Vector3.up) + new Vector3(i * 10, 0, 0);
                                 tempBullet.speed = speed;
                                 tempBullet.damage = damage;
                             }
@@ -548,7 +550,7 @@ public class Bullet : MonoBehaviour {
 
     void Collect()
     {
-        autoPush = true;
+        autoPush = defaultAutoPush;
         curHp = maxHp;
         pushTimer = autoPushTime;
     }

@@ -71,7 +71,7 @@ public class BulletShoot : BaseShoot
 				if(textString[i] == '\n')
 				{
 
-					texts = new char[(textString.Length+2)/(i+1),i-1];
+					texts = new char[(textString.Length+2)/(i+1),textString[i-1] == '\r' ? i-1 : i];
 
 					break;
 				}
@@ -79,12 +79,12 @@ public class BulletShoot : BaseShoot
 			bulletCount = texts.GetLength(1);
 			for(int j = 0; j < textString.Length;j++)
 			{
-				if(textString[j] == '\r')
+				if(textString[j] == '\n')
 				{
 					curChar = 0;
 					curline++;
 				}
-				else if(textString[j] == '\n')continue;
+				else if(textString[j] == '\r')continue;
 				else 
 				{
 					texts[curline,curChar] = textString[j];
@@ -347,7 +347,7 @@ public class BulletShoot : BaseShoot
 							Vector3.up * (nWayOffset * (texts.GetLength(0) - 1) / 2 - i * nWayOffset);
 					}
 					
-					var subAngle = angle + spreadAngle / 2 - i * spreadAngle / (way-1);
+					var subAngle = way > 1 ? angle + spreadAngle / 2 - i * spreadAngle / (way-1) : angle;
 	
 					if (isRandom)
 					{

@@ -10,7 +10,7 @@ public class Death1 : DeathInterface
     public IEnumerator Death(PlaneM planeBase, Transform tran)
     {
         Music.Instance().PlayCombatMusic("emy_die");
-        if (planeBase.plane.id > 250 && planeBase.plane.id < 300)
+        if (planeBase.plane.id >= 250 && planeBase.plane.id < 300)
         {
             Music.Instance().playMusic(1 + GameData.levelData[GameData.guanID].zhang);
         }

@@ -126,7 +126,7 @@ public class Enemy : PlaneM
 
     private void OnDestroy()
     {
-        if (plane.id>250&&plane.id<300&&SkillManage._Instance!=null)
+        if (plane.id>=250&&plane.id<300&&SkillManage._Instance!=null)
         {      
                  SkillManage._Instance.StopIE();     
         }

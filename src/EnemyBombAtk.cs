@@ -8,6 +8,7 @@ public class EnemyBombAtk : AttackAiInterface
     private Transform tran;
     private GameObject sc;
     private Text text;
+    private bool isBomb;
     public EnemyBombAtk()
     { }
     public void AttackAI(PlaneM planeBase)
@@ -46,8 +47,9 @@ public class EnemyBombAtk : AttackAiInterface
                 sc = Object.Instantiate(PlaneAssetManage.bombTrigger1) as GameObject;
                 sc.transform.position = planeBase.transform.position;
             }
-            else
+            else if (!isBomb)
             {
+                isBomb = true;
                 GameObject tt = Object.Instantiate(PlaneAssetManage.bomb, tran.position, Quaternion.identity) as GameObject;
                 Music.Instance().PlayCombatMusic("emy_bigboom");
                 Object.Destroy(tt, 0.5f);

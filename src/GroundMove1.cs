@@ -33,14 +33,14 @@ using UnityEngine;
                 // 199 pixels.
                 writeLeft = Random.Range(50,200);
                 tran.position = new Vector3(tran.position.x, -4.1f, 0);
-            // Translate uses local space by default, so this 180-degree turn about Y also turns
-            // the left and right steps below.
+            // The steps below are taken in world space, so this 180-degree turn about Y only turns
+            // the model.
             tran.rotation = Quaternion.Euler(0, 180, 0);
             }
 
             if (Camera.main.WorldToScreenPoint(tran.position).x > Screen.width + 50)
             {
-                tran.Translate(Vector3.left * GameData.bgSpeed * Time.deltaTime);
+                tran.Translate(Vector3.left * GameData.bgSpeed * Time.deltaTime, Space.World);
 
             }
             else
@@ -62,7 +62,7 @@ using UnityEngine;
                         {
                             planeBase.normalanim.SetBool("isRun", isForward);
 
-                            tran.Translate(Vector3.left * GameData.bgSpeed * Time.deltaTime);
+                            tran.Translate(Vector3.left * GameData.bgSpeed * Time.deltaTime, Space.World);
                         }
                         else
                         {
@@ -77,7 +77,7 @@ using UnityEngine;
                         if (Camera.main.WorldToScreenPoint(tran.position).x < vriteRight)
                         {
                             planeBase.normalanim.SetBool("isRun", isForward);
-                            tran.Translate(Vector3.right * planeBase.plane.moveSpeed * Time.deltaTime);
+                            tran.Translate(Vector3.right * planeBase.plane.moveSpeed * Time.deltaTime, Space.World);
 
                         if (!isStartAudio)
                         {
@@ -101,7 +101,7 @@ using UnityEngine;
                     isForward = false;
                     planeBase.normalanim.SetBool("isRun", isForward);
 
-                    tran.Translate(Vector3.left * GameData.bgSpeed * Time.deltaTime);
+                    tran.Translate(Vector3.left * GameData.bgSpeed * Time.deltaTime, Space.World);
 
                 }
              

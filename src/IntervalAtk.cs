@@ -14,6 +14,7 @@ public class IntervalAtk : AttackAiInterface
         if (Camera.main.WorldToScreenPoint(tran.position).x >= Screen.width - 20)
         {
             planeBase.EndBullet();
+            isStartBullet = false;
             timer = time;
             return;
         }

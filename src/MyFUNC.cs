@@ -75,6 +75,8 @@ public class MyFUNC
 		endAngle += 360;
 		endAngle %= 360;
 		int q_ = getQuartile (endAngle);
+		if (Mathf.Abs (endAngle - startAngle) < angleMax || 360 - Mathf.Abs (endAngle - startAngle) < angleMax)
+			return 0;
 
 		if (q_ == 1) {
 			if (q == 1) {

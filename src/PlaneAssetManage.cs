@@ -210,7 +210,7 @@ public class PlaneAssetManage : MonoBehaviour
         // Second pause. Everything below, including both animator controllers, is assigned two
         // frames after Awake, so readers in the first two frames find these fields null.
         yield return null;
-        boss4Skill1_FaShe = Resources.Load<GameObject>("Prefabs/Skill/Boss4Skill2_FaShe");//技能1蓄力发射
+        boss4Skill1_FaShe = Resources.Load<GameObject>("Prefabs/Skill/Boss4Skill1_FaShe");//技能1蓄力发射
         energySphere_1 = Resources.Load<GameObject>("Prefabs/Skill/energySphere_1");//小球
         can= Resources.Load<GameObject>("Prefabs/Other/Can");//能量罐
         boss4Skill2_FaShe = Resources.Load<GameObject>("Prefabs/Skill/Boss4Skill2_FaShe");//技能2发射

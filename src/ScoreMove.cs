@@ -61,7 +61,7 @@ using UnityEngine;
             Collider[] cols = Physics.OverlapSphere(tran.position, 5, 1 << LayerMask.NameToLayer("Item"));
             if (cols.Length > 0 && itemTran == null)
             {
-                int num = Random.Range(0, cols.Length - 1);
+                int num = Random.Range(0, cols.Length);
                 itemTran = cols[num].transform;
 
                 // An item that is off screen or has no BaseItem is dropped and the frame ends, so

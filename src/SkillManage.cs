@@ -59,7 +59,8 @@ public class SkillManage : MonoBehaviour
             yield return null;
         }
         yield return new WaitForSeconds(1.0f);
-        for (int i = 0; i < Random.Range(3, 6); i++)
+        int range = Random.Range(3, 6);
+        for (int i = 0; i < range; i++)
         {
             planeBase.normalanim.SetTrigger("skill01_2");
             while (LevelControl._Instance != null && LevelControl._Instance.isPause)
@@ -132,7 +133,7 @@ public class SkillManage : MonoBehaviour
 
     IEnumerator Skill_3_IE(PlaneM planeBase, Vector3 skillOffsetPos)
     {
-        float dis = Vector3.Distance(planeBase.transform.position, new Vector3(3.5f, -1.8f, 0));
+        float dis = Vector3.Distance(planeBase.transform.position, new Vector3(4.27f, -1.46f, 0));
         while (dis > 0.1f)
         {
             Vector3 dir = (new Vector3(4.27f, -1.46f, 0) - planeBase.transform.position).normalized;
@@ -367,7 +368,8 @@ public class SkillManage : MonoBehaviour
         yield return new WaitForSeconds(1.767f);
         planeBase.normalanim.SetTrigger("skill05_2");
         List<SkillStraight> sList = new List<SkillStraight>();
-        for (int i = 0; i < Random.Range(6, 11); i++)
+        int range = Random.Range(6, 11);
+        for (int i = 0; i < range; i++)
         {
             GameObject obj = Instantiate(PlaneAssetManage.energySphere_2);
             objList.Add(obj);
@@ -633,8 +635,8 @@ public class SkillManage : MonoBehaviour
             ss.skillType = SkillStraight.SkillType.Straight;
             yield return new WaitForSeconds(0.5f);
             yield return new WaitForSeconds(1.0f);
-            planeBase.isSkill = false;
         }
+        planeBase.isSkill = false;
         yield return null;
     }
 
@@ -667,7 +669,8 @@ public class SkillManage : MonoBehaviour
         }
         yield return new WaitForSeconds(1.0f);
         //钻地判定
-        for (int i = 0; i < Random.Range(5, 11); i++)
+        int range = Random.Range(5, 11);
+        for (int i = 0; i < range; i++)
         {
             float x = Random.Range(-4.1f, 4.1f);
             GameObject obj = Instantiate(PlaneAssetManage.drill);

@@ -342,6 +342,99 @@ public class LevelTests
     }
 
     [Fact]
+    public void BulletsGoBackToThePoolAsTheyCameSplitBackOffASideAndReadLineFeedTextShapes()
+    {
+        EnterLevel(1);
+        PlaneM enemy = Plane<PlaneM>(202);
+        GameObject shot = EngineLoop.Prefab("Shot", typeof(Bullet)), spark = EngineLoop.Prefab("Spark", typeof(Bullet));
+        GameObject pools = Scenes.Obj("Pools", null, false);
+        BulletPool pool = pools.AddComponent<BulletPool>();
+        pool.pools = new[] { new BulletObject { id = 1, prefab = shot, count = 1 }, new BulletObject { id = 30, prefab = spark, count = 2 } };
+        pools.SetActive(true);
+        Func<string, List<Transform>> live = name => pool.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf && t.name == name).ToList();
+
+        // a bullet that only a hit sends back to the pool hits a plane; taken again, it flies on
+        Bullet b = pool.Pop(1).GetComponent<Bullet>();
+        b.objID = 1; // as its shooter sets it
+        GameHost.Run(0.1f);
+        b.gameObject.SendMessage("OnTriggerEnter", enemy.GetComponent<Collider>());
+        Assert.False(b.gameObject.activeSelf);
+        Assert.Same(b.gameObject, pool.Pop(1));
+        GameHost.Run(0.1f);
+        Assert.True(b.gameObject.activeSelf);
+
+        // one that splits at a bound: off a side (collider type 1) its parts turn back
+        GameObject bound = Scenes.Obj("Bound");
+        bound.tag = "Bound";
+        bound.AddComponent<ColliderType>().type = 1;
+        b.bounceBullet = b;
+        b.bulletNum = 2;
+        b.transform.eulerAngles = new Vector3(30, 90, 0);
+        b.gameObject.SendMessage("OnTriggerEnter", bound.AddComponent<BoxCollider>());
+        Assert.Equal(2, live("Spark(Clone)").Count);
+        Assert.All(live("Spark(Clone)"), t => Assert.True(t.forward.x < 0));
+
+        // a text shape saved with line feeds alone: a column a shot, a bullet for each 'o'
+        BulletShoot gun = Scenes.Obj("Gun").AddComponent<BulletShoot>();
+        gun.prefab = shot;
+        gun.useTextShape = true;
+        gun.textAsset = new TextAsset("o.o\n.o.\nooo");
+        GameHost.Run(0.1f);
+        Assert.Equal(3, gun.bulletCount);
+        gun.Shoot();
+        GameHost.Run(0.5f);
+        Assert.Equal(6, live("Shot(Clone)").Count);
+    }
+
+    [Fact]
+    public void TroopsScrollInTheBomberBlowsUpOnceAndSpritesFaceTheirCamera()
+    {
+        EnterLevel(1);
+        // a tank (210) appears right of the screen and scrolls in
+        PlaneM tank = Plane<PlaneM>(210);
+        tank.normalanim = tank.gameObject.AddComponent<Animator>();
+        tank.transform.position = new Vector3(8, 0, 0);
+        var walk = new GroundMove1();
+        for (int i = 0; i < 50; i++) walk.Move(tank);
+        Assert.True(Camera.main.WorldToScreenPoint(tank.transform.position).x < Screen.width);
+
+        // the bomber (204) counts down from 5 on screen, then blows up once
+        PlaneM bomber = Plane<PlaneM>(204);
+        Transform t = bomber.transform.GetChild(0);
+        foreach (string n in "Enemy4/Bone002/Dummy001/Bone001/Canvas".Split('/')) t = Scenes.Obj(n, t).transform;
+        Scenes.Ui<Text>("Text", t);
+        bomber.normalanim = bomber.gameObject.AddComponent<Animator>();
+        PlaneAssetManage.bombTrigger1 = EngineLoop.Prefab("BombTrigger1");
+        PlaneAssetManage.bomb = EngineLoop.Prefab("Bomb");
+        PlaneAssetManage.bomb.tag = "Bomb";
+        var bomb = new EnemyBombAtk();
+        for (int i = 0; i < 300; i++) bomb.AttackAI(bomber); // six seconds of frames
+        Assert.Single(GameObject.FindGameObjectsWithTag("Bomb"));
+
+        // a sprite faces its camera, turned by rotateAngle about Y
+        GameObject eye = Scenes.Obj("eye");
+        eye.transform.eulerAngles = new Vector3(20, 30, 0);
+        BillboardSprite sprite = Scenes.Obj("sprite").AddComponent<BillboardSprite>();
+        sprite.camera = eye.AddComponent<Camera>();
+        sprite.rotateAngle = 90;
+        GameHost.Run(0.1f);
+        Assert.True(Vector3.Distance(Quaternion.Euler(0, 90, 0) * eye.transform.forward, sprite.transform.forward) < 0.001f);
+    }
+
+    [Fact]
+    public void Boss1sLightningSkillHoldsTheBossUntilItsSecondBallIsOut()
+    {
+        EnterLevel(1);
+        PlaneM crab = Plane<PlaneM>(251);
+        PlaneAssetManage.boss1Skill4Xuli = EngineLoop.Prefab("Boss1Skill4Xuli");
+        PlaneAssetManage.ballLightning = EngineLoop.Prefab("ballLightning");
+        SkillManage._Instance.Skill_10(crab, new Vector3(-1.29f, 1.8f, 0));
+        GameHost.Run(3); // charged at 1 s, a ball at 1 s and at 2.5 s, each followed by 1.5 s
+        Assert.True(crab.isSkill);
+        GameHost.RunUntil(() => !crab.isSkill);
+    }
+
+    [Fact]
     public void BossQteStepsThroughItsIndexAndTheButtonsResultDecidesTheBossesEnd()
     {
         EnterLevel(1);
