@@ -137,6 +137,10 @@ public class LaserShoot : BaseShoot
 	public override void StopShoot()
 	{
 		StopAllCoroutines();
+		if (readyEffect != null)
+		{
+			readyEffect.SetActive(false);
+		}
 		if (isFlameShoot)
 		{
 			flameCollider.enabled = false;

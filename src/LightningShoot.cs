@@ -100,6 +100,7 @@ public class LightningShoot : BaseShoot
 	public override void StopShoot()
 	{
 		StopAllCoroutines();
+		StopLineRenderer();
 	}
 
 	public override void SetToShooter(int damage, BulletType type)

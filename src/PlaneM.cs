@@ -343,25 +343,25 @@ public class PlaneM : MonoBehaviour
                     }
                     else if (baseShoot[0] is LaserShoot)
                     {
-                        // Lasers sum damageInterval over all shooters without averaging; the sum
-                        // is divided by ammoInterval here and again in the formula below.
+                        // Lasers average damageInterval over all shooters as bullets average
+                        // groupDelay.
                         float sum = 0;
                         for (int i1 = 0; i1 < baseShoot.Length; i1++)
                         {
                             sum += (baseShoot[i1] as LaserShoot).damageInterval;
                         }
-                        sum /= ammoInterval;
+                        sum /= baseShoot.Length;
                         attack = (int)(1f * ((GameData.heroData[plane.id - 101]).att[(GameBean.heroBean[plane.id - 101]).lv]) / s * sum / ammoInterval * changeTimes);
                     }
                     else if (baseShoot[0] is PunchShoot)
                     {
-                        // Punch shooters sum interval the same way lasers do.
+                        // Punch shooters average interval the same way lasers do.
                         float sum = 0;
                         for (int i1 = 0; i1 < baseShoot.Length; i1++)
                         {
                             sum += (baseShoot[i1] as PunchShoot).interval;
                         }
-                        sum = sum / ammoInterval;
+                        sum = sum / baseShoot.Length;
                         attack = (int)(1f * ((GameData.heroData[plane.id - 101]).att[(GameBean.heroBean[plane.id - 101]).lv]) / s * sum / ammoInterval * changeTimes);
                     }
                     // Every shooter on the child gets the same value computed for the whole
@@ -510,14 +510,14 @@ public class PlaneM : MonoBehaviour
     /// <returns></returns>
     IEnumerator EndShield(float time)
     {
-        // After the delay the collider grows to radius 2 for 0.1 s; then the shield hides and a
-        // shieldBomb effect spawns at the craft and is destroyed after 0.3 s. The null checks
-        // cover a shield destroyed while waiting.
+        // After the delay the collider grows to radius 2 for 0.1 s; then a shield still up hides
+        // and a shieldBomb effect spawns at the craft and is destroyed after 0.3 s. The null
+        // checks cover a shield destroyed while waiting.
         yield return new WaitForSeconds(time);
         if (shieldObj != null)
             shieldObj.GetComponent<SphereCollider>().radius = 2;
         yield return new WaitForSeconds(0.1f);
-        if (shieldObj != null)
+        if (shieldObj != null && shieldObj.activeSelf)
         {
             shieldObj.SetActive(false);
             GameObject shieldend = Instantiate(PlaneAssetManage.shieldBomb);

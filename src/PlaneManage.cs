@@ -174,7 +174,7 @@ public class PlaneManage : MonoBehaviour
             string[] weapansId = info[6].Split(',');
             for (int j = 0; j < weapansId.Length; j++)
             {
-                if (weapansId[j] != string.Empty && string.IsNullOrEmpty(weapansId[j]))
+                if (weapansId[j] != string.Empty && !string.IsNullOrEmpty(weapansId[j]))
                 {
                     pi.weapansList.Add(int.Parse(weapansId[j]));
                 }
@@ -261,7 +261,7 @@ public class PlaneManage : MonoBehaviour
             case "Player":
                 return PlaneCamp.PLAYER;
             case "Enemy":
-                return PlaneCamp.PLAYER;
+                return PlaneCamp.ENEMY;
             default:
                 return PlaneCamp.PLAYER;
         }

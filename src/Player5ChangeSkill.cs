@@ -57,9 +57,9 @@ public class Player5ChangeSkill : MonoBehaviour
 
         if (isMove)
         {
-            GravitySpeed.y = Gravity * (dTime += Time.fixedDeltaTime);
+            GravitySpeed.y = Gravity * (dTime += Time.deltaTime);
 
-            transform.position += (MoveSpeed + GravitySpeed) * Time.fixedDeltaTime;
+            transform.position += (MoveSpeed + GravitySpeed) * Time.deltaTime;
 
             currentAngle.z= Mathf.Atan((MoveSpeed.y + GravitySpeed.y) / MoveSpeed.x) * Mathf.Rad2Deg;
 

@@ -116,7 +116,7 @@ public class PresentPlayer : PlaneM
             weapans = weapansObjs[i].transform.GetChild(0).GetComponent<Weapans>();
             if (weapans == null)
             {
-                for (int j = 0; j < weapansObjs[i].transform.childCount; j++)
+                for (int j = 1; j < weapansObjs[i].transform.childCount; j++)
                 {
                     weapans = weapansObjs[i].transform.GetChild(j).GetComponent<Weapans>();
                     weapans.Level(level);
@@ -405,7 +405,7 @@ public class PresentPlayer : PlaneM
             }
             else if (Power <= int.Parse(strTop[0]))
             {
-                Power = int.Parse(strTop[0]) - 1;//战斗力差为负的时候
+                Power = int.Parse(strTop[0]) + 1;//战斗力差为负的时候
             }
             //当战斗力差值大于当前行的战斗力差小值且小于等于此行的战斗力差大值时，该行的战斗力就是返回值
             if (Power > int.Parse(strArray[0]) && Power <= int.Parse(strArray[1]))

@@ -62,7 +62,7 @@ public class PunchShoot : BaseShoot
 					sub.GetComponent<Bullet>().damage = damage;
 					sub.GetComponent<Bullet>().objID = subIds[i];
 				}
-				if (fireEffects[x] != null)
+				if (x < fireEffects.Length && fireEffects[x] != null)
 				{
 					var obj = (GameObject)Instantiate(fireEffects[x]);
 					obj.transform.SetParent(transform);

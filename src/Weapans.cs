@@ -86,7 +86,7 @@ public class Weapans :PlaneM
                         {
                             delays += (baseShootTemp[k] as LaserShoot).damageInterval;
                         }
-                        delays /= hp;
+                        delays /= baseShootTemp.Length;
                         atkTemp = (int)((1f * GameData.fuwuqiData[weapans.id - 301].tishengAtt[GameBean.fuwuqiBean[weapans.id - 301].lv] / wayAtk) * delays / (hp) * rate);
                     }
                     else if (baseShootTemp[0] is PunchShoot)
@@ -96,7 +96,7 @@ public class Weapans :PlaneM
                         {
                             delays += (baseShootTemp[k] as PunchShoot).interval;
                         }
-                        delays /= hp;
+                        delays /= baseShootTemp.Length;
                         atkTemp = (int)((1f * GameData.fuwuqiData[weapans.id - 301].tishengAtt[GameBean.fuwuqiBean[weapans.id - 301].lv] / wayAtk) * delays / (hp) * rate);
                     }
                     else if (baseShootTemp[0] is LightningShoot)
@@ -106,7 +106,7 @@ public class Weapans :PlaneM
                         {
                             delays += (baseShootTemp[k] as LightningShoot).interval;
                         }
-                        delays /= hp;
+                        delays /= baseShootTemp.Length;
                         Debug.Log(GameData.fuwuqiData[weapans.id - 301].tishengAtt[GameBean.fuwuqiBean[weapans.id - 301].lv] + "/" + wayAtk + "*" + delays + "/" + hp + "*" + rate);
                         atkTemp = (int)((1f * GameData.fuwuqiData[weapans.id - 301].tishengAtt[GameBean.fuwuqiBean[weapans.id - 301].lv] / wayAtk) * delays / (hp) * rate);
                     }

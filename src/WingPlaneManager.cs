@@ -160,7 +160,7 @@ public class WingPlaneManager : MonoBehaviour {
                         {
                             damageInterval += (bulletShoot[l] as LaserShoot).damageInterval;
                         }
-                        damageInterval /= speed;
+                        damageInterval /= bulletShoot.Length;
                         args = (int)(1 * GameData.liaojiData[i].tishengAtt[GameBean.liaojiBean[i].lv] / count * damageInterval / speed * modle);
                     }
                     else if (bulletShoot[0] is PunchShoot)
@@ -170,7 +170,7 @@ public class WingPlaneManager : MonoBehaviour {
                         {
                             interval += (bulletShoot[l] as PunchShoot).interval;
                         }
-                        interval /= speed;
+                        interval /= bulletShoot.Length;
                         args = (int)(1 * GameData.liaojiData[i].tishengAtt[GameBean.liaojiBean[i].lv] / count * interval / speed * modle);
                     }
                     else if (bulletShoot[0] is ProtectionNoShoot)
@@ -181,7 +181,7 @@ public class WingPlaneManager : MonoBehaviour {
                         {
                             interval += (bulletShoot[l] as ProtectionNoShoot).interval;
                         }
-                        interval /= speed;
+                        interval /= bulletShoot.Length;
                         args = (int)(1 * GameData.liaojiData[i].tishengAtt[GameBean.liaojiBean[i].lv] / count * interval / speed * modle);
                     }
                     bulletShoot[j].damage = args;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -14,11 +15,14 @@ using Xunit;
 /// </summary>
 public class LevelTests
 {
-    /// <summary>A saved game past the tutorial, started on the level chosen.</summary>
-    static GameHUD EnterLevel(int guan)
+    /// <summary>A saved game past the tutorial, started on the level chosen; a table named has been
+    /// downloaded from the server as the edit makes it.</summary>
+    static GameHUD EnterLevel(int guan, string table = null, Func<string, string> edit = null)
     {
         GameHost.Boot();
         GameHost.RunUntil(() => GameHost.Scene == "Cover");
+        if (table != null)
+            File.WriteAllText(FrameworkInit.downPath + table + ".txt", edit(MyTools.loadTxt(table)));
         GameData.guideProgress = 110;
         GameData.guanID = guan;
         LoadLevel.loadLevel("Level0_0");
@@ -61,6 +65,28 @@ public class LevelTests
     static PlaneInfo Row(PlaneInfo r)
     {
         return new PlaneInfo { id = r.id, name = r.name, hp = r.hp, maxHp = r.maxHp, model = r.model, moveSpeed = r.moveSpeed, attack = r.attack, goodsID = new List<int>(r.goodsID ?? new List<int>()) };
+    }
+
+    /// <summary>A barrage level as a prefab holds it, under the barrage: a shooter of this kind per
+    /// interval (its groupDelay, damageInterval or interval), held until the level shows.</summary>
+    static BaseShoot Shooters(Transform barrage, Type kind, params float[] intervals)
+    {
+        GameObject level = Scenes.Obj("level", barrage, false);
+        level.AddComponent<LineRenderer>(); // a lightning shooter's beam
+        foreach (float x in intervals)
+        {
+            BaseShoot s = (BaseShoot)level.AddComponent(kind);
+            s.enabled = false;
+            switch (s)
+            {
+                case BulletShoot b: b.groupDelay = x; break;
+                case LaserShoot l: l.damageInterval = x; break;
+                case PunchShoot p: p.interval = x; p.effects = new GameObject[0]; break;
+                case LightningShoot n: n.interval = x; break;
+                case ProtectionNoShoot n: n.interval = x; break;
+            }
+        }
+        return level.GetComponent<BaseShoot>();
     }
 
     [Fact]
@@ -285,6 +311,80 @@ public class LevelTests
         player.Hit(player.plane.hp); // the player's death offers the revive
         GameHost.RunUntil(() => hud.fuhuoPanel.activeSelf);
         Assert.True(player.IsDeath && LevelControl._Instance.isPause);
+    }
+
+    [Fact]
+    public void AnAttackIsAveragedOverTheShootersOfEachKindAsOverBullets()
+    {
+        EnterLevel(1, "BulletChange", t => t.Replace("2,2,2,2,2", "1.5,1.5,1.5,1.5,1.5")); // the wingmen's value, not 2
+        PresentPlayer player = Player();
+        GameObject weapon = Scenes.Obj("Weapon"); // a sub-weapon whose first child is its model
+        Scenes.Obj("model", weapon.transform);
+        Weapans sub = Scenes.Obj("301", weapon.transform).AddComponent<Weapans>();
+        sub.enabled = false;
+        typeof(Weapans).GetField("weapans", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(sub, PlaneManage._Instance.weapansDic[301]);
+        player.weapansObjs = new List<GameObject> { weapon };
+        // the player's and the sub-weapon's barrage level of this kind, as the player's level sets them
+        Func<Type, int[]> levelled = kind =>
+        {
+            var got = new List<BaseShoot>();
+            foreach (PlaneM owner in new PlaneM[] { player, sub })
+            {
+                GameObject barrage = Scenes.Obj("barrage", owner.transform);
+                got.Add(Shooters(barrage.transform, kind, 1, 2));
+                Scenes.Obj("top", barrage.transform, false);
+                owner.BulletList = new List<GameObject> { barrage };
+            }
+            player.Level(0);
+            return got.Select(s => s.damage).ToArray();
+        };
+        // a wingman's four levels of this kind
+        Func<Type, int[]> wingman = kind =>
+        {
+            GameObject shooter = Scenes.Obj("Bullet_501");
+            BaseShoot[] got = new float[] { 1, 2, 1, 2 }.Select(x => Shooters(shooter.transform, kind, x)).ToArray();
+            WingPlaneManager.Instance.SetDam(shooter, 0);
+            return got.Select(s => s.damage).ToArray();
+        };
+        int[] bullets = levelled(typeof(BulletShoot));
+        Assert.True(bullets.All(a => a > 0));
+        Assert.Equal(bullets, levelled(typeof(LaserShoot)));
+        Assert.Equal(bullets, levelled(typeof(PunchShoot)));
+        Assert.Equal(bullets[1], levelled(typeof(LightningShoot))[1]); // a sub-weapon's kind
+        int[] wing = wingman(typeof(BulletShoot));
+        Assert.True(wing.All(a => a > 0));
+        foreach (Type kind in new[] { typeof(LaserShoot), typeof(PunchShoot), typeof(ProtectionNoShoot) })
+            Assert.Equal(wing, wingman(kind));
+    }
+
+    [Fact]
+    public void TableRowsKeepTheirWeaponsAndCamps()
+    {
+        EnterLevel(1, "Player", t => t.Replace("Player\t\t101", "Player\t301,302\t101")); // hero 101 with sub-weapons
+        PlaneManage tables = PlaneManage._Instance;
+        Assert.Equal(new[] { 301, 302 }, tables.playerPlaneDic[101].weapansList);
+        Assert.Empty(tables.playerPlaneDic[102].weapansList);
+        Assert.Equal(PlaneCamp.PLAYER, tables.playerPlaneDic[101].planeCamp);
+        Assert.Equal(PlaneCamp.ENEMY, tables.enemyPlaneDic["202_1"].planeCamp);
+        Assert.Equal(PlaneCamp.ENEMY, tables.bossPlaneDic["254_1"].planeCamp);
+    }
+
+    [Fact]
+    public void APunchShooterWithoutFireEffectsKeepsPunching()
+    {
+        EnterLevel(1);
+        GameObject fist = EngineLoop.Prefab("fist", typeof(Bullet));
+        GameObject pool = Scenes.Obj("pool", null, false);
+        pool.AddComponent<BulletPool>().pools = new[] { new BulletObject { id = 1, prefab = fist, count = 4 } };
+        pool.SetActive(true);
+        GameObject shooter = Scenes.Obj("punch", null, false);
+        PunchShoot punch = shooter.AddComponent<PunchShoot>();
+        punch.effects = new[] { fist };
+        punch.fireEffects = new GameObject[0];
+        punch.interval = 0.1f;
+        shooter.SetActive(true); // a fist each 0.1 s from the pool
+        GameHost.Run(0.35f);
+        Assert.Equal(4, pool.transform.Cast<Transform>().Count(t => t.gameObject.activeSelf));
     }
 
     [Fact]
