@@ -85,8 +85,8 @@ public class LevelManage : MonoBehaviour {
             if (i == 0 && j == 1) {
                 string[] paraArry = lines[j].Split('\t');
                 enemyCreateInfo.BossID = int.Parse(paraArry[0]);
-                enemyCreateInfo.BossInterval = float.Parse(paraArry[1]);
-                interval = float.Parse(paraArry[2]);
+                enemyCreateInfo.BossInterval = float.Parse(paraArry[1], System.Globalization.CultureInfo.InvariantCulture);
+                interval = float.Parse(paraArry[2], System.Globalization.CultureInfo.InvariantCulture);
                 enemyCreateInfo.interval = interval;
             }
             if (i == 1 || i == 2) {
@@ -101,9 +101,9 @@ public class LevelManage : MonoBehaviour {
                         sceneArry.troopGoodsID.Add(int.Parse(goodsIDArry[k]));
                     }
                 }
-                sceneArry.troopIninterval = float.Parse(paraAry[3]);
+                sceneArry.troopIninterval = float.Parse(paraAry[3], System.Globalization.CultureInfo.InvariantCulture);
                 sceneArry.score = int.Parse(paraAry[4]);
-                sceneArry.bgSpeed = float.Parse(paraAry[5]);
+                sceneArry.bgSpeed = float.Parse(paraAry[5], System.Globalization.CultureInfo.InvariantCulture);
                 if (i == 1) {
                     enemyCreateInfo.enemyTroopInfoList.Add(sceneArry);
                 }

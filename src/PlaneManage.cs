@@ -139,7 +139,7 @@ public class PlaneManage : MonoBehaviour
             string[] infoValue = info[i].Split(',');
             for (int j = 0; j < infoValue.Length; j++)
             {
-                planeTypeValue[i, j] = float.Parse(infoValue[j]);
+                planeTypeValue[i, j] = float.Parse(infoValue[j], System.Globalization.CultureInfo.InvariantCulture);
             }
         }
 
@@ -188,7 +188,7 @@ public class PlaneManage : MonoBehaviour
                     pi.barrageList.Add(int.Parse(infoBarrage[j]));
                 }
             }
-            pi.moveSpeed = float.Parse(info[8]);
+            pi.moveSpeed = float.Parse(info[8], System.Globalization.CultureInfo.InvariantCulture);
             pi.attack = int.Parse(info[9]);
             string[] changeBarrage = info[10].Split(',');
             for (int j = 0; j < changeBarrage.Length; j++)
@@ -204,7 +204,7 @@ public class PlaneManage : MonoBehaviour
             // The cd column is optional and is read only when a 14th column exists.
             if (info.Length > 13)
             {
-                pi.cd = float.Parse(info[13]);
+                pi.cd = float.Parse(info[13], System.Globalization.CultureInfo.InvariantCulture);
                 if (type == 0)
                 {
                     Debug.Log(info[13]);

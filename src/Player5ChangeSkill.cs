@@ -91,7 +91,7 @@ public class Player5ChangeSkill : MonoBehaviour
     {
         var enemy = other.GetComponent<Enemy>();
 
-        if (enemy.plane.id>250)
+        if (enemy.plane.id>=250)
         {
             if (!isbig)
             {

@@ -78,7 +78,7 @@ public class PlayerAtkTrigger : MonoBehaviour
     IEnumerator Player1(Collider other)
         {
             Enemy enemy = other.GetComponent<Enemy>();
-        if (enemy.plane.id>250)
+        if (enemy.plane.id>=250)
         {
 
             float value = 0.01f;
@@ -107,7 +107,7 @@ public class PlayerAtkTrigger : MonoBehaviour
     IEnumerator Player2(Collider other)
         {
             Enemy enemy = other.GetComponent<Enemy>();
-        if (enemy.plane.id > 250)
+        if (enemy.plane.id >= 250)
         {
             enemy.Hit((int)(0.01f * PresentPlayer._Instance.plane.attack * enemy.plane.maxHp));
         }
@@ -132,7 +132,7 @@ public class PlayerAtkTrigger : MonoBehaviour
     {
         Enemy enemy = other.GetComponent<Enemy>();
 
-        if (enemy.plane.id > 250)
+        if (enemy.plane.id >= 250)
         {
             enemy.Hit((int)(0.01f * PresentPlayer._Instance.plane.attack * enemy.plane.maxHp));
         }
@@ -157,7 +157,7 @@ public class PlayerAtkTrigger : MonoBehaviour
     {
         Enemy enemy = other.GetComponent<Enemy>();
 
-        if (enemy.plane.id > 250)
+        if (enemy.plane.id >= 250)
         {
             enemy.Hit((int)(0.01f * PresentPlayer._Instance.plane.attack * enemy.plane.maxHp));
         }

@@ -410,8 +410,8 @@ public class PresentPlayer : PlaneM
             //当战斗力差值大于当前行的战斗力差小值且小于等于此行的战斗力差大值时，该行的战斗力就是返回值
             if (Power > int.Parse(strArray[0]) && Power <= int.Parse(strArray[1]))
             {
-                Debug.Log("增加的战斗力提成为================" + float.Parse(strArray[2]));
-                return float.Parse(strArray[2]);
+                Debug.Log("增加的战斗力提成为================" + float.Parse(strArray[2], System.Globalization.CultureInfo.InvariantCulture));
+                return float.Parse(strArray[2], System.Globalization.CultureInfo.InvariantCulture);
             }
         }
         Debug.Log("增加的战斗力提成为================出错" + GameData.guanID);
