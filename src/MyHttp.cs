@@ -326,26 +326,24 @@ public class MyHttp : MonoBehaviour
         {
             JsonData jd = JsonMapper.ToObject(result);
 
-            string status = jd["object"].ToString();
-
             st_newVer = jd["object"]["newVer"].ToString();//新版本控制
 
-            JsonData mMailListJson = jd["object"]["fileVOs"];
+            JsonData fileList = jd["object"]["fileVOs"];
 
-            string str = PlayerPrefs.GetString(GAME_FILEOLDVER, GameData.oldVer);//本地存储的版本号
+            string localVer = PlayerPrefs.GetString(GAME_FILEOLDVER, GameData.oldVer);//本地存储的版本号
 
-            if (getFileVerIsNew(st_newVer, str) && mMailListJson.Count>0)//服务器控制版本和本地版本比较
+            if (getFileVerIsNew(st_newVer, localVer) && fileList.Count>0)//服务器控制版本和本地版本比较
             {
-                for (int i = 0; i < mMailListJson.Count;i++) {
+                for (int i = 0; i < fileList.Count;i++) {
                     DownFile df = new DownFile();
-                    df.id = int.Parse(mMailListJson[i]["id"].ToString());
-                    df.name = (mMailListJson[i]["name"].ToString());
+                    df.id = int.Parse(fileList[i]["id"].ToString());
+                    df.name = fileList[i]["name"].ToString();
                     downFile.Add(df);
                 }
                 StartCoroutine(getFile());
             }
             if (FrameworkInit.Instance.isNetLog == true)
-                Debug.Log("st_newVer==================" + st_newVer + "      mMailListJson.Count==" + mMailListJson.Count);
+                Debug.Log("st_newVer==================" + st_newVer + "      fileList.Count==" + fileList.Count);
         }
         catch (Exception e)
         {
