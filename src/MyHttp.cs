@@ -405,7 +405,7 @@ public class MyHttp : MonoBehaviour
     /// <returns></returns>
     public static bool downLoad(string fileName, WWW w)
     {
-        bool b = false;
+        bool saved = false;
         if (w.error != null)
         {
             Debug.LogError("downLoad==================WWW.error>" + w.error);
@@ -430,7 +430,7 @@ public class MyHttp : MonoBehaviour
             {
                 stream.Write(buffer, 0, length);
             }
-            b = true;
+            saved = true;
         }
         catch (System.Exception ex)
         {
@@ -441,7 +441,7 @@ public class MyHttp : MonoBehaviour
             if (stream != null)
                 stream.Close();
         }
-        return b;
+        return saved;
     }
     /// <summary>
     /// 下载图片
@@ -450,9 +450,8 @@ public class MyHttp : MonoBehaviour
     /// <returns></returns>
     public IEnumerator LoadImageWWW(string path, byte[] post_data, string fileName)
     {
-        string url = path;
-        Debug.Log("LoadImageWWW下载文件------------->" + url);
-        WWW w = new WWW(url, post_data);
+        Debug.Log("LoadImageWWW下载文件------------->" + path);
+        WWW w = new WWW(path, post_data);
         yield return w;
         bool isDone = downLoad(fileName, w);
         if (isDone) {
@@ -477,12 +476,9 @@ public class MyHttp : MonoBehaviour
         fileStream.Dispose();
         fileStream = null;
 
-        int width = w;
-        int height = h;
-        Texture2D texture = new Texture2D(width, height);
+        Texture2D texture = new Texture2D(w, h);
         texture.LoadImage(bytes);
-        Sprite s = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
-        return s;
+        return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
     }
     /// <summary>
     /// 从URL中获取图片
