@@ -45,14 +45,13 @@ public class HttpUtility
 
     public static IEnumerator OnGetData(string url, HttpDelegate.HttpCallBack httpCallBack, byte[] postData = null)
     {
-        string url_ = url;
         mHttpCallBack = httpCallBack;
 
         if (IsHttpConnection())
         {            
 
             if (FrameworkInit.Instance.isNetLog == true)
-                Debug.LogError("1HttpUtility=>OnGetData:  URL = " + url_);
+                Debug.LogError("1HttpUtility=>OnGetData:  URL = " + url);
 
             WWW www;
             if (postData != null)
@@ -80,7 +79,7 @@ public class HttpUtility
                 string result = System.Text.Encoding.UTF8.GetString(www.bytes);
 
                 if (FrameworkInit.Instance.isNetLog == true)
-                    Debug.LogError("3HttpUtility=>url=" + url_ + "    OnGetData:  Text = " + www.text);
+                    Debug.LogError("3HttpUtility=>url=" + url + "    OnGetData:  Text = " + www.text);
 
                 httpCallBack(0, result);
             }
