@@ -335,13 +335,11 @@ public class MyHttpCallback : MonoBehaviour {
 		}
 		try{
 			JsonData data= JsonMapper.ToObject(result);
-			int code_=int.Parse(data ["code"].ToString());
-			code=code_;
+			code=int.Parse(data ["code"].ToString());
 			if(code==0)
 			{
 				int[][] info=null;
-				string text=null;
-				text=data ["text"].ToString();
+				string text=data ["text"].ToString();
 				if (((IDictionary)data).Contains ("info")) {
 					info=new int[data["info"].Count][];
 					for(int i=0;i<data["info"].Count;i++)
@@ -488,9 +486,9 @@ public class MyHttpCallback : MonoBehaviour {
 	public static string setCdkData(string st)
 	{
 		string reward=string.Empty;
-		string[] result=st.Split(';');
-		for (int i = 0; i < result.Length; i++) {
-			string[] temp=result[i].Split(',');
+		string[] entries=st.Split(';');
+		for (int i = 0; i < entries.Length; i++) {
+			string[] temp=entries[i].Split(',');
 			int type=int.Parse(temp[0]);
 			int num=int.Parse(temp[1]);
 			switch(type)
