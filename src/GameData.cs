@@ -746,7 +746,7 @@ public class GameData : MonoBehaviour {
     /// <param name="str"></param>
     public void openTips(string str)
     {
-        GameObject t = Instantiate(tips, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject t = Instantiate(tips, Vector3.zero, Quaternion.identity);
         t.transform.parent = getParent();
         t.transform.localScale = new Vector3(1, 1, 1);
         t.GetComponent<RectTransform>().localPosition = new Vector3(0, 100, 0);
@@ -760,7 +760,7 @@ public class GameData : MonoBehaviour {
     /// <param name="str"></param>
     public void openTips(Transform parent,string str)
     {
-        GameObject t = Instantiate(tips, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject t = Instantiate(tips, Vector3.zero, Quaternion.identity);
         t.transform.parent = parent;
         t.transform.localScale = new Vector3(1, 1, 1);
         t.GetComponent<RectTransform>().localPosition = new Vector3(0, 100, 0);
