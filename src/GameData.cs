@@ -803,11 +803,11 @@ public class GameData : MonoBehaviour {
         }
         else
         {
-            string[] str = oldMailIDs.Split(',');
+            string[] ids = oldMailIDs.Split(',');
             //判断邮件是否存在
-            for (int i = 0; i < str.Length; i++)
+            for (int i = 0; i < ids.Length; i++)
             {
-                if (id == int.Parse(str[i])) { return; }
+                if (id == int.Parse(ids[i])) { return; }
 
             }
             oldMailIDs += "," + id;
