@@ -95,7 +95,7 @@ public static class Program
             + ", " + string.Join(" ", GameBean.liaojiBean.Select(h => h.lv + "/" + h.yongyou + "/" + h.zhuangbei)));
         s.AppendLine("levels (stars): " + string.Join(" ", GameBean.levelBean.Select(l => l.star)) + "  chosen: " + GameData.guanID);
         s.AppendLine("mails: " + string.Join(" | ", GameData.mails.Select(m => m.id + ":" + m.title)));
-        s.AppendLine("notices: " + string.Join(" | ", GameData.noitce.Select(n => n.Replace('\n', '~'))));
+        s.AppendLine("notices: " + string.Join(" | ", GameData.notice.Select(n => n.Replace('\n', '~'))));
         s.AppendLine("switches: " + string.Join(",", typeof(GameData).GetFields().Where(f => f.Name.StartsWith("kaiguan")).Select(f => f.GetValue(null))));
         s.AppendLine("server day: " + GameData.severTime + "  online seconds today: " + SaveData.miao);
         s.Append("tips: " + string.Join(" | ", TipsRecorder.shown.Skip(Math.Max(0, TipsRecorder.shown.Count - 3))));

@@ -211,7 +211,7 @@ public class GameData : MonoBehaviour {
     /// <summary>
     /// 滚动公告
     /// </summary>
-    public static List<string> noitce = new List<string>();
+    public static List<string> notice = new List<string>();
     /// <summary>
     /// 旧的邮件ID
     /// </summary>

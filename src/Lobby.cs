@@ -97,9 +97,9 @@ public class Lobby : MonoBehaviour {
             Shop.Instance.openGuanggao(AdManager.Instance.getImage());
         }
         //公告（每次启动一次），关闭后接大转盘公告或礼包
-        if (Libao.gonggaoNum > 0 && GameData.noitce.Count > 0)
+        if (Libao.gonggaoNum > 0 && GameData.notice.Count > 0)
         {
-            Libao.Instance.gonggaoText.text = string.Join("\n", GameData.noitce.ToArray());
+            Libao.Instance.gonggaoText.text = string.Join("\n", GameData.notice.ToArray());
             Libao.Instance.openGonggao();
         }
         //新手引导第100步：机库的对话

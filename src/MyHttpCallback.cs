@@ -299,12 +299,12 @@ public class MyHttpCallback : MonoBehaviour {
 			{
 				JsonData data= JsonMapper.ToObject(result);
 				if (((IDictionary)data).Contains ("object")) {
-					GameData.noitce.Clear ();
+					GameData.notice.Clear ();
 					for(int i=0;i<data["object"].Count;i++)
 					{
 						string st=data["object"][i].ToString();
 						st=st.Replace('~', '\n');
-						GameData.noitce.Add(st);
+						GameData.notice.Add(st);
 					}
 				}
 
@@ -317,7 +317,7 @@ public class MyHttpCallback : MonoBehaviour {
 						Debug.Log ("当前无公告");
 					}
 				}
-				Debug.Log ("公告获取成功 length=" + GameData.noitce.Count);
+				Debug.Log ("公告获取成功 length=" + GameData.notice.Count);
 				
 			}
 		}catch(System.Exception e){

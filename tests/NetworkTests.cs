@@ -56,7 +56,7 @@ public class NetworkTests
         SaveData.save();
         StringWriter console = CaptureConsole();
         GameHost.Boot(keepData: true);
-        GameHost.RunUntil(() => GameData.mails.Count == 2 && GameData.noitce.Count == 2 && GameData.kaiguan_guanggao == 1
+        GameHost.RunUntil(() => GameData.mails.Count == 2 && GameData.notice.Count == 2 && GameData.kaiguan_guanggao == 1
             && GameData.severTime == Today && AdManager.Instance.getImage() != null);
         Assert.Equal("Cover", GameHost.Scene);
         Assert.Equal(4, GameData.goldData.Count);
@@ -114,12 +114,12 @@ public class NetworkTests
     {
         using var server = Serve();
         GameHost.Boot();
-        GameHost.RunUntil(() => GameData.noitce.Count == 2 && GameData.kaiguan_choujiang_20 == 1);
-        Assert.Equal("欢迎来到游戏！\n每天登录领取签到奖励。", GameData.noitce[0]);
+        GameHost.RunUntil(() => GameData.notice.Count == 2 && GameData.kaiguan_choujiang_20 == 1);
+        Assert.Equal("欢迎来到游戏！\n每天登录领取签到奖励。", GameData.notice[0]);
         ToLobby();
         Libao libao = Libao.Instance;
         Assert.True(libao.gonggaoPanel.activeSelf);
-        Assert.Contains(GameData.noitce[1], libao.gonggaoText.text);
+        Assert.Contains(GameData.notice[1], libao.gonggaoText.text);
         GameHost.Tap("Libao", "closeGonggao");
         Assert.True(libao.gonggaoPanel.activeSelf); // its tween runs first
         GameHost.Run(0.5f);
@@ -270,7 +270,7 @@ public class NetworkTests
         Assert.True(StartHUD.Instance.duihuanPanel.activeSelf);
         Assert.Equal(gold, GameData.gold);
         Assert.Empty(GameData.mails);
-        Assert.Empty(GameData.noitce);
+        Assert.Empty(GameData.notice);
         Assert.Equal(0, GameData.kaiguan_guanggao);
         Assert.Equal("01/01/2016", GameData.severTime);
         Assert.False(GameData.isNewDay);
@@ -296,7 +296,7 @@ public class NetworkTests
         GameHost.Run(0.1f);
         Assert.Equal(0, GameData.kaiguan_guanggao);
         Assert.Empty(GameData.mails);
-        Assert.Empty(GameData.noitce);
+        Assert.Empty(GameData.notice);
         Assert.Equal(gold, GameData.gold);
         Assert.Equal(new[] { "兑换码无效！", "兑换码无效！" }, TipsRecorder.shown);
 
