@@ -139,7 +139,6 @@ public class PhoneData{
 		}
 	}
 	public static string getPhoneData() {
-		string phoneData = string.Empty;
 		JsonData jsonData = new JsonData();
 		jsonData["sdkid"] = sdkid;
 		jsonData["cpid"] = cpid;
@@ -160,8 +159,6 @@ public class PhoneData{
 		jsonData["level"] = level;
 		jsonData["version"] = version;
 		jsonData["screensize"] = screensize;
-		phoneData = jsonData.ToJson();
-
-		return phoneData;
+		return jsonData.ToJson();
 	}
 }

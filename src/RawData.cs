@@ -39,10 +39,8 @@ public class RawData {
 	}
 	
 	private static string getGameData() {
-		string tagData = string.Empty;
-		JsonData jsonData = new JsonData();
-		jsonData = JsonMapper.ToObject(PlayerPrefs.GetString(SaveData.KEY, "{}"));//本地存档
-		tagData = jsonData.ToJson();
+		JsonData jsonData = JsonMapper.ToObject(PlayerPrefs.GetString(SaveData.KEY, "{}"));//本地存档
+		string tagData = jsonData.ToJson();
 		Debug.Log("getGameData===>" + tagData);
 		return tagData;
 
