@@ -1,6 +1,5 @@
 using UnityEngine;
 using LitJson;
-using System.Security.Cryptography;
 public class RawData {
 	private static JsonData json = new JsonData();
 	private static string gold;

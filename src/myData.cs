@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Security.Cryptography;
 public class MyData : MonoBehaviour {
 	public static string gameVer="1.7",
     gameCid="10002",
