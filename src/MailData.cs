@@ -18,13 +18,13 @@ public class MailData
  public List<int[]> getFujian()
         {
             List<int[]> fujian = new List<int[]>();
-            string[] temp1 = accessory.Split(';');
-            for (int i = 0; i < temp1.Length; i++)
+            string[] entries = accessory.Split(';');
+            for (int i = 0; i < entries.Length; i++)
             {
-                string[] temp2 = temp1[i].Split(',');
+                string[] parts = entries[i].Split(',');
                 int[] jiangli = new int[2];
-                jiangli[0] = int.Parse(temp2[0]);
-                jiangli[1] = int.Parse(temp2[1]);
+                jiangli[0] = int.Parse(parts[0]);
+                jiangli[1] = int.Parse(parts[1]);
                 fujian.Add(jiangli);
             }
             return fujian;
