@@ -43,7 +43,7 @@ public class SBManager : MonoBehaviour
             yield return new WaitForSeconds(10);
 
             naocan = new NaoCan8();
-            int tmp = naocan.NaoCanFun1(1, 1);
+            naocan.NaoCanFun1(1, 1);
             yield return new WaitForSeconds(10);
 
             youbing = new YouBing1();
