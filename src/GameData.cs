@@ -211,7 +211,7 @@ public class GameData : MonoBehaviour {
     /// <summary>
     /// 滚动公告
     /// </summary>
-    public static List<string> noitce = new List<string>();
+    public static List<string> notice = new List<string>();
     /// <summary>
     /// 旧的邮件ID
     /// </summary>
@@ -746,7 +746,7 @@ public class GameData : MonoBehaviour {
     /// <param name="str"></param>
     public void openTips(string str)
     {
-        GameObject t = Instantiate(tips, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject t = Instantiate(tips, Vector3.zero, Quaternion.identity);
         t.transform.parent = getParent();
         t.transform.localScale = new Vector3(1, 1, 1);
         t.GetComponent<RectTransform>().localPosition = new Vector3(0, 100, 0);
@@ -760,7 +760,7 @@ public class GameData : MonoBehaviour {
     /// <param name="str"></param>
     public void openTips(Transform parent,string str)
     {
-        GameObject t = Instantiate(tips, Vector3.zero, Quaternion.identity) as GameObject;
+        GameObject t = Instantiate(tips, Vector3.zero, Quaternion.identity);
         t.transform.parent = parent;
         t.transform.localScale = new Vector3(1, 1, 1);
         t.GetComponent<RectTransform>().localPosition = new Vector3(0, 100, 0);
@@ -803,11 +803,11 @@ public class GameData : MonoBehaviour {
         }
         else
         {
-            string[] str = oldMailIDs.Split(',');
+            string[] ids = oldMailIDs.Split(',');
             //判断邮件是否存在
-            for (int i = 0; i < str.Length; i++)
+            for (int i = 0; i < ids.Length; i++)
             {
-                if (id == int.Parse(str[i])) { return; }
+                if (id == int.Parse(ids[i])) { return; }
 
             }
             oldMailIDs += "," + id;

@@ -326,26 +326,24 @@ public class MyHttp : MonoBehaviour
         {
             JsonData jd = JsonMapper.ToObject(result);
 
-            string status = jd["object"].ToString();
-
             st_newVer = jd["object"]["newVer"].ToString();//新版本控制
 
-            JsonData mMailListJson = jd["object"]["fileVOs"];
+            JsonData fileList = jd["object"]["fileVOs"];
 
-            string str = PlayerPrefs.GetString(GAME_FILEOLDVER, GameData.oldVer);//本地存储的版本号
+            string localVer = PlayerPrefs.GetString(GAME_FILEOLDVER, GameData.oldVer);//本地存储的版本号
 
-            if (getFileVerIsNew(st_newVer, str) && mMailListJson.Count>0)//服务器控制版本和本地版本比较
+            if (getFileVerIsNew(st_newVer, localVer) && fileList.Count>0)//服务器控制版本和本地版本比较
             {
-                for (int i = 0; i < mMailListJson.Count;i++) {
+                for (int i = 0; i < fileList.Count;i++) {
                     DownFile df = new DownFile();
-                    df.id = int.Parse(mMailListJson[i]["id"].ToString());
-                    df.name = (mMailListJson[i]["name"].ToString());
+                    df.id = int.Parse(fileList[i]["id"].ToString());
+                    df.name = fileList[i]["name"].ToString();
                     downFile.Add(df);
                 }
                 StartCoroutine(getFile());
             }
             if (FrameworkInit.Instance.isNetLog == true)
-                Debug.Log("st_newVer==================" + st_newVer + "      mMailListJson.Count==" + mMailListJson.Count);
+                Debug.Log("st_newVer==================" + st_newVer + "      fileList.Count==" + fileList.Count);
         }
         catch (Exception e)
         {
@@ -407,7 +405,7 @@ public class MyHttp : MonoBehaviour
     /// <returns></returns>
     public static bool downLoad(string fileName, WWW w)
     {
-        bool b = false;
+        bool saved = false;
         if (w.error != null)
         {
             Debug.LogError("downLoad==================WWW.error>" + w.error);
@@ -432,7 +430,7 @@ public class MyHttp : MonoBehaviour
             {
                 stream.Write(buffer, 0, length);
             }
-            b = true;
+            saved = true;
         }
         catch (System.Exception ex)
         {
@@ -443,7 +441,7 @@ public class MyHttp : MonoBehaviour
             if (stream != null)
                 stream.Close();
         }
-        return b;
+        return saved;
     }
     /// <summary>
     /// 下载图片
@@ -452,9 +450,8 @@ public class MyHttp : MonoBehaviour
     /// <returns></returns>
     public IEnumerator LoadImageWWW(string path, byte[] post_data, string fileName)
     {
-        string url = path;
-        Debug.Log("LoadImageWWW下载文件------------->" + url);
-        WWW w = new WWW(url, post_data);
+        Debug.Log("LoadImageWWW下载文件------------->" + path);
+        WWW w = new WWW(path, post_data);
         yield return w;
         bool isDone = downLoad(fileName, w);
         if (isDone) {
@@ -479,12 +476,9 @@ public class MyHttp : MonoBehaviour
         fileStream.Dispose();
         fileStream = null;
 
-        int width = w;
-        int height = h;
-        Texture2D texture = new Texture2D(width, height);
+        Texture2D texture = new Texture2D(w, h);
         texture.LoadImage(bytes);
-        Sprite s = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
-        return s;
+        return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
     }
     /// <summary>
     /// 从URL中获取图片

@@ -299,12 +299,12 @@ public class MyHttpCallback : MonoBehaviour {
 			{
 				JsonData data= JsonMapper.ToObject(result);
 				if (((IDictionary)data).Contains ("object")) {
-					GameData.noitce.Clear ();
+					GameData.notice.Clear ();
 					for(int i=0;i<data["object"].Count;i++)
 					{
 						string st=data["object"][i].ToString();
 						st=st.Replace('~', '\n');
-						GameData.noitce.Add(st);
+						GameData.notice.Add(st);
 					}
 				}
 
@@ -317,7 +317,7 @@ public class MyHttpCallback : MonoBehaviour {
 						Debug.Log ("当前无公告");
 					}
 				}
-				Debug.Log ("公告获取成功 length=" + GameData.noitce.Count);
+				Debug.Log ("公告获取成功 length=" + GameData.notice.Count);
 				
 			}
 		}catch(System.Exception e){
@@ -335,13 +335,11 @@ public class MyHttpCallback : MonoBehaviour {
 		}
 		try{
 			JsonData data= JsonMapper.ToObject(result);
-			int code_=int.Parse(data ["code"].ToString());
-			code=code_;
+			code=int.Parse(data ["code"].ToString());
 			if(code==0)
 			{
 				int[][] info=null;
-				string text=null;
-				text=data ["text"].ToString();
+				string text=data ["text"].ToString();
 				if (((IDictionary)data).Contains ("info")) {
 					info=new int[data["info"].Count][];
 					for(int i=0;i<data["info"].Count;i++)
@@ -488,9 +486,9 @@ public class MyHttpCallback : MonoBehaviour {
 	public static string setCdkData(string st)
 	{
 		string reward=string.Empty;
-		string[] result=st.Split(';');
-		for (int i = 0; i < result.Length; i++) {
-			string[] temp=result[i].Split(',');
+		string[] entries=st.Split(';');
+		for (int i = 0; i < entries.Length; i++) {
+			string[] temp=entries[i].Split(',');
 			int type=int.Parse(temp[0]);
 			int num=int.Parse(temp[1]);
 			switch(type)
