@@ -13,14 +13,14 @@ public class QTEEffect1: QTEEffect {
 	public GameObject[] qteEffects;
 	public float delay0;
 	public float delay1;
-	private GameObject obj;
+	private GameObject playerEffect;
 	private float storedBGSpeed;
 	private bool beginEffect0 = true;
 	private bool beginEffect1 = true;
 	private bool beginEffect2 = true;
 	private bool beginEffect3 = true;
 	private bool beginEffect4 = true;
-	private bool beginActive = true;
+	private bool beginEffect5 = true;
 	private bool beginEffect6 = true;
 	private bool beginEffect7 = true;
 	public GameObject darkPlane1;
@@ -77,31 +77,31 @@ public class QTEEffect1: QTEEffect {
 			effect6.GetComponent<ParticleSystem>().Play();
 			effect6.GetComponent<Animator>().SetTrigger("go");
 		}
-		if(QTEManager.Instance.isRunning && QTEManager.Instance.index ==5 && beginActive)
+		if(QTEManager.Instance.isRunning && QTEManager.Instance.index ==5 && beginEffect5)
 		{
 			// Step 5 repeats the restore, so speed and the dark plane recover even if the index
 			// jumps past step 4.
 			GameData.bgSpeed = storedBGSpeed;
 			darkPlane1.SetActive(false);
-			beginActive = false;
+			beginEffect5 = false;
 			effect2.GetComponent<ParticleSystem>().Stop();
 			if(PresentPlayer._Instance!=null)
 				PresentPlayer._Instance.transform.GetChild(0).GetComponent<ChangeMat>().Begin();
 			// Player IDs 101 to 105 pick qteEffects entries 0 to 4; the chosen effect is attached
 			// to the player at its origin.
 			if(PresentPlayer._Instance.ID == 101)
-				obj = Instantiate(qteEffects[0]);
+				playerEffect = Instantiate(qteEffects[0]);
 			else if(PresentPlayer._Instance.ID == 102)
-				obj = Instantiate(qteEffects[1]);
+				playerEffect = Instantiate(qteEffects[1]);
 			else if(PresentPlayer._Instance.ID == 103)
-				obj = Instantiate(qteEffects[2]);
+				playerEffect = Instantiate(qteEffects[2]);
 			else if(PresentPlayer._Instance.ID == 104)
-				obj = Instantiate(qteEffects[3]);
+				playerEffect = Instantiate(qteEffects[3]);
 			else if(PresentPlayer._Instance.ID == 105)
-				obj = Instantiate(qteEffects[4]);
-			obj.transform.parent = PresentPlayer._Instance.transform;
-			obj.transform.localPosition = Vector3.zero;
-			obj.transform.localRotation = PresentPlayer._Instance.transform.rotation ;
+				playerEffect = Instantiate(qteEffects[4]);
+			playerEffect.transform.parent = PresentPlayer._Instance.transform;
+			playerEffect.transform.localPosition = Vector3.zero;
+			playerEffect.transform.localRotation = PresentPlayer._Instance.transform.rotation ;
 		}
 		if(QTEManager.Instance.isRunning && QTEManager.Instance.index ==6 && beginEffect6)
 		{
@@ -111,7 +111,7 @@ public class QTEEffect1: QTEEffect {
 			effect4.GetComponent<ParticleSystem>().Play ();
 			effect4.GetComponent<Animator>().SetTrigger("go");
 			// Removes the player-attached effect made at step 5.
-			Destroy(obj.gameObject);
+			Destroy(playerEffect.gameObject);
 		}
 		// Step 7 ends the same material change and removes the effect, but plays effect6 instead
 		// of effect4.
@@ -122,13 +122,13 @@ public class QTEEffect1: QTEEffect {
 			beginEffect7 = false;
 			effect6.GetComponent<ParticleSystem>().Play ();
 			effect6.GetComponent<Animator>().SetTrigger("go");
-			Destroy(obj.gameObject);
+			Destroy(playerEffect.gameObject);
 		}
 		
 		if(!QTEManager.Instance.isRunning)
 		{
 			// Resetting on every idle frame readies all steps for the next run.
-			beginActive = true;
+			beginEffect5 = true;
 			beginEffect7 = true;
 			beginEffect0 = true;
 			beginEffect1 = true;
