@@ -10,9 +10,9 @@ public class boss4Teaching : AttackAiInterface
     bool isEndBian;
     int levelCount = -1;
     int currentSkill;
-    float skillLnterval = 1.5f;
+    float skillInterval = 1.5f;
 
-    Vector3 taget = new Vector3(4.77f,0.18f,0);
+    Vector3 target = new Vector3(4.77f,0.18f,0);
     public void AttackAI(PlaneM planeBase)
     {
         if (tran==null)
@@ -30,10 +30,10 @@ public class boss4Teaching : AttackAiInterface
                 boss4Move.isMove = false;
             }
         }
-        if (Vector3.Distance(tran.position, taget) >= 0.1f&&!isPos&&levelCount==-1)
+        if (Vector3.Distance(tran.position, target) >= 0.1f&&!isPos&&levelCount==-1)
         {
-            Vector3 tar = (taget - tran.position).normalized;
-            tran.Translate(tar * planeBase.plane.moveSpeed * Time.deltaTime);
+            Vector3 direction = (target - tran.position).normalized;
+            tran.Translate(direction * planeBase.plane.moveSpeed * Time.deltaTime);
         }
         else if(!isPos && levelCount == -1) 
         {
@@ -55,8 +55,8 @@ public class boss4Teaching : AttackAiInterface
                 GuideControl.instance.p_guideCamera.SetActive(false);
             }
            
-            skillLnterval -= Time.deltaTime;
-            if (skillLnterval <= 0 && !planeBase.isSkill)
+            skillInterval -= Time.deltaTime;
+            if (skillInterval <= 0 && !planeBase.isSkill)
             {
                 Skill_4(1);
                 levelCount++;
@@ -75,15 +75,15 @@ public class boss4Teaching : AttackAiInterface
                 planeBase.isBulletNull = false;
                 PresentPlayer._Instance.isMove = true;
 
-                skillLnterval = 0;
+                skillInterval = 0;
             }
             else if (levelCount == 3 && !planeBase.isSkill)
             {
                 GameData.guideProgress++;
             }
 
-            skillLnterval -= Time.deltaTime;
-            if (skillLnterval <= 0 && !planeBase.isSkill&& levelCount<=2)
+            skillInterval -= Time.deltaTime;
+            if (skillInterval <= 0 && !planeBase.isSkill&& levelCount<=2)
             {
                
                     levelCount++;
@@ -109,9 +109,9 @@ public class boss4Teaching : AttackAiInterface
             boss4Move.MoveIntervalChange(3f);
             boss4Move.isMove = true;
 
-            skillLnterval -= Time.deltaTime;
+            skillInterval -= Time.deltaTime;
 
-            if (skillLnterval < 0)
+            if (skillInterval < 0)
             {
                 int value = UnityEngine.Random.Range(1, 5);
 
@@ -130,7 +130,7 @@ public class boss4Teaching : AttackAiInterface
                     Skill_3();
                 if (value == 4 && !planeBase.isSkill)
                     Skill_4(-1);
-                skillLnterval = 3f;
+                skillInterval = 3f;
             }
         }
         else if (GameData.guideProgress == 24)
