@@ -27,12 +27,12 @@ public class PlaneUIManage : MonoBehaviour
             z = value;
         }
     }
-    private static PlaneUIManage _instrance;
+    private static PlaneUIManage _instance;
     public static PlaneUIManage _Instance
     {
         get
         {
-            return _instrance;
+            return _instance;
         }
     }//单例
     public Camera planeCamera;//摄像机用户显示移动
@@ -41,7 +41,7 @@ public class PlaneUIManage : MonoBehaviour
     public Transform showItemEnemy;//当前显示物品的敌人
     void Awake()
     {
-        _instrance = this;
+        _instance = this;
         player = PresentPlayer._Instance;
     }
     private void Update()
