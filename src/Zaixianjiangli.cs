@@ -14,7 +14,7 @@ public class Zaixianjiangli : MonoBehaviour {
     string fenStr;
     string miaoStr;
     int fen;
-    int num;//可领取数
+    int claimableCount;//可领取数
 
     public static Zaixianjiangli Instance()
     {
@@ -25,7 +25,7 @@ public class Zaixianjiangli : MonoBehaviour {
         instance = this;
         rand = new System.Random();
         lingqu.SetActive(false);//刚开始领取按钮为false
-        num = 0;//可领取为0
+        claimableCount = 0;//可领取为0
         for (int i = 0; i < GameData.zaixian.Length; i++)
         {
             timeIcon[i].SetActive(false);                 //刚开始时把对号设为false
@@ -104,7 +104,7 @@ public class Zaixianjiangli : MonoBehaviour {
         {
             for (int i = 0; i < GameData.zaixianLingqu.Length; i++)
             {
-                if (GameData.zaixianLingqu[i]<1 && num==0)
+                if (GameData.zaixianLingqu[i]<1 && claimableCount==0)
                 {
                     Tips.text = "还需" + (GameData.zaixianTime[i] - fen) + "分钟就可以领取奖励";
                     break;
@@ -125,7 +125,7 @@ public class Zaixianjiangli : MonoBehaviour {
                 GameData.zaixian[id] = 2;
                 lingqu.SetActive(true);
                 Tips.gameObject.SetActive(false);
-                num++;
+                claimableCount++;
             }
                  
          }
@@ -135,9 +135,9 @@ public class Zaixianjiangli : MonoBehaviour {
     public void lingquItem()
     {
         
-        if (num > 0)
+        if (claimableCount > 0)
         {
-            num--;
+            claimableCount--;
             for (int i = 0; i < GameData.zaixianjiangliData.Count; i++)
             {
                 if (GameData.zaixianLingqu[i] == 0)
@@ -153,12 +153,12 @@ public class Zaixianjiangli : MonoBehaviour {
             }
             //===奖励列表===
             
-            int id = rand.Next(0, 100);
+            int roll = rand.Next(0, 100);
             int type = 0;
             int tu = 0;
             for (int i = 0; i < GameData.zaixianjiangliData.Count; i++)
             {
-                if (id <= GameData.zaixianjiangliData[i].jilv)
+                if (roll <= GameData.zaixianjiangliData[i].jilv)
                 {
                     tu = i;
                     type = GameData.zaixianjiangliData[i].type;
@@ -170,7 +170,7 @@ public class Zaixianjiangli : MonoBehaviour {
             else if (type == 1) { GameData.diamond += GameData.zaixianjiangliData[tu].num; }
             else { GameData.itemNum[type - 1] += GameData.zaixianjiangliData[tu].num; }
            
-            if (num ==0)
+            if (claimableCount ==0)
             {
                 lingqu.SetActive(false);
                 Tips.gameObject.SetActive(true);
