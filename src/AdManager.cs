@@ -19,13 +19,11 @@ public class AdManager
     {
         get
         {
-            AdManager mInstance = instance;
-            if (mInstance == null)
+            if (instance == null)
             {
-                mInstance = new AdManager();
+                instance = new AdManager();
             }
-            instance = mInstance;
-            return mInstance;
+            return instance;
         }
     }
 
@@ -50,8 +48,7 @@ public class AdManager
     }
     public void LoadAdImage(string name)
     {
-        string tempName = FrameworkInit.downPath + name + ".png";
-        tempName = "file:///" + FrameworkInit.downPath + name + ".png";
+        string tempName = "file:///" + FrameworkInit.downPath + name + ".png";
         MyHttp.Instance.StartCoroutine(MyHttp.Instance.LIWWW(tempName));
     }
 
@@ -59,7 +56,6 @@ public class AdManager
     {
         save_newAdver = adver;
         byte[] data = System.Text.Encoding.UTF8.GetBytes(path);
-        string tempUrl = HttpDelegate.MySrvicesUrl.mDownLoadGGUrl;
-        MyHttp.Instance.StartCoroutine(MyHttp.Instance.LoadImageWWW(tempUrl, data, "guanggao.png"));
+        MyHttp.Instance.StartCoroutine(MyHttp.Instance.LoadImageWWW(HttpDelegate.MySrvicesUrl.mDownLoadGGUrl, data, "guanggao.png"));
     }
 }
