@@ -414,14 +414,14 @@ public class SoundRes : MonoBehaviour
     public void playSound(AudioClip ac, float volume)
     {
         //查找待机的音源
-        AudioSource ac_temp = getAS_idle();
+        AudioSource source = getAS_idle();
         //直接播放
-        if (ac_temp != null)
+        if (source != null)
         {
-            ac_temp.clip = ac;
-            ac_temp.volume = volume;
-            ac_temp.loop = false;
-            ac_temp.Play();
+            source.clip = ac;
+            source.volume = volume;
+            source.loop = false;
+            source.Play();
         }
     }
 
@@ -429,14 +429,14 @@ public class SoundRes : MonoBehaviour
     public void playSoundLoop(AudioClip ac, float volume)
     {
         //查找待机的音源
-        AudioSource ac_temp = getAS_idle();
+        AudioSource source = getAS_idle();
         //直接播放
-        if (ac_temp != null)
+        if (source != null)
         {
-            ac_temp.clip = ac;
-            ac_temp.volume = volume;
-            ac_temp.loop = true;
-            ac_temp.Play();
+            source.clip = ac;
+            source.volume = volume;
+            source.loop = true;
+            source.Play();
 
         }
     }
