@@ -386,9 +386,9 @@ public class GameHUD : MonoBehaviour {
         }
     }
 
-    public void setFenshu(int mum)
+    public void setFenshu(int num)
     {
-        defen += mum;
+        defen += num;
         addDefen = Mathf.Max(1, (defen - defenTemp) / 20);
     }
 
@@ -969,12 +969,12 @@ public class GameHUD : MonoBehaviour {
         }
         else if (type == 1)
         {
-            int b = 0;
+            int tries = 0;
             int num = rand.Next(0,GameData.winChoujiang2Data.Count);
             while (true)
             {
-                bool flag = true;
-                b++;
+                bool owned = true;
+                tries++;
                 switch (GameData.winChoujiang2Data[num].id)
                 {
                     case 4:
@@ -983,7 +983,7 @@ public class GameHUD : MonoBehaviour {
                     case 7:
                         if (GameBean.fuwuqiBean[GameData.winChoujiang2Data[num].id - 3].yongyou < 1)
                         {
-                            flag = false;
+                            owned = false;
                         }
                         break;
                     case 8:
@@ -992,7 +992,7 @@ public class GameHUD : MonoBehaviour {
                     case 11:
                         if (GameBean.liaojiBean[GameData.winChoujiang2Data[num].id - 7].yongyou < 1)
                         {
-                            flag = false;
+                            owned = false;
                         }
                         break;
                     case 12:
@@ -1000,19 +1000,19 @@ public class GameHUD : MonoBehaviour {
                     case 14:
                         if (GameBean.heroBean[GameData.winChoujiang2Data[num].id - 10].yongyou < 1)
                         {
-                            flag = false;
+                            owned = false;
                         }
                         break;
                     default:
                         break;
                 }
-                if (!flag)
+                if (!owned)
                 {
                     zhongjiangType[id] = GameData.winChoujiang2Data[num].id;
                     zhongjiangNum[id] = 1;
                     break;
                 }
-                if(b >= 20)
+                if(tries >= 20)
                 {
                     break;
                 }
@@ -1021,8 +1021,7 @@ public class GameHUD : MonoBehaviour {
         }
         else
         {
-            int num = 0;
-            num = rand.Next(0, GameData.winChoujiang3Data.Count);
+            int num = rand.Next(0, GameData.winChoujiang3Data.Count);
             zhongjiangType[id] = GameData.winChoujiang3Data[num].id;
             zhongjiangNum[id] = GameData.winChoujiang3Data[num].num;
         }
@@ -1131,18 +1130,18 @@ public class GameHUD : MonoBehaviour {
             }
             if (num > -1)
             {
-                int ddd = 0;
-                int num2 = 0;
+                int tries = 0;
+                int candidate = 0;
                 while (true)
                 {
-                    ddd++;
-                    num2 = rand.Next(2, 5);
-                    if (GameBean.heroBean[num2].yongyou == 0)
+                    tries++;
+                    candidate = rand.Next(2, 5);
+                    if (GameBean.heroBean[candidate].yongyou == 0)
                     {
-                        num = num2;
+                        num = candidate;
                         break;
                     }
-                    if(ddd > 20)
+                    if(tries > 20)
                     {
                         break;
                     }
