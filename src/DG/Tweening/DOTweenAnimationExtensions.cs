@@ -2,12 +2,7 @@
  * Adds an extension that tests, with a plain is check, whether a component is a T or derives from
  * or implements T.
  */
-using DG.Tweening.Core;
-using DG.Tweening.Core.Easing;
-using DG.Tweening.Plugins.Core.PathCore;
-using DG.Tweening.Plugins.Options;
 using UnityEngine;
-using DG.Tweening;
 namespace DG.Tweening
 {
     public static class DOTweenAnimationExtensions
