@@ -3,7 +3,7 @@ using System.Reflection;
 using LitJson;
 using Xunit;
 
-/// <summary>The rules the meta game's jobs rest on: the save, the tables, the online reward's roll, locked levels, the hangar.</summary>
+/// <summary>The rules the meta game rests on: the save, the tables, the online reward's roll, locked levels, the hangar.</summary>
 public class MetaRuleTests
 {
     /// <summary>Everything SaveData keeps, as one text.</summary>
@@ -40,7 +40,7 @@ public class MetaRuleTests
     }
 
     [Fact]
-    public void TablesLoadWithTheValuesTheJobsUseAndAnUpdatedCopyIsReadFirst()
+    public void TablesLoadWithTheValuesTheGameUsesAndAnUpdatedCopyIsReadFirst()
     {
         GameHost.Boot();
         Assert.Equal(new[] { 4, 4, 5, 5, 5, 7, 5, 6, 5, 11, 4 }, new[] { GameData.goldData.Count, GameData.diamondData.Count,

@@ -3,7 +3,7 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-/// <summary>The meta game's jobs (JOBS.md 2, 4, 6, 7, 9, 12, 13), one test each, played from the title screen.</summary>
+/// <summary>The meta game played from the title screen: save, start, shop, packs, online reward, hangar, map.</summary>
 public class MetaTests
 {
     /// <summary>From the title screen to the Lobby, the guide done (as the tutorial would leave it).</summary>

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The network jobs (issue 5) against the server stand-in on loopback, and the callbacks' error paths.</summary>
+/// <summary>The game's network calls against the server stand-in on loopback, and the callbacks' error paths.</summary>
 public class NetworkTests
 {
     static readonly string Data = Path.Combine(AppContext.BaseDirectory, "data");
