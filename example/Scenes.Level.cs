@@ -37,7 +37,7 @@ public static partial class Scenes
         Obj("SkillManage").AddComponent<SkillManage>();
         Obj("GearReader").AddComponent<GearReader>();
         Obj("ItemManager").AddComponent<ItemManager>();
-        Obj("WingPlaneManager").AddComponent<WingPlaneManager>().wingPlanePrefabs = MetaPrefabs(5, "WingPlane");
+        Obj("WingPlaneManager").AddComponent<WingPlaneManager>().wingPlanePrefabs = Prefabs(5, "WingPlane");
         Obj("LevelManage").AddComponent<LevelManage>();
         if (tryOut > 0) Obj("TryOutManager").AddComponent<TryOutManager>().id = tryOut;
         Obj("QTEManager").AddComponent<QTEManager>();
@@ -73,7 +73,7 @@ public static partial class Scenes
         t.tx2 = Ui<Image>("tx2", talk.transform);
         t.name1 = Ui<Text>("name1", talk.transform);
         t.name2 = Ui<Text>("name2", talk.transform);
-        t.txSprite = MetaSprites(2);
+        t.txSprite = Sprites(2);
         guide.talkPrefab = talk;
     }
 
@@ -87,22 +87,22 @@ public static partial class Scenes
 
         hud.topPanel = Ui("topPanel", h);
         Transform top = hud.topPanel.transform;
-        hud.touxiangSprite = MetaSprites(15);
+        hud.touxiangSprite = Sprites(15);
         hud.touxiang = Ui<Image>("touxiang", top);
         hud.heroHp = Ui<Image>("heroHp", top);
         hud.fenshu = Ui<Text>("fenshu", top);
         hud.bossHpImage = Ui("bossHpImage", top, false);
-        hud.bossTouxiangSprite = MetaSprites(2);
+        hud.bossTouxiangSprite = Sprites(2);
         hud.bossTouxiang = Ui<Image>("bossTouxiang", hud.bossHpImage.transform);
         hud.bossHp = Ui<Image>("bossHp", hud.bossHpImage.transform);
         hud.jinggao = Ui("jinggao", h, false);
 
         hud.bottomPanel = Ui("bottomPanel", h);
         Transform bottom = hud.bottomPanel.transform;
-        hud.skill = MetaObjs(2, "skill", bottom);
+        hud.skill = UiObjs(2, "skill", bottom);
         hud.itemNum = Many<Text>(2, "itemNum", bottom);
         hud.shouzhi = Ui("shouzhi", bottom, false);
-        hud.buttonType = MetaSprites(4);
+        hud.buttonType = Sprites(4);
         hud.itemBuy = Many<Image>(2, "itemBuy", bottom);
         hud.itemPrice = Many<Text>(2, "itemPrice", bottom);
 
@@ -127,20 +127,20 @@ public static partial class Scenes
         hud.choujiangPrice = Ui<Text>("choujiangPrice", c);
         hud.choujiangkapai = Many<SkeletonGraphic>(6, "kapai", c);
         hud.actionEnd = true; // the cards can be picked (set in the scene)
-        hud.choujiangIcon = MetaSprites(15);
+        hud.choujiangIcon = Sprites(15);
         hud.jiangpinGuang = Many<Image>(6, "jiangpinGuang", c);
         hud.jiangpinIcon = Many<Image>(6, "jiangpinIcon", c);
         hud.jiangpinName = Many<Text>(6, "jiangpinName", c);
         hud.choujiangClose = Ui("choujiangClose", c, false);
         hud.quanbugoumai = Ui("quanbugoumai", c);
         hud.quanbugoumai.AddComponent<Image>();
-        hud.quanbulingquType = MetaSprites(3);
+        hud.quanbulingquType = Sprites(3);
         hud.quxiao = Ui("quxiao", c, false);
 
         hud.losePanel = Ui("losePanel", h, false);
         hud.loseObj = Ui("loseObj", hud.losePanel.transform).transform;
         hud.loseItemNum = Many<Text>(2, "loseItemNum", hud.loseObj);
-        hud.loseObjList = MetaObjs(1, "loseObjList", hud.loseObj, false);
+        hud.loseObjList = UiObjs(1, "loseObjList", hud.loseObj, false);
 
         hud.fuhuoPanel = Ui("fuhuoPanel", h, false);
         hud.fuhuoObj = Ui("fuhuoObj", hud.fuhuoPanel.transform).transform;
@@ -165,7 +165,7 @@ public static partial class Scenes
         return h;
     }
 
-    static GameObject[] MetaPrefabs(int count, string name)
+    static GameObject[] Prefabs(int count, string name)
     {
         GameObject[] a = new GameObject[count];
         for (int i = 0; i < count; i++) a[i] = Prefab(name + i);

@@ -35,7 +35,7 @@ public static partial class Scenes
         z.lingqu = Ui("lingqu", z.transform);
         z.tiao = Ui("tiao", z.transform);
         z.tiao1 = Ui<Image>("tiao1", z.tiao.transform);
-        z.timeIcon = MetaObjs(GameData.zaixian.Length, "timeIcon", z.transform);
+        z.timeIcon = UiObjs(GameData.zaixian.Length, "timeIcon", z.transform);
         z.timeText = Many<Text>(GameData.zaixian.Length, "timeText", z.transform);
         z.Tips = Ui<Text>("zaixianTips", z.transform);
 
@@ -47,7 +47,7 @@ public static partial class Scenes
         lobby.heroInfo = Ui<Text>("heroInfo", l);
         lobby.zhuangbeiButton = Ui("zhuangbeiButton", l);
         lobby.yizhuangbei = Ui("yizhuangbei", l);
-        lobby.hongdian = MetaObjs(GameData.heroData.Count, "hongdian", l);
+        lobby.hongdian = UiObjs(GameData.heroData.Count, "hongdian", l);
         lobby.xiangqingPanel = Ui("xiangqingPanel", l, false);
         Transform x = lobby.xiangqingPanel.transform;
         lobby.lvText = Ui<Text>("lvText", x);
@@ -78,7 +78,7 @@ public static partial class Scenes
         Map map = Ui<Map>("Map", canvas);
         Transform m = map.transform;
         map.parent = canvas;
-        map.levelType = MetaSprites(7);
+        map.levelType = Sprites(7);
         // OpenLevel reads its level index from its GameObject name: the buttons are named "0", "1", ...
         Transform levels = Ui("levels", m).transform;
         for (int i = 0; i < GameData.levelData.Count; i++)
@@ -117,14 +117,14 @@ public static partial class Scenes
         shop.diamondObj = Ui("diamondObj", shop.diamondPlane.transform).transform;
         shop.huodePlane = Ui("huodePlane", s, false);
         shop.huodeObj = Ui("huodeObj", shop.huodePlane.transform).transform;
-        shop.buttonType = MetaSprites(4);
+        shop.buttonType = Sprites(4);
         shop.goldBuy = Many<Image>(n, "goldBuy", shop.goldObj);
         shop.goldNum = Many<Text>(n, "goldNum", shop.goldObj);
         shop.goldPrice = Many<Text>(n, "goldPrice", shop.goldObj);
         shop.diamondBuy = Many<Image>(n, "diamondBuy", shop.diamondObj);
         shop.diamondNum = Many<Text>(n, "diamondNum", shop.diamondObj);
         shop.diamondPrice = Many<Text>(n, "diamondPrice", shop.diamondObj);
-        shop.icon = MetaSprites(17);
+        shop.icon = Sprites(17);
         shop.huodeIcon = Ui<Image>("huodeIcon", shop.huodeObj);
         // openGuanggao sets guanggao.GetChild(0).GetChild(0)'s Image
         shop.guanggao = Ui("guanggao", s, false);
@@ -133,11 +133,11 @@ public static partial class Scenes
         Libao libao = Ui<Libao>("Libao", canvas);
         Transform l = libao.transform;
         libao.parent = canvas;
-        libao.daojulibaoSprite = MetaSprites(2);
-        libao.buyType = MetaSprites(4);
-        libao.closeType = MetaSprites(2);
+        libao.daojulibaoSprite = Sprites(2);
+        libao.buyType = Sprites(4);
+        libao.closeType = Sprites(2);
         libao.libaoPlane = Ui("libaoPlane", l, false);
-        GameObject[] packs = MetaObjs(12, "libao", libao.libaoPlane.transform, false);
+        GameObject[] packs = UiObjs(12, "libao", libao.libaoPlane.transform, false);
         libao.libao = new Transform[packs.Length];
         for (int i = 0; i < packs.Length; i++) libao.libao[i] = packs[i].transform;
         libao.daojulibao = Ui<Image>("daojulibao", libao.libao[7]);
@@ -147,7 +147,7 @@ public static partial class Scenes
         libao.close = Many<Image>(12, "libaoClose", buttons);
         libao.quxiao = Many<Image>(12, "libaoQuxiao", buttons);
         libao.price = Many<Text>(12, "libaoPrice", buttons);
-        libao.shou = MetaObjs(12, "libaoShou", buttons);
+        libao.shou = UiObjs(12, "libaoShou", buttons);
         libao.gonggaoPanel = Ui("gonggaoPanel", l, false);
         libao.gonggaoObj = Ui("gonggaoObj", libao.gonggaoPanel.transform).transform;
         libao.gonggaoText = Ui<Text>("gonggaoText", libao.gonggaoObj);
@@ -157,14 +157,14 @@ public static partial class Scenes
         libao.yindao_jiaoxuelibaoBuy = Ui("yindao_jiaoxuelibaoBuy", l).transform;
     }
 
-    static GameObject[] MetaObjs(int count, string name, Transform parent, bool active = true)
+    static GameObject[] UiObjs(int count, string name, Transform parent, bool active = true)
     {
         GameObject[] a = new GameObject[count];
         for (int i = 0; i < count; i++) a[i] = Ui(name + i, parent, active);
         return a;
     }
 
-    static Sprite[] MetaSprites(int count)
+    static Sprite[] Sprites(int count)
     {
         Sprite[] a = new Sprite[count];
         for (int i = 0; i < count; i++) a[i] = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), new Vector2(0.5f, 0.5f));
