@@ -259,7 +259,7 @@ public class PlaneM : MonoBehaviour
             // Teaching mode passes int.MaxValue in place of changeTime.
             if (GameData.isteaching)
             {
-                StartCoroutine(shapeshifting.EndShapeshifting(2147483647));
+                StartCoroutine(shapeshifting.EndShapeshifting(int.MaxValue));
             }
             else
             {
