@@ -288,16 +288,16 @@ public class PlaneM : MonoBehaviour
             tran.gameObject.SetActive(true);
             BaseShoot[] baseShoot = tran.GetComponents<BaseShoot>();      //弹幕集合
             //  重新规划，先计算出实际发射的子弹总量     ////
-            int s = 0;
+            int shotCount = 0;
             for (int i = 0; i < baseShoot.Length; i++)
             {
                 if (baseShoot[i] is BulletShoot)
                 {
-                    s += (baseShoot[i] as BulletShoot).nWay;
+                    shotCount += (baseShoot[i] as BulletShoot).nWay;
                 }
                 else
                 {
-                    s++;
+                    shotCount++;
                 }
             }
 
@@ -326,8 +326,8 @@ public class PlaneM : MonoBehaviour
                         changeTimes = 2;
                     }
                     // The type of the first shooter picks the formula, and every shooter is cast
-                    // to that type. For bullets the damage is att / s * average groupDelay /
-                    // ammoInterval * changeTimes, truncated to int. Example: att 100, s 4, average
+                    // to that type. For bullets the damage is att / shotCount * average groupDelay /
+                    // ammoInterval * changeTimes, truncated to int. Example: att 100, shotCount 4, average
                     // groupDelay 0.5, ammoInterval 0.25 at level 2 gives 100 / 4 * 0.5 / 0.25 *
                     // 1.4 = 70.
                     if (baseShoot[0] is BulletShoot)
@@ -338,8 +338,8 @@ public class PlaneM : MonoBehaviour
                             sum += (baseShoot[i1] as BulletShoot).groupDelay;
                         }
                         sum = sum / baseShoot.Length;
-                        Debug.Log((GameData.heroData[plane.id - 101]).att[(GameBean.heroBean[plane.id - 101]).lv] + "/" + s + "*" + sum + "/" + ammoInterval + "*" + changeTimes);
-                        attack = (int)(1f*((GameData.heroData[plane.id - 101]).att[(GameBean.heroBean[plane.id - 101]).lv]) / s * sum / ammoInterval * changeTimes);
+                        Debug.Log((GameData.heroData[plane.id - 101]).att[(GameBean.heroBean[plane.id - 101]).lv] + "/" + shotCount + "*" + sum + "/" + ammoInterval + "*" + changeTimes);
+                        attack = (int)(1f*((GameData.heroData[plane.id - 101]).att[(GameBean.heroBean[plane.id - 101]).lv]) / shotCount * sum / ammoInterval * changeTimes);
                     }
                     else if (baseShoot[0] is LaserShoot)
                     {
@@ -351,7 +351,7 @@ public class PlaneM : MonoBehaviour
                             sum += (baseShoot[i1] as LaserShoot).damageInterval;
                         }
                         sum /= baseShoot.Length;
-                        attack = (int)(1f * ((GameData.heroData[plane.id - 101]).att[(GameBean.heroBean[plane.id - 101]).lv]) / s * sum / ammoInterval * changeTimes);
+                        attack = (int)(1f * ((GameData.heroData[plane.id - 101]).att[(GameBean.heroBean[plane.id - 101]).lv]) / shotCount * sum / ammoInterval * changeTimes);
                     }
                     else if (baseShoot[0] is PunchShoot)
                     {
@@ -362,7 +362,7 @@ public class PlaneM : MonoBehaviour
                             sum += (baseShoot[i1] as PunchShoot).interval;
                         }
                         sum = sum / baseShoot.Length;
-                        attack = (int)(1f * ((GameData.heroData[plane.id - 101]).att[(GameBean.heroBean[plane.id - 101]).lv]) / s * sum / ammoInterval * changeTimes);
+                        attack = (int)(1f * ((GameData.heroData[plane.id - 101]).att[(GameBean.heroBean[plane.id - 101]).lv]) / shotCount * sum / ammoInterval * changeTimes);
                     }
                     // Every shooter on the child gets the same value computed for the whole
                     // volley.
