@@ -58,7 +58,7 @@ public class PlaneManage : MonoBehaviour
         LoadEnemyPlane();
         LoadEnemyHeroPlane();
         LoadBossPlane();
-        LoadpPaneTypeValue();
+        LoadPlaneTypeValue();
     }
 
     /// <summary>
@@ -126,7 +126,7 @@ public class PlaneManage : MonoBehaviour
         }
     }
 
-    private void LoadpPaneTypeValue()
+    private void LoadPlaneTypeValue()
     {
         // Only the second line is read: each tab column fills one row and its comma values fill
         // that row's columns, so more than three columns or five values throws
