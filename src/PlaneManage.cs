@@ -163,8 +163,8 @@ public class PlaneManage : MonoBehaviour
             string[] info = strList[i].Split('\t');
             PlaneInfo pi = new PlaneInfo();
             // Only the part before the underscore becomes pi.id, so "205_3" gives 205.
-            string[] tt = info[0].Split('_');
-            pi.id = int.Parse(tt[0]);
+            string[] idParts = info[0].Split('_');
+            pi.id = int.Parse(idParts[0]);
             pi.name = info[1];
             pi.hp = int.Parse(info[2]);
             pi.maxHp = pi.hp;
