@@ -353,22 +353,22 @@ public class PresentPlayer : PlaneM
 
         if (attackFun is Player1Atk)
         {
-            Player1Atk myRampage = attackFun as Player1Atk;
-            if (myRampage.obj != null)
+            Player1Atk atk = attackFun as Player1Atk;
+            if (atk.obj != null)
             {
-                Destroy(myRampage.obj);
+                Destroy(atk.obj);
             }
         }
         else if (attackFun is Player3Atk)
         {
-            Player3Atk myRampage = attackFun as Player3Atk;
-            Destroy(myRampage.atkLear);
+            Player3Atk atk = attackFun as Player3Atk;
+            Destroy(atk.atkLear);
 
         }
         else if (attackFun is Player2Atk)
         {
-            Player2Atk myRampage = attackFun as Player2Atk;
-            Destroy(myRampage.flame);
+            Player2Atk atk = attackFun as Player2Atk;
+            Destroy(atk.flame);
 
         }
     }
