@@ -112,8 +112,7 @@ public class PresentPlayer : PlaneM
 
         for (int i = 0; i < weapansObjs.Count; i++)
         {
-            Weapans weapans = null;
-            weapans = weapansObjs[i].transform.GetChild(0).GetComponent<Weapans>();
+            Weapans weapans = weapansObjs[i].transform.GetChild(0).GetComponent<Weapans>();
             if (weapans == null)
             {
                 for (int j = 1; j < weapansObjs[i].transform.childCount; j++)
@@ -166,8 +165,7 @@ public class PresentPlayer : PlaneM
         }
 
         plane.hp = plane.maxHp;
-        float hp = ((float)(plane.hp) / (float)plane.maxHp);
-        GameHUD.Instance.setHeroHp(hp);
+        GameHUD.Instance.setHeroHp((float)plane.hp / plane.maxHp);
 
          StartShield(6);
         WingPlaneManager.Instance.Active();
