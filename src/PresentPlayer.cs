@@ -232,10 +232,10 @@ public class PresentPlayer : PlaneM
             normalModel =transform.GetChild(0).gameObject;
 
         }
-        Transform t = null;
+        Transform weapansParent = null;
         if (weapansObjs != null && weapansObjs.Count > 0)
         {
-            t=weapansObjs[0].transform.parent;
+            weapansParent=weapansObjs[0].transform.parent;
             weapansObjs[0].transform.SetParent(transform);
         }
         if (timer != 0)
@@ -265,7 +265,7 @@ public class PresentPlayer : PlaneM
             }
             if (weapansObjs != null && weapansObjs.Count > 0)
             {
-             weapansObjs[0].transform.SetParent(t);
+             weapansObjs[0].transform.SetParent(weapansParent);
             }
         
             isInvincible = false;
@@ -275,7 +275,7 @@ public class PresentPlayer : PlaneM
             normalModel.SetActive(true);
             if (weapansObjs != null && weapansObjs.Count > 0)
             {
-                weapansObjs[0].transform.SetParent(t);
+                weapansObjs[0].transform.SetParent(weapansParent);
                 weapansObjs[0].transform.GetChild(0).GetComponent<MeshRenderer>().enabled = true;
             }
             isInvincible = false;
