@@ -7,7 +7,7 @@ public class PlayerAtkTrigger : MonoBehaviour
     public int playerID=101;
 
     public float interval = 0.01f;
-    bool isAtk;
+    bool isPaused;
     // Start is called before the first frame update
     void Start()
     {
@@ -20,20 +20,20 @@ public class PlayerAtkTrigger : MonoBehaviour
 
         if (LevelControl._Instance.isPause)
         {
-            if (!isAtk)
+            if (!isPaused)
             {
                 StopAllCoroutines();
                transform.GetComponent<Collider>().enabled = false;
-                isAtk = true;
+                isPaused = true;
             }
 
             return;
         }
         else
         {
-            if (isAtk)
+            if (isPaused)
             {
-                isAtk = false;
+                isPaused = false;
                 transform.GetComponent<Collider>().enabled = true;
             }
             
