@@ -39,7 +39,7 @@ public class Weapans :PlaneM
             {
                 if (baseShootTemp[j] is BulletShoot)
                 {
-                    wayAtk += (int)(baseShootTemp[j] as BulletShoot).nWay;
+                    wayAtk += (baseShootTemp[j] as BulletShoot).nWay;
                 }
                 else
                 {
