@@ -300,8 +300,7 @@ public class PlayerMove : MoveInterFace
     /// </summary>
     void TouchMove()
     {
-        Vector3 newPos = Vector3.zero;
-        newPos = new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, screenPos.z);
+        Vector3 newPos = new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, screenPos.z);
         Vector3 position = camera.ScreenToWorldPoint(newPos) + offset;
         if (camera.WorldToScreenPoint(position).x > Screen.width - 30)
         {
