@@ -127,20 +127,20 @@ public class WingPlaneManager : MonoBehaviour {
             {
                 if (i >= 0 && i <= 4)
                 {
-                    int args = 0;
+                    int damage = 0;
                     float speed = PlaneManage._Instance.planeTypeValue[2, i];
-                    float modle = 1f;
+                    float rate = 1f;
                     if (j == 1)
                     {
-                        modle = 1.2f;
+                        rate = 1.2f;
                     }
                     else if (j == 2)
                     {
-                        modle = 1.4f;
+                        rate = 1.4f;
                     }
                     else if (j == 3)
                     {
-                        modle = 2f;
+                        rate = 2f;
                     }
 
                     if (bulletShoot[0] is BulletShoot)
@@ -151,7 +151,7 @@ public class WingPlaneManager : MonoBehaviour {
                             groupDelay += (bulletShoot[l] as BulletShoot).groupDelay;
                         }
                         groupDelay /= bulletShoot.Length;
-                        args = (int)(1 * GameData.liaojiData[i].tishengAtt[GameBean.liaojiBean[i].lv] / count * groupDelay / speed * modle);
+                        damage = (int)(1 * GameData.liaojiData[i].tishengAtt[GameBean.liaojiBean[i].lv] / count * groupDelay / speed * rate);
                     }
                     else if (bulletShoot[0] is LaserShoot)
                     {
@@ -161,7 +161,7 @@ public class WingPlaneManager : MonoBehaviour {
                             damageInterval += (bulletShoot[l] as LaserShoot).damageInterval;
                         }
                         damageInterval /= bulletShoot.Length;
-                        args = (int)(1 * GameData.liaojiData[i].tishengAtt[GameBean.liaojiBean[i].lv] / count * damageInterval / speed * modle);
+                        damage = (int)(1 * GameData.liaojiData[i].tishengAtt[GameBean.liaojiBean[i].lv] / count * damageInterval / speed * rate);
                     }
                     else if (bulletShoot[0] is PunchShoot)
                     {
@@ -171,7 +171,7 @@ public class WingPlaneManager : MonoBehaviour {
                             interval += (bulletShoot[l] as PunchShoot).interval;
                         }
                         interval /= bulletShoot.Length;
-                        args = (int)(1 * GameData.liaojiData[i].tishengAtt[GameBean.liaojiBean[i].lv] / count * interval / speed * modle);
+                        damage = (int)(1 * GameData.liaojiData[i].tishengAtt[GameBean.liaojiBean[i].lv] / count * interval / speed * rate);
                     }
                     else if (bulletShoot[0] is ProtectionNoShoot)
                     {
@@ -182,9 +182,9 @@ public class WingPlaneManager : MonoBehaviour {
                             interval += (bulletShoot[l] as ProtectionNoShoot).interval;
                         }
                         interval /= bulletShoot.Length;
-                        args = (int)(1 * GameData.liaojiData[i].tishengAtt[GameBean.liaojiBean[i].lv] / count * interval / speed * modle);
+                        damage = (int)(1 * GameData.liaojiData[i].tishengAtt[GameBean.liaojiBean[i].lv] / count * interval / speed * rate);
                     }
-                    bulletShoot[j].damage = args;
+                    bulletShoot[j].damage = damage;
                 }
 
             }
