@@ -122,8 +122,8 @@ public class Player1Shapeshifting : ShapeshiftingInterFace
             GameObject.Destroy(effObj);
         }
 
-        int le = planeBase.BulletList[0].transform.childCount - planeBase.currentBullet[0] - 2;
-        planeBase.Level(le);
+        int levelChange = planeBase.BulletList[0].transform.childCount - planeBase.currentBullet[0] - 2;
+        planeBase.Level(levelChange);
 
 		if (QTEManager.Instance && QTEManager.Instance.isRunning)
 		{
@@ -242,8 +242,8 @@ public class Player2Shapeshifting : ShapeshiftingInterFace
             GameObject.Destroy(effObj);
         }
 
-        int le = planeBase.BulletList[0].transform.childCount - planeBase.currentBullet[0] - 2;
-        planeBase.Level(le);
+        int levelChange = planeBase.BulletList[0].transform.childCount - planeBase.currentBullet[0] - 2;
+        planeBase.Level(levelChange);
 
         if (QTEManager.Instance != null && QTEManager.Instance.isRunning)
         {
@@ -349,8 +349,8 @@ public class Player4Shapeshifting : ShapeshiftingInterFace
         }
 
 
-        int le = planeBase.BulletList[0].transform.childCount - planeBase.currentBullet[0] - 2;
-        planeBase.Level(le);
+        int levelChange = planeBase.BulletList[0].transform.childCount - planeBase.currentBullet[0] - 2;
+        planeBase.Level(levelChange);
 
         if (QTEManager.Instance != null && QTEManager.Instance.isRunning)
         {
@@ -462,8 +462,8 @@ public class Player5Shapeshifting : ShapeshiftingInterFace
             GameObject.Destroy(effObj);
         }
 
-        int le = planeBase.BulletList[0].transform.childCount - planeBase.currentBullet[0] - 2;
-        planeBase.Level(le);
+        int levelChange = planeBase.BulletList[0].transform.childCount - planeBase.currentBullet[0] - 2;
+        planeBase.Level(levelChange);
 
         if (QTEManager.Instance != null && QTEManager.Instance.isRunning)
         {
