@@ -1,7 +1,3 @@
-using Spine;
-using Spine.Unity;
-using UnityEngine;
-
 public enum SpineBeginnerBodyState
 {
     Idle = 0,           //待机
