@@ -58,7 +58,7 @@ public class PlaneManage : MonoBehaviour
         LoadEnemyPlane();
         LoadEnemyHeroPlane();
         LoadBossPlane();
-        LoadpPaneTypeValue();
+        LoadPlaneTypeValue();
     }
 
     /// <summary>
@@ -126,7 +126,7 @@ public class PlaneManage : MonoBehaviour
         }
     }
 
-    private void LoadpPaneTypeValue()
+    private void LoadPlaneTypeValue()
     {
         // Only the second line is read: each tab column fills one row and its comma values fill
         // that row's columns, so more than three columns or five values throws
@@ -163,8 +163,8 @@ public class PlaneManage : MonoBehaviour
             string[] info = strList[i].Split('\t');
             PlaneInfo pi = new PlaneInfo();
             // Only the part before the underscore becomes pi.id, so "205_3" gives 205.
-            string[] tt = info[0].Split('_');
-            pi.id = int.Parse(tt[0]);
+            string[] idParts = info[0].Split('_');
+            pi.id = int.Parse(idParts[0]);
             pi.name = info[1];
             pi.hp = int.Parse(info[2]);
             pi.maxHp = pi.hp;

@@ -112,8 +112,7 @@ public class PresentPlayer : PlaneM
 
         for (int i = 0; i < weapansObjs.Count; i++)
         {
-            Weapans weapans = null;
-            weapans = weapansObjs[i].transform.GetChild(0).GetComponent<Weapans>();
+            Weapans weapans = weapansObjs[i].transform.GetChild(0).GetComponent<Weapans>();
             if (weapans == null)
             {
                 for (int j = 1; j < weapansObjs[i].transform.childCount; j++)
@@ -166,8 +165,7 @@ public class PresentPlayer : PlaneM
         }
 
         plane.hp = plane.maxHp;
-        float hp = ((float)(plane.hp) / (float)plane.maxHp);
-        GameHUD.Instance.setHeroHp(hp);
+        GameHUD.Instance.setHeroHp((float)plane.hp / plane.maxHp);
 
          StartShield(6);
         WingPlaneManager.Instance.Active();
@@ -234,10 +232,10 @@ public class PresentPlayer : PlaneM
             normalModel =transform.GetChild(0).gameObject;
 
         }
-        Transform t = null;
+        Transform weapansParent = null;
         if (weapansObjs != null && weapansObjs.Count > 0)
         {
-            t=weapansObjs[0].transform.parent;
+            weapansParent=weapansObjs[0].transform.parent;
             weapansObjs[0].transform.SetParent(transform);
         }
         if (timer != 0)
@@ -267,7 +265,7 @@ public class PresentPlayer : PlaneM
             }
             if (weapansObjs != null && weapansObjs.Count > 0)
             {
-             weapansObjs[0].transform.SetParent(t);
+             weapansObjs[0].transform.SetParent(weapansParent);
             }
         
             isInvincible = false;
@@ -277,7 +275,7 @@ public class PresentPlayer : PlaneM
             normalModel.SetActive(true);
             if (weapansObjs != null && weapansObjs.Count > 0)
             {
-                weapansObjs[0].transform.SetParent(t);
+                weapansObjs[0].transform.SetParent(weapansParent);
                 weapansObjs[0].transform.GetChild(0).GetComponent<MeshRenderer>().enabled = true;
             }
             isInvincible = false;
@@ -353,22 +351,22 @@ public class PresentPlayer : PlaneM
 
         if (attackFun is Player1Atk)
         {
-            Player1Atk myRampage = attackFun as Player1Atk;
-            if (myRampage.obj != null)
+            Player1Atk atk = attackFun as Player1Atk;
+            if (atk.obj != null)
             {
-                Destroy(myRampage.obj);
+                Destroy(atk.obj);
             }
         }
         else if (attackFun is Player3Atk)
         {
-            Player3Atk myRampage = attackFun as Player3Atk;
-            Destroy(myRampage.atkLear);
+            Player3Atk atk = attackFun as Player3Atk;
+            Destroy(atk.atkLear);
 
         }
         else if (attackFun is Player2Atk)
         {
-            Player2Atk myRampage = attackFun as Player2Atk;
-            Destroy(myRampage.flame);
+            Player2Atk atk = attackFun as Player2Atk;
+            Destroy(atk.flame);
 
         }
     }
