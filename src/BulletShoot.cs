@@ -168,7 +168,7 @@ public class BulletShoot : BaseShoot
 				{
 					if (fireEffect != null)
 					{
-						var obj = (GameObject)Instantiate(fireEffect);
+						var obj = Instantiate(fireEffect);
 						obj.transform.SetParent(transform);
 						obj.transform.localPosition = Vector3.zero;
 					}

@@ -31,14 +31,14 @@ public class EffManager : MonoBehaviour
 					return pools[obj][i];
 				}
 			}
-			GameObject temp = Instantiate(obj, position, rotation) as GameObject;
+			GameObject temp = Instantiate(obj, position, rotation);
 			pools[obj].Add(temp);
 			return temp;
 		}
 		else
 		{
 			List<GameObject> newList = new List<GameObject>();
-			GameObject temp = Instantiate(obj, position, rotation) as GameObject;
+			GameObject temp = Instantiate(obj, position, rotation);
 		    newList.Add(temp);
 		    pools.Add(obj, newList);
 		    return temp;

@@ -133,7 +133,7 @@ Quaternion.identity, maxDistance, boundLayer)
                 {
                     if (hitEffect != null)
                     {
-                        GameObject effect = (GameObject)Instantiate(hitEffect, hit.point,
+                        GameObject effect = Instantiate(hitEffect, hit.point,
                         Quaternion.identity);
                         if (effect.GetComponent<LaserDestroy>() != null)
                         {
@@ -215,7 +215,7 @@ Quaternion.identity, maxDistance, boundLayer)
                             if (hitEffect != null)
                             {
                                 GameObject effect = Instantiate(hitEffect, hits[i].point,
-                                Quaternion.identity) as GameObject;
+                                Quaternion.identity);
                                 if (effect.GetComponent<LaserDestroy>() != null)
                                 {
                                     effect.GetComponent<LaserDestroy>().destroyTime = damageInterval + 0.1f;

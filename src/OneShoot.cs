@@ -14,7 +14,7 @@ public class OneShoot : MonoBehaviour {
 	{
 		if (fireEffect != null)
 		{
-			var obj = (GameObject)Instantiate(fireEffect);
+			var obj = Instantiate(fireEffect);
 			obj.transform.SetParent(transform);
 			obj.transform.localPosition = Vector3.zero;
 		}

@@ -64,7 +64,7 @@ public class PunchShoot : BaseShoot
 				}
 				if (x < fireEffects.Length && fireEffects[x] != null)
 				{
-					var obj = (GameObject)Instantiate(fireEffects[x]);
+					var obj = Instantiate(fireEffects[x]);
 					obj.transform.SetParent(transform);
 					obj.transform.localPosition = Vector3.zero;
 				}

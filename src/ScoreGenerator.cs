@@ -19,7 +19,7 @@ public class ScoreGenerator : MonoBehaviour
 	{
 		if(score != null)
 		{
-			Transform item = (Instantiate(score) as GameObject).transform;
+			Transform item = Instantiate(score).transform;
 			item.SetParent(transform.GetChild(0));
 			item.localPosition = Vector3.zero;
 			item.localRotation = Quaternion.identity;

@@ -128,7 +128,7 @@ using UnityEngine;
                     GameObject.Destroy((itemTran.gameObject));
                     // The qiangFen effect is spawned as a child so it follows the craft, and it is
                     // removed after half a second.
-                    GameObject go = GameObject.Instantiate(PlaneAssetManage.qiangFen, planeBase.transform.position, Quaternion.identity) as GameObject;
+                    GameObject go = GameObject.Instantiate(PlaneAssetManage.qiangFen, planeBase.transform.position, Quaternion.identity);
                     go.transform.SetParent(planeBase.transform);
                     GameObject.Destroy(go, 0.5f);
 
