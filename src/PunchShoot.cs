@@ -8,7 +8,7 @@ public class PunchShoot : BaseShoot
 	public float interval;
 
 	private int[] subIds;
-	private int x;
+	private int fireEffectIndex;
 	protected override void OnAwake()
 	{
 		base.OnAwake();
@@ -46,9 +46,9 @@ public class PunchShoot : BaseShoot
 		{
 			for (int i = 0; i < effects.Length; i++) 
 			{
-				if (x >= fireEffects.Length)
+				if (fireEffectIndex >= fireEffects.Length)
 				{
-					x = 0;
+					fireEffectIndex = 0;
 				}
 	
 				if (effects[i] != null)
@@ -62,13 +62,13 @@ public class PunchShoot : BaseShoot
 					sub.GetComponent<Bullet>().damage = damage;
 					sub.GetComponent<Bullet>().objID = subIds[i];
 				}
-				if (x < fireEffects.Length && fireEffects[x] != null)
+				if (fireEffectIndex < fireEffects.Length && fireEffects[fireEffectIndex] != null)
 				{
-					var obj = Instantiate(fireEffects[x]);
+					var obj = Instantiate(fireEffects[fireEffectIndex]);
 					obj.transform.SetParent(transform);
 					obj.transform.localPosition = Vector3.zero;
 				}
-				x += 1;
+				fireEffectIndex += 1;
 				yield return new WaitForSeconds(interval);
 			}
 
