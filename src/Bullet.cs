@@ -40,7 +40,7 @@ public class Bullet : MonoBehaviour {
 
     private bool firstInstance = true;
     private bool defaultAutoPush;
-    private Tween t;
+    private Tween fallTween;
     private Transform myTransform;
 
     private bool isGrounded;
@@ -202,11 +202,11 @@ public class Bullet : MonoBehaviour {
     }
     void Falling()
     {
-        t = this.transform.DOLocalMoveY(-4, 10).SetSpeedBased(true).SetEase(Ease.InSine).OnComplete(SetPreTrue);
+        fallTween = this.transform.DOLocalMoveY(-4, 10).SetSpeedBased(true).SetEase(Ease.InSine).OnComplete(SetPreTrue);
     }
     void FallingTime()
     {
-        t = this.transform.DOLocalMoveY(-1f, 10).SetSpeedBased(true).SetEase(Ease.InSine).OnComplete(SetPreTrue).SetRelative(true);
+        fallTween = this.transform.DOLocalMoveY(-1f, 10).SetSpeedBased(true).SetEase(Ease.InSine).OnComplete(SetPreTrue).SetRelative(true);
     }
 
     void AutoPush()
@@ -293,8 +293,8 @@ public class Bullet : MonoBehaviour {
             {
                 if (!isGrounded)
                 {
-                    t.Pause();
-                    t.Kill();
+                    fallTween.Pause();
+                    fallTween.Kill();
                     readyPre = true;
                     isGrounded = true;
                 }
@@ -306,8 +306,8 @@ public class Bullet : MonoBehaviour {
             {
                 EffManager.Instance.CreateObject(explosionEffect, myTransform.position, Quaternion.identity);
             }
-            t.Pause();
-            t.Kill();
+            fallTween.Pause();
+            fallTween.Kill();
             var hits = Physics.OverlapSphere(myTransform.position, aoeRadius, 1 << LayerMask.NameToLayer("Enemy"));
             if (hits.Length > 0)
             {
@@ -519,10 +519,10 @@ public class Bullet : MonoBehaviour {
             float dis = Vector3.SqrMagnitude(transform.position - enemies[0].transform.position); // 计算平方长度
             for (int i = 1; i < enemies.Length; i++)
             {
-                float t = Vector3.SqrMagnitude(transform.position - enemies[i].transform.position);
-                if (dis > t)
+                float curDis = Vector3.SqrMagnitude(transform.position - enemies[i].transform.position);
+                if (dis > curDis)
                 {
-                    dis = t;
+                    dis = curDis;
                     id = i;
                 }
             }
