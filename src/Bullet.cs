@@ -185,7 +185,7 @@ public class Bullet : MonoBehaviour {
                         Vector3 direction = target.position - transform.position;
 
                         float rotZ = -Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
-                        myTransform.rotation = Quaternion.RotateTowards(myTransform.rotation, Quaternion.Euler(rotZ + 0f, 90, 0),
+                        myTransform.rotation = Quaternion.RotateTowards(myTransform.rotation, Quaternion.Euler(rotZ, 90, 0),
                             rotSpeed * Time.deltaTime);
                     }
                 }
@@ -194,7 +194,7 @@ public class Bullet : MonoBehaviour {
                     Vector3 direction = target.position - transform.position;
 
                     float rotZ = -Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
-                    myTransform.rotation = Quaternion.RotateTowards(myTransform.rotation, Quaternion.Euler(rotZ + 0f, 90, 0),
+                    myTransform.rotation = Quaternion.RotateTowards(myTransform.rotation, Quaternion.Euler(rotZ, 90, 0),
                         rotSpeed * Time.deltaTime);
                 }
             }
