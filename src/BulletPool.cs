@@ -8,7 +8,7 @@ public class BulletPool : MonoBehaviour
 {
 	static BulletPool instance;
 	public BulletObject[] pools;
-	Dictionary<int, int> dic = new Dictionary<int, int>();
+	Dictionary<int, int> poolIndex = new Dictionary<int, int>();
 	public Dictionary<GameObject, int> GoToId = new Dictionary<GameObject, int>();
 	public static BulletPool Instance
 	{
@@ -20,7 +20,7 @@ public class BulletPool : MonoBehaviour
 		instance = this;
 		for (int i = 0; i < pools.Length; i++)
 		{
-			dic.Add(pools[i].id, i);
+			poolIndex.Add(pools[i].id, i);
 			GoToId.Add(pools[i].prefab, pools[i].id);
 			pools[i].prefabStack = new Stack<GameObject>();
 			for (int j = 0; j < pools[i].count; j++) 
@@ -39,28 +39,28 @@ public class BulletPool : MonoBehaviour
 	/// <param name="id">id.</param>
 	public GameObject Pop(int id)
 	{
-		Debug.Log(pools[dic[id]].prefabStack.Count);
-		if (pools[dic[id]].prefabStack.Count <= 0)
+		Debug.Log(pools[poolIndex[id]].prefabStack.Count);
+		if (pools[poolIndex[id]].prefabStack.Count <= 0)
 		{
 
-			var obj = Instantiate(pools[dic[id]].prefab);
+			var obj = Instantiate(pools[poolIndex[id]].prefab);
 			obj.transform.SetParent(transform);
 			Push(obj, id);
 		}
-		var temp = pools[dic[id]].prefabStack.Pop();
+		var temp = pools[poolIndex[id]].prefabStack.Pop();
 		temp.SetActive(true);
 		return temp;
 	}
 
 	public GameObject PopWithoutActive(int id)
 	{
-		if (pools[dic[id]].prefabStack.Count <= 0)
+		if (pools[poolIndex[id]].prefabStack.Count <= 0)
 		{
-			var obj = Instantiate(pools[dic[id]].prefab);
+			var obj = Instantiate(pools[poolIndex[id]].prefab);
 			obj.transform.SetParent(transform);
 			Push(obj, id);
 		}
-		var temp = pools[dic[id]].prefabStack.Pop();
+		var temp = pools[poolIndex[id]].prefabStack.Pop();
 		temp.SetActive(false);
 		return temp;
 	}
@@ -71,7 +71,7 @@ public class BulletPool : MonoBehaviour
 	public void Push(GameObject obj, int id)
 	{
 		obj.SetActive(false);
-		pools[dic[id]].prefabStack.Push(obj);
+		pools[poolIndex[id]].prefabStack.Push(obj);
 	}
 
 	public void ClearPool()
