@@ -7,9 +7,7 @@ public class BulletManage
     }
     public GameObject GainBullet(int id)
     {
-        GameObject bullet = null;
         GameObject res = Resources.Load<GameObject>("Prefabs/BulletShooter/Bullet_" + id);
-        bullet = Object.Instantiate(res);
-        return bullet;
+        return Object.Instantiate(res);
     }
 }
