@@ -78,8 +78,7 @@ public class BulletPool : MonoBehaviour
 	{
 		for (int i =0;i<transform.childCount;i++)
 		{
-			var temp = transform.GetChild(i).gameObject;
-			Destroy(temp);
+			Destroy(transform.GetChild(i).gameObject);
 		}
 
 		//清空对象池object
