@@ -13,14 +13,14 @@ public class Explosion : MonoBehaviour {
     LayerMask layer;
 
     private float timer;
-    private float timerD;
+    private float durationLeft;
     Collider[] hits;
     private Transform myTransform;
     private bool stopHurt = false;
 
     void Start()
     {
-        timerD = duration;
+        durationLeft = duration;
         myTransform = this.transform;
         stopHurt = false;
         if (bulletType == BulletType.Enemy)
@@ -57,9 +57,9 @@ public class Explosion : MonoBehaviour {
 
         if (!isDisposable)
         {
-            if (timerD > 0)
+            if (durationLeft > 0)
             {
-                timerD -= Time.deltaTime;
+                durationLeft -= Time.deltaTime;
                 if (timer <= 0)
                 {
                     hits = Physics.OverlapSphere(myTransform.position, radius, layer);
