@@ -61,12 +61,12 @@ using UnityEngine;
             Collider[] cols = Physics.OverlapSphere(tran.position, 5, 1 << LayerMask.NameToLayer("Item"));
             if (cols.Length > 0 && itemTran == null)
             {
-                int num = Random.Range(0, cols.Length);
-                itemTran = cols[num].transform;
+                int itemIndex = Random.Range(0, cols.Length);
+                itemTran = cols[itemIndex].transform;
 
                 // An item that is off screen or has no BaseItem is dropped and the frame ends, so
                 // another pick happens next frame.
-                if (Camera.main.WorldToScreenPoint(itemTran.position).x < 0 || Camera.main.WorldToScreenPoint(itemTran.position).x > Screen.width || Camera.main.WorldToScreenPoint(itemTran.position).y < 0 || Camera.main.WorldToScreenPoint(itemTran.position).y > Screen.height || cols[num].GetComponent<BaseItem>() == null)
+                if (Camera.main.WorldToScreenPoint(itemTran.position).x < 0 || Camera.main.WorldToScreenPoint(itemTran.position).x > Screen.width || Camera.main.WorldToScreenPoint(itemTran.position).y < 0 || Camera.main.WorldToScreenPoint(itemTran.position).y > Screen.height || cols[itemIndex].GetComponent<BaseItem>() == null)
                 {
                     itemTran = null;
                     return;
