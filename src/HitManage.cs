@@ -107,7 +107,7 @@ public class ShieldEnemyHit : HitInterFace
     private int shieldHp;
     private GameObject shield;
     private GameObject shieldHit;
-    private Texture shieldM;
+    private Texture crackedShieldTexture;
     private Transform tran;
     private Enemy enemy;
     private PlaneM planeBase;
@@ -120,7 +120,7 @@ public class ShieldEnemyHit : HitInterFace
             shield= tran.Find("Enemy1(Clone)/Enemy1/Enemy_hudunguai_dun").gameObject;
             shieldMaxHp = planeBase.plane.maxHp*3;
             shieldHp = shieldMaxHp;
-            shieldM = Resources.Load<Texture>("Prefabs/Other/enemy_hudunguai_dun_liewen");
+            crackedShieldTexture = Resources.Load<Texture>("Prefabs/Other/enemy_hudunguai_dun_liewen");
             if (planeBase is Enemy)
             {
                 enemy = planeBase as Enemy;
@@ -131,7 +131,7 @@ public class ShieldEnemyHit : HitInterFace
         {
             if(shieldHp< shieldMaxHp/2)
             {
-               shield.GetComponent<SkinnedMeshRenderer>().material.mainTexture= shieldM;
+               shield.GetComponent<SkinnedMeshRenderer>().material.mainTexture= crackedShieldTexture;
             }
             if(shieldHit)
             {
