@@ -2,11 +2,11 @@ using UnityEngine;
 public class HitManage   {
     public HitInterFace HitStrategy(int id)
     {
-        HitInterFace hitFor = null;
+        HitInterFace hitStrategy = null;
         if(id>=100&&id<=200)
         {
             
-            hitFor = new PlayerHit();
+            hitStrategy = new PlayerHit();
         }
         else
         if (id >= 200 && id <= 250)
@@ -14,13 +14,13 @@ public class HitManage   {
             switch(id)
             {
                 case 201:
-                    hitFor = new ShieldEnemyHit();
+                    hitStrategy = new ShieldEnemyHit();
                     break;
                 case 213:
-                    hitFor = new NullHit();
+                    hitStrategy = new NullHit();
                     break;
                 default:
-                    hitFor = new EnemyHit();
+                    hitStrategy = new EnemyHit();
                     break;
             }
             
@@ -32,15 +32,15 @@ public class HitManage   {
             switch (id)
             {
                 case 254:
-                    hitFor = new Boss4Hit();
+                    hitStrategy = new Boss4Hit();
                     break;
                 case 251:
-                    hitFor = new Boss1Hit();
+                    hitStrategy = new Boss1Hit();
                     break;
             }
 
         }
-        return hitFor;
+        return hitStrategy;
     }
 }
 
