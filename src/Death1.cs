@@ -25,7 +25,7 @@ public class Death1 : DeathInterface
         if (planeBase.changeModel != null)
             planeBase.changeModel.SetActive(false);
 
-        GameObject obj = Object.Instantiate(PlaneAssetManage.bomb, tran.position, Quaternion.identity) as GameObject;
+        GameObject obj = Object.Instantiate(PlaneAssetManage.bomb, tran.position, Quaternion.identity);
         yield return new WaitForSeconds(0.8f);
         Object.Destroy(obj);
         if (planeBase.ID >= 250 && planeBase.ID < 300)

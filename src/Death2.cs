@@ -28,7 +28,7 @@ public class Death2 : DeathInterface
         if (planeBase.changeModel != null)
             planeBase.changeModel.SetActive(false);
 
-        GameObject obj = Object.Instantiate(PlaneAssetManage.bombBaoZhaGuai, tran.position, Quaternion.identity) as GameObject;
+        GameObject obj = Object.Instantiate(PlaneAssetManage.bombBaoZhaGuai, tran.position, Quaternion.identity);
         GameObject objC = Object.Instantiate(PlaneAssetManage.bombTrigger);
         objC.transform.SetParent(planeBase.transform);
         objC.transform.localPosition = Vector3.zero;

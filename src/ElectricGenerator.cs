@@ -31,7 +31,7 @@ public class ElectricGenerator : MonoBehaviour {
 	{
 		if(ElectricGear!=null)
 		{
-			Transform t = (Instantiate(ElectricGear) as GameObject).transform;
+			Transform t = Instantiate(ElectricGear).transform;
 			t.SetParent(transform.GetChild(0));
 			t.localPosition = Vector3.zero;
 			t.localRotation = Quaternion.identity;

@@ -44,13 +44,13 @@ public class EnemyBombAtk : AttackAiInterface
             //断续爆炸的处理方案
             if (sc == null)
             {
-                sc = Object.Instantiate(PlaneAssetManage.bombTrigger1) as GameObject;
+                sc = Object.Instantiate(PlaneAssetManage.bombTrigger1);
                 sc.transform.position = planeBase.transform.position;
             }
             else if (!isBomb)
             {
                 isBomb = true;
-                GameObject tt = Object.Instantiate(PlaneAssetManage.bomb, tran.position, Quaternion.identity) as GameObject;
+                GameObject tt = Object.Instantiate(PlaneAssetManage.bomb, tran.position, Quaternion.identity);
                 Music.Instance().PlayCombatMusic("emy_bigboom");
                 Object.Destroy(tt, 0.5f);
                 if (planeBase.normalModel == null)

@@ -33,7 +33,7 @@ public class FlameGenerator : MonoBehaviour {
 	{
 		if(FlameGear!=null)
 		{
-			Transform t = (Instantiate(FlameGear) as GameObject).transform;
+			Transform t = Instantiate(FlameGear).transform;
 			t.SetParent(transform.GetChild(0));
 			t.localRotation = Quaternion.Euler(0 , 0,  initAngle) ;
 			t.localPosition = Vector3.zero;

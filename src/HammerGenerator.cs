@@ -30,7 +30,7 @@ public class HammerGenerator : MonoBehaviour {
 	{
 		if(HammerGear!=null)
 		{
-			Transform t = (Instantiate(HammerGear) as GameObject).transform;
+			Transform t = Instantiate(HammerGear).transform;
 			t.SetParent(transform.GetChild(0));
 			t.localScale = Vector3.one * scale;
 			t.localPosition = Vector3.zero;

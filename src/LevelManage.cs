@@ -289,7 +289,7 @@ public class LevelManage : MonoBehaviour {
         if (tranList.Count == 0) {
             return;
         }
-        int score = (int)(enemyCreateInfo.enemyTroopInfoList[count].score / tranList.Count);
+        int score = enemyCreateInfo.enemyTroopInfoList[count].score / tranList.Count;
         for (int i = 0; i < tranList.Count; i++) {
             tranList[i].scoure = score;
         }

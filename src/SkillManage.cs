@@ -228,7 +228,7 @@ public class SkillManage : MonoBehaviour
         }
         planeBase.normalanim.SetTrigger("skill04_1");
         //实例化蓄力云
-        GameObject objXu = Instantiate(PlaneAssetManage.boss4Skill4_XuLi, planeBase.transform.position, Quaternion.identity) as GameObject;
+        GameObject objXu = Instantiate(PlaneAssetManage.boss4Skill4_XuLi, planeBase.transform.position, Quaternion.identity);
         objList.Add(objXu);
         while (LevelControl._Instance != null && LevelControl._Instance.isPause)
         {

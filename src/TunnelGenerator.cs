@@ -15,7 +15,7 @@ public class TunnelGenerator : MonoBehaviour {
 	{
 		if(TunnelGear!=null)
 		{
-			Transform t = (Instantiate(TunnelGear) as GameObject).transform;
+			Transform t = Instantiate(TunnelGear).transform;
 			t.SetParent(transform.GetChild(0));
 			t.localPosition = Vector3.zero;
 			t.localRotation = Quaternion.identity;
