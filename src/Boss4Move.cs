@@ -37,7 +37,7 @@ public class Boss4Move : MoveInterFace
         {
             //插入进入boss技能动作
             Music.Instance().playMusic(4);
-            GameObject qiemtee = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Other/QTEBoss4"));
+            GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Other/QTEBoss4"));
             this.planeBase = planeBase;
             tran = planeBase.transform;
         }

@@ -63,8 +63,6 @@ public class EnemyPool : MonoBehaviour
             EnemyInit(id);
         }
 
-        GameObject obj = enemyStack[id].Pop() as GameObject;
-       
-        return obj;
+        return enemyStack[id].Pop() as GameObject;
     }
 }

@@ -237,8 +237,7 @@ public class LevelManage : MonoBehaviour {
             awardCount++;
             return;
         }
-        GameObject enemy = GameObject.Instantiate(enemyPrefab);
-        Transform prefab = enemy.transform;
+        GameObject.Instantiate(enemyPrefab);
         GameData.bgSpeed = enemyCreateInfo.enemyAwardList[awardCount].bgSpeed;
 
         if (enemyCreateInfo.enemyAwardList[awardCount].troopIninterval != 0) {

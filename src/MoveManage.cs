@@ -231,7 +231,7 @@ public class Boss1Move : MoveInterFace
     {
         if(tran==null)
         {
-            GameObject qte=GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Other/QTEBoss1"));
+            GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Other/QTEBoss1"));
             Music.Instance().playMusic(4);
             tran = planeBase.transform;
             tran.position = new Vector3(tran.position.x, -3.72f, 0);

@@ -199,8 +199,7 @@ public class SkillStraight : MonoBehaviour
         PresentPlayer._Instance.Hit(damage);
         if(hitEffect!=null)
         {
-            GameObject hit = null;
-            hit = Instantiate(hitEffect);
+            GameObject hit = Instantiate(hitEffect);
             hit.transform.position = other.transform.position;
             Destroy(hit,0.5f);
         }
