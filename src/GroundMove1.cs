@@ -2,7 +2,7 @@
  * Ground troop that paces across the screen. It scrolls in with the background until it is less
  * than 50 pixels beyond the right edge. Then, for up to 30 seconds while alive, it alternates
  * between two moves. It drifts back with the background to a random pixel column near the left
- * (writeLeft), then runs forward at moveSpeed to a random column near the right (vriteRight), and
+ * (leftTurnX), then runs forward at moveSpeed to a random column near the right (rightTurnX), and
  * it sets the isRun animator flag to match. After 30 seconds or on death it stops running and
  * scrolls off, and it is destroyed 200 pixels past the left edge.
  */
@@ -10,8 +10,8 @@ using UnityEngine;
 
     public class GroundMove1 : MoveInterFace
     {
-        private int writeLeft;
-        private int vriteRight;
+        private int leftTurnX;
+        private int rightTurnX;
 
         private Transform tran;
 
@@ -31,7 +31,7 @@ using UnityEngine;
 
                 // Integer Random.Range excludes the upper bound, so this gives a column from 50 to
                 // 199 pixels.
-                writeLeft = Random.Range(50,200);
+                leftTurnX = Random.Range(50,200);
                 tran.position = new Vector3(tran.position.x, -4.1f, 0);
             // The steps below are taken in world space, so this 180-degree turn about Y only turns
             // the model.
@@ -58,7 +58,7 @@ using UnityEngine;
                 {
                     if (!isForward)
                     {
-                        if (Camera.main.WorldToScreenPoint(tran.position).x > writeLeft)
+                        if (Camera.main.WorldToScreenPoint(tran.position).x > leftTurnX)
                         {
                             planeBase.normalanim.SetBool("isRun", isForward);
 
@@ -69,12 +69,12 @@ using UnityEngine;
                             isForward = true;
                         // Cleared so the run sound plays once at the start of each run.
                         isStartAudio = false;
-                        vriteRight = Random.Range(Screen.width-50,Screen.width-200);
+                        rightTurnX = Random.Range(Screen.width-50,Screen.width-200);
                         }
                     }
                     else
                     {
-                        if (Camera.main.WorldToScreenPoint(tran.position).x < vriteRight)
+                        if (Camera.main.WorldToScreenPoint(tran.position).x < rightTurnX)
                         {
                             planeBase.normalanim.SetBool("isRun", isForward);
                             tran.Translate(Vector3.right * planeBase.plane.moveSpeed * Time.deltaTime, Space.World);
@@ -91,7 +91,7 @@ using UnityEngine;
                         {
 
                             isForward = false;
-                            writeLeft = Random.Range(50, 200);
+                            leftTurnX = Random.Range(50, 200);
 
                         }
                     }
