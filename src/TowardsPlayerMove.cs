@@ -9,7 +9,7 @@ public class TowardsPlayerMove : MoveInterFace {
 
 	private Transform tran;
 	private bool isTowards = false;
-	private Vector3 tagetPos;
+	private Vector3 direction;
 
 	public void Move(PlaneM planeBase)
 	{
@@ -28,11 +28,11 @@ public class TowardsPlayerMove : MoveInterFace {
 		{
 			if (!isTowards)
 			{
-				tagetPos = PresentPlayer._Instance.transform.position - tran.position;
+				direction = PresentPlayer._Instance.transform.position - tran.position;
 				isTowards = true;
 			}
 
-			tran.Translate(tagetPos.normalized * planeBase.plane.moveSpeed * Time.deltaTime);
+			tran.Translate(direction.normalized * planeBase.plane.moveSpeed * Time.deltaTime);
 		}
 
 		if (Camera.main.WorldToScreenPoint(tran.position).x <= -100) {
