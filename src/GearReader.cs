@@ -16,17 +16,17 @@ public class GearReader : MonoBehaviour
 
 	void Start () {
 		datas = new List<GearData>();
-		string[] temp = MyTools.splitTxt(MyTools.loadTxt("Gear"));
+		string[] rows = MyTools.splitTxt(MyTools.loadTxt("Gear"));
 		// Row 0 is a header; column 0 of each tab-separated row is skipped.
-		for(int i = 1; i < temp.Length; i++)
+		for(int i = 1; i < rows.Length; i++)
 		{
-			string[] temp1 = temp[i].Split('\t');
+			string[] cells = rows[i].Split('\t');
 			GearData newData = new GearData();
-			newData.electricDamage = int.Parse(temp1[1].Trim());
-			newData.flameDamage = int.Parse(temp1[2].Trim());
-			newData.hammerDamage = int.Parse(temp1[3].Trim());
-			newData.catapultDamage = int.Parse(temp1[4].Trim());
-			newData.catapultHp= int.Parse(temp1[5].Trim());
+			newData.electricDamage = int.Parse(cells[1].Trim());
+			newData.flameDamage = int.Parse(cells[2].Trim());
+			newData.hammerDamage = int.Parse(cells[3].Trim());
+			newData.catapultDamage = int.Parse(cells[4].Trim());
+			newData.catapultHp= int.Parse(cells[5].Trim());
 			datas.Add(newData);
 		}
 		Debug.Log("ok");
