@@ -4,9 +4,9 @@ using UnityEngine.UI;
 public class EnemyBombAtk : AttackAiInterface
 {
     private float timer = 5;
-    private float min;
+    private float tickTimer;
     private Transform tran;
-    private GameObject sc;
+    private GameObject bombTrigger;
     private Text text;
     private bool isBomb;
     public EnemyBombAtk()
@@ -28,11 +28,11 @@ public class EnemyBombAtk : AttackAiInterface
         }
         text.text = "0" + ((int)timer + 1);
         timer -= Time.deltaTime;
-        min += Time.deltaTime;
-        if (min >= 1f && timer > 0)
+        tickTimer += Time.deltaTime;
+        if (tickTimer >= 1f && timer > 0)
         {
             Music.Instance().PlayCombatMusic("emy_sed");
-            min = 0;
+            tickTimer = 0;
         }
         if (timer <= 1f && timer >= 0f)
         {
@@ -42,17 +42,17 @@ public class EnemyBombAtk : AttackAiInterface
         {
             timer = -0.1f;
             //断续爆炸的处理方案
-            if (sc == null)
+            if (bombTrigger == null)
             {
-                sc = Object.Instantiate(PlaneAssetManage.bombTrigger1);
-                sc.transform.position = planeBase.transform.position;
+                bombTrigger = Object.Instantiate(PlaneAssetManage.bombTrigger1);
+                bombTrigger.transform.position = planeBase.transform.position;
             }
             else if (!isBomb)
             {
                 isBomb = true;
-                GameObject tt = Object.Instantiate(PlaneAssetManage.bomb, tran.position, Quaternion.identity);
+                GameObject bombEffect = Object.Instantiate(PlaneAssetManage.bomb, tran.position, Quaternion.identity);
                 Music.Instance().PlayCombatMusic("emy_bigboom");
-                Object.Destroy(tt, 0.5f);
+                Object.Destroy(bombEffect, 0.5f);
                 if (planeBase.normalModel == null)
                 {
                     planeBase.normalModel = tran.Find(planeBase.plane.model + "(Clone)").gameObject;
