@@ -69,9 +69,9 @@ public class SkillManage : MonoBehaviour
             }
             yield return new WaitForSeconds(0.1f);
             //实例化发射特效
-            GameObject oj1 = Instantiate(PlaneAssetManage.boss4Skill1_FaShe);
-            oj1.transform.position = planeBase.transform.position;
-            objList.Add(oj1);
+            GameObject objFa = Instantiate(PlaneAssetManage.boss4Skill1_FaShe);
+            objFa.transform.position = planeBase.transform.position;
+            objList.Add(objFa);
             //实例化球体特效
             GameObject obj = Instantiate(PlaneAssetManage.energySphere_1);
             obj.transform.position = planeBase.transform.position + skillOffsetPos;
@@ -81,7 +81,7 @@ public class SkillManage : MonoBehaviour
                 yield return null;
             }
             yield return new WaitForSeconds(1.5f);
-            Destroy(oj1);
+            Destroy(objFa);
         }
         objList = new List<GameObject>();
         yield return new WaitForSeconds(1.0f);
@@ -375,8 +375,8 @@ public class SkillManage : MonoBehaviour
             objList.Add(obj);
             obj.transform.position = planeBase.transform.position + skillOffsetPos;
             SkillStraight ss = obj.GetComponent<SkillStraight>();
-            bool isTemp = false;
-            while (!isTemp)
+            bool isPlaced = false;
+            while (!isPlaced)
             {
                 int r = Random.Range(0, 5);
                 int c = Random.Range(0, 3);
@@ -384,7 +384,7 @@ public class SkillManage : MonoBehaviour
                 {
                     ss.tagetPos = posArray[r, c];
                     posArray[r, c] = new Vector3(-10, -10, -10);
-                    isTemp = true;
+                    isPlaced = true;
                 }
             }
             sList.Add(ss);
@@ -397,18 +397,18 @@ public class SkillManage : MonoBehaviour
         planeBase.normalanim.SetTrigger("skill05_3");
         planeBase.normalanim.speed = 0.1f;
         //自判断球有木有到指定位置
-        bool isTrue = false;
-        while (!isTrue)
+        bool allArrived = false;
+        while (!allArrived)
         {
-            bool isTemp = true;
+            bool arrived = true;
             for (int i = 0; i < sList.Count; i++)
             {
                 if (!sList[i].isStartBomb)//判断每一个敌机是否为false
                 {
-                    isTemp = false;
+                    arrived = false;
                 }
             }
-            isTrue = isTemp;
+            allArrived = arrived;
             while (LevelControl._Instance != null && LevelControl._Instance.isPause)
             {
                 yield return null;
