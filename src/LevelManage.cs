@@ -91,24 +91,24 @@ public class LevelManage : MonoBehaviour {
             }
             if (i == 1 || i == 2) {
                 string[] paraAry = lines[j].Split('\t');
-                EnemyTroopsInfo sceneArry = new EnemyTroopsInfo();
-                sceneArry.id = int.Parse(paraAry[0]);
-                sceneArry.everyOffset = new Vector3(0, 0, 0);
+                EnemyTroopsInfo troop = new EnemyTroopsInfo();
+                troop.id = int.Parse(paraAry[0]);
+                troop.everyOffset = new Vector3(0, 0, 0);
 
                 string[] goodsIDArry = paraAry[2].Split(',');
                 for (int k = 0; k < goodsIDArry.Length; k++) {
                     if (goodsIDArry[k] != string.Empty) {
-                        sceneArry.troopGoodsID.Add(int.Parse(goodsIDArry[k]));
+                        troop.troopGoodsID.Add(int.Parse(goodsIDArry[k]));
                     }
                 }
-                sceneArry.troopIninterval = float.Parse(paraAry[3], System.Globalization.CultureInfo.InvariantCulture);
-                sceneArry.score = int.Parse(paraAry[4]);
-                sceneArry.bgSpeed = float.Parse(paraAry[5], System.Globalization.CultureInfo.InvariantCulture);
+                troop.troopIninterval = float.Parse(paraAry[3], System.Globalization.CultureInfo.InvariantCulture);
+                troop.score = int.Parse(paraAry[4]);
+                troop.bgSpeed = float.Parse(paraAry[5], System.Globalization.CultureInfo.InvariantCulture);
                 if (i == 1) {
-                    enemyCreateInfo.enemyTroopInfoList.Add(sceneArry);
+                    enemyCreateInfo.enemyTroopInfoList.Add(troop);
                 }
                 else if (i == 2) {
-                    enemyCreateInfo.enemyAwardList.Add(sceneArry);
+                    enemyCreateInfo.enemyAwardList.Add(troop);
                 }
             }
         }
@@ -209,10 +209,10 @@ public class LevelManage : MonoBehaviour {
             return;
         }
         GameObject enemy = GameObject.Instantiate(enemyPrefab);
-        Transform prefab = enemy.transform;
-        prefab.localPosition += enemyCreateInfo.enemyTroopInfoList[count].everyOffset;
-        StartCoroutine(GoodsDropOut(prefab, count));
-        Score(prefab);
+        Transform troopTran = enemy.transform;
+        troopTran.localPosition += enemyCreateInfo.enemyTroopInfoList[count].everyOffset;
+        StartCoroutine(GoodsDropOut(troopTran, count));
+        Score(troopTran);
 
         timer = 0f;
 
@@ -257,15 +257,15 @@ public class LevelManage : MonoBehaviour {
         yield return null;
         if (enemyCreateInfo.enemyTroopInfoList[index].troopGoodsID.Count > 0 && enemyCreateInfo.enemyTroopInfoList[index].troopGoodsID[0] >= 600 && enemyCreateInfo.enemyTroopInfoList[index].troopGoodsID[0] < 700) {
             for (int i = 0; i < enemyCreateInfo.enemyTroopInfoList[index].troopGoodsID.Count; i++) {
-                bool isTrue = false;
-                while (!isTrue) {
+                bool isAdded = false;
+                while (!isAdded) {
                     for (int j = objTran.childCount - 1; j >= 0; j--) {
-                        if (objTran.GetChild(j).tag == "Enemy" && !isTrue) {
+                        if (objTran.GetChild(j).tag == "Enemy" && !isAdded) {
                             objTran.GetChild(j).GetComponent<Enemy>().plane.goodsID.Add(enemyCreateInfo.enemyTroopInfoList[index].troopGoodsID[i]);
-                            isTrue = true;
+                            isAdded = true;
                         }
                     }
-                    isTrue = true;
+                    isAdded = true;
                 }
             }
         }
@@ -278,19 +278,19 @@ public class LevelManage : MonoBehaviour {
         if (enemyCreateInfo.enemyTroopInfoList[count].score == 0) {
             return;
         }
-        List<PlaneM> tranList = new List<PlaneM>();
+        List<PlaneM> planeList = new List<PlaneM>();
         for (int i = 0; i < objTran.childCount; i++) {
             if (objTran.GetChild(i).CompareTag("Enemy")) {
                 PlaneM plane = objTran.GetChild(i).GetComponent<PlaneM>();
-                tranList.Add(plane);
+                planeList.Add(plane);
             }
         }
-        if (tranList.Count == 0) {
+        if (planeList.Count == 0) {
             return;
         }
-        int score = enemyCreateInfo.enemyTroopInfoList[count].score / tranList.Count;
-        for (int i = 0; i < tranList.Count; i++) {
-            tranList[i].scoure = score;
+        int score = enemyCreateInfo.enemyTroopInfoList[count].score / planeList.Count;
+        for (int i = 0; i < planeList.Count; i++) {
+            planeList[i].scoure = score;
         }
     }
 
@@ -306,8 +306,8 @@ public class LevelManage : MonoBehaviour {
             boss = GameObject.Instantiate(Resources.Load<GameObject>("Prefabs/Plane/Enemy/Boss1_1"));
         }
         boss.name = "Boss";
-        Enemy state = boss.AddComponent<Enemy>();
-        state.ID = enemyCreateInfo.BossID;
+        Enemy bossEnemy = boss.AddComponent<Enemy>();
+        bossEnemy.ID = enemyCreateInfo.BossID;
 
         if (enemyCreateInfo.BossID == 254) {
             boss.transform.position = new Vector3(15, -2.2f, 0);
@@ -317,7 +317,7 @@ public class LevelManage : MonoBehaviour {
         }
         boss.tag = "Enemy";
         boss.layer = 8;
-        bossPlane = state;
+        bossPlane = bossEnemy;
     }
 
     void OnDestroy() {
