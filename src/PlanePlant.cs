@@ -174,15 +174,15 @@ public class PlanePlant
         List<GameObject> weapanses = new List<GameObject>();
         for (int i = 0; i < ids.Count; i++)
         {
-            GameObject bulletObj = null;
+            GameObject weapansObj = null;
             WeapansInfo weapans = null;
             if (PlaneManage._Instance.weapansDic.TryGetValue(ids[i], out weapans))
             {
                 GameObject obj = Resources.Load<GameObject>("Prefabs/Plane/Weapans/" + weapans.model);
-                bulletObj = UnityEngine.Object.Instantiate(obj);
-                WeapansPos(ids[i], bulletObj);
+                weapansObj = UnityEngine.Object.Instantiate(obj);
+                WeapansPos(ids[i], weapansObj);
                 Debug.Log("获取到当前飞机副武器，副武器id为：" + weapans.id);
-                weapanses.Add(bulletObj);
+                weapanses.Add(weapansObj);
             }
         }
         return weapanses;
