@@ -17,7 +17,7 @@ public class Boss1Atk : AttackAiInterface
 
     float canTime;
 
-    float skillLnterval = 1.5f;
+    float skillInterval = 1.5f;
 
     int currentSkill;
     public void AttackAI(PlaneM planeBase)
@@ -54,9 +54,9 @@ public class Boss1Atk : AttackAiInterface
 
             if(planeBase.plane.cd != 0)
             {
-                skillLnterval = planeBase.plane.cd;
+                skillInterval = planeBase.plane.cd;
             }
-            timer = skillLnterval;
+            timer = skillInterval;
         }
 
         if (levelCount == 1 && planeBase.plane.hp < planeBase.plane.maxHp * 0.7f)
@@ -117,7 +117,7 @@ public class Boss1Atk : AttackAiInterface
                     Skill_4();
                 }
 
-                timer = skillLnterval;
+                timer = skillInterval;
             }
         }
         else if(levelCount == 2)
@@ -178,7 +178,7 @@ public class Boss1Atk : AttackAiInterface
                     Skill_5();
                 }
                 
-                timer = skillLnterval;
+                timer = skillInterval;
             }
         }
     }

@@ -9,7 +9,7 @@ public class Boss4Atk : AttackAiInterface
     float timer;
     int levelCount = 1;
     int currentSkill;
-    float skillLnterval=1.5f;
+    float skillInterval=1.5f;
     public void AttackAI(PlaneM planeBase)
     {
        
@@ -34,9 +34,9 @@ public class Boss4Atk : AttackAiInterface
             planeBase.normalanim.runtimeAnimatorController = PlaneAssetManage.boss4AtkAnim;
             if (planeBase.plane.cd!=0)
             {
-                skillLnterval = planeBase.plane.cd;
+                skillInterval = planeBase.plane.cd;
             }
-            timer = skillLnterval;
+            timer = skillInterval;
         }
         if (planeBase.plane.hp < planeBase.plane.maxHp * 0.60f && levelCount == 1)
         {
@@ -78,7 +78,7 @@ public class Boss4Atk : AttackAiInterface
                     Skill_3();
                 if (value == 4 && !planeBase.isSkill)
                     Skill_4();
-                timer = skillLnterval;
+                timer = skillInterval;
             }
 
 
@@ -126,7 +126,7 @@ public class Boss4Atk : AttackAiInterface
 
                 if (value == 4)
                     Skill_6();
-                timer = skillLnterval;
+                timer = skillInterval;
             }
 
 

@@ -12,7 +12,7 @@ using UnityEngine;
         
 
 
-        private Vector3 tagetPos;
+        private Vector3 direction;
 
         private float timer = 3.0f;
 
@@ -41,8 +41,8 @@ using UnityEngine;
                     // frames.
                     planeBase.Hit(int.MaxValue);
                 }
-                tagetPos = playerTran.position-tran.position;
-            tran.Translate(tagetPos.normalized * 5 * Time.deltaTime);
+                direction = playerTran.position-tran.position;
+            tran.Translate(direction.normalized * 5 * Time.deltaTime);
         }
     }
 
