@@ -23,11 +23,11 @@ public class Player5Skill : MonoBehaviour
         if (!isBig)
         {
             var shiFangObj = Instantiate(PlaneAssetManage.player5ChangeShiFang);
-            shiFangObj.transform.SetParent(PlayerSkeleton._Instrance.Skeleton);
+            shiFangObj.transform.SetParent(PlayerSkeleton._Instance.Skeleton);
             shiFangObj.transform.localPosition = new Vector3(0, 0, 0);
 
             var obj = Instantiate(PlaneAssetManage.player5ChangeSkill);
-            obj.transform.SetParent(PlayerSkeleton._Instrance.Skeleton);
+            obj.transform.SetParent(PlayerSkeleton._Instance.Skeleton);
             obj.transform.localPosition = new Vector3(-1, 0, 0);
             
             Destroy(shiFangObj,0.6f);
@@ -35,11 +35,11 @@ public class Player5Skill : MonoBehaviour
         else
         {
             var shiFangObj = Instantiate(PlaneAssetManage.player5ChangeShiFang);
-            shiFangObj.transform.SetParent(PlayerSkeleton._Instrance.Skeleton);
+            shiFangObj.transform.SetParent(PlayerSkeleton._Instance.Skeleton);
             shiFangObj.transform.localPosition = new Vector3(0, 0, 0);
 
             var obj = Instantiate(PlaneAssetManage.player5ChangeSkill);
-            obj.transform.SetParent(PlayerSkeleton._Instrance.Skeleton);
+            obj.transform.SetParent(PlayerSkeleton._Instance.Skeleton);
             obj.transform.localPosition = new Vector3(0, 0, 0);
 
             obj.transform.GetChild(0).GetChild(0).localScale = new Vector3(1.7f,1.7f,1.7f);

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class PlayerSkeleton : MonoBehaviour
 {
-    public static PlayerSkeleton _Instrance;
+    public static PlayerSkeleton _Instance;
 
     /// <summary>
     /// 技能挂点
@@ -15,6 +15,6 @@ public class PlayerSkeleton : MonoBehaviour
 
     void Awake()
     {
-        _Instrance = this;
+        _Instance = this;
     }
 }
