@@ -12,7 +12,7 @@ public class Player1Atk : AttackAiInterface
         {
             if (!isAtk)
             {
-                obj = Object.Instantiate(PlaneAssetManage.player1ChangeAtkEffect) as GameObject;
+                obj = Object.Instantiate(PlaneAssetManage.player1ChangeAtkEffect);
                 obj.transform.SetParent(planeBase.transform);
                 obj.transform.localPosition = new Vector3(0.11f, -0.94f, 0);
                 isAtk = true;

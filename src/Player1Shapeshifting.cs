@@ -39,11 +39,11 @@ public class Player1Shapeshifting : ShapeshiftingInterFace
 
         if (planeBase.plane.id == 101)
         {
-            effObj = GameObject.Instantiate(PlaneAssetManage.tX_zhu1_BianShen, planeBase.transform.position,Quaternion.identity) as GameObject;
+            effObj = GameObject.Instantiate(PlaneAssetManage.tX_zhu1_BianShen, planeBase.transform.position,Quaternion.identity);
         }
         else if (planeBase.plane.id == 103)
         {
-            effObj = GameObject.Instantiate(PlaneAssetManage.tX_zhu3_BianShen, planeBase.transform.position,Quaternion.identity) as GameObject;
+            effObj = GameObject.Instantiate(PlaneAssetManage.tX_zhu3_BianShen, planeBase.transform.position,Quaternion.identity);
         }
 
         yield return new WaitForSeconds(0.5f);
@@ -158,7 +158,7 @@ public class Player2Shapeshifting : ShapeshiftingInterFace
         planeBase.EndBullet();
         WingPlaneManager.Instance.Deactive();
         
-        effObj = GameObject.Instantiate(PlaneAssetManage.tX_zhu2_BianShen, planeBase.transform.position, Quaternion.identity) as GameObject;
+        effObj = GameObject.Instantiate(PlaneAssetManage.tX_zhu2_BianShen, planeBase.transform.position, Quaternion.identity);
         Music.Instance().PlayCombatMusic("hvc_zhu2");
         while (LevelControl._Instance.isPause)
         {
@@ -276,7 +276,7 @@ public class Player4Shapeshifting : ShapeshiftingInterFace
         planeBase.EndBullet();
         WingPlaneManager.Instance.Deactive();
 
-        effObj = GameObject.Instantiate(PlaneAssetManage.tX_zhu4_BianShen, planeBase.transform.position, Quaternion.identity) as GameObject;
+        effObj = GameObject.Instantiate(PlaneAssetManage.tX_zhu4_BianShen, planeBase.transform.position, Quaternion.identity);
         Music.Instance().PlayCombatMusic("hvc_zhu4");
         
         yield return new WaitForSeconds(0.5f);
@@ -383,7 +383,7 @@ public class Player5Shapeshifting : ShapeshiftingInterFace
         planeBase.EndBullet();
         WingPlaneManager.Instance.Deactive();
 
-        effObj = GameObject.Instantiate(PlaneAssetManage.tX_zhu4_BianShen, planeBase.transform.position, Quaternion.identity) as GameObject;
+        effObj = GameObject.Instantiate(PlaneAssetManage.tX_zhu4_BianShen, planeBase.transform.position, Quaternion.identity);
         while (LevelControl._Instance.isPause)
         {
             yield return null;

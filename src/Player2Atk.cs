@@ -19,7 +19,7 @@ public class Player2Atk : AttackAiInterface
                 timerExist += Time.deltaTime;
                 if (flame == null)
                 {
-                    flame = Object.Instantiate(PlaneAssetManage.flame) as GameObject;
+                    flame = Object.Instantiate(PlaneAssetManage.flame);
                     flame.transform.SetParent(planeBase.changeModel.transform);
                     flame.transform.localPosition = new Vector3(1.4f, 0.13f, 0);
                 }

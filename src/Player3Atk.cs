@@ -15,7 +15,7 @@ public class Player3Atk : AttackAiInterface
         {
             if (atkLear == null)
             {
-                atkLear = Object.Instantiate(PlaneAssetManage.player3ChangeAtk) as GameObject;
+                atkLear = Object.Instantiate(PlaneAssetManage.player3ChangeAtk);
                 atkLear.transform.SetParent(planeBase.transform);
                 atkLear.transform.localPosition = Vector3.zero;
             }

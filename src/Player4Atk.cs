@@ -12,7 +12,7 @@ public class Player4Atk : AttackAiInterface
         {
             if (!isAtk)
             {
-                obj = Object.Instantiate(PlaneAssetManage.player4ChangeAtkEffect) as GameObject;
+                obj = Object.Instantiate(PlaneAssetManage.player4ChangeAtkEffect);
                 obj.transform.SetParent(planeBase.transform);
                 obj.transform.localPosition = new Vector3(1.27f, -1.204f, 0);
                 isAtk = true;

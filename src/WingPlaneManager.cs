@@ -51,7 +51,7 @@ public class WingPlaneManager : MonoBehaviour {
         {
             if (rid == 3)
             {
-                GameObject plane = GameObject.Instantiate(wingPlanePrefabs[rid], PresentPlayer._Instance.transform.position,Quaternion.identity) as GameObject;
+                GameObject plane = GameObject.Instantiate(wingPlanePrefabs[rid], PresentPlayer._Instance.transform.position,Quaternion.identity);
                 plane.GetComponent<WingPlane>().offset= new Vector3(0,0,0);
                 GameObject shooter = GameObject.Instantiate(Resources.Load("Prefabs/BulletShooter/Bullet_" + idToId[id].shooterId)) as GameObject;
                 shooter.transform.SetParent(plane.transform);
@@ -64,7 +64,7 @@ public class WingPlaneManager : MonoBehaviour {
             {
                 for (int i = 0; i < 2; i++)
                 {
-                    GameObject plane = GameObject.Instantiate(wingPlanePrefabs[rid], PresentPlayer._Instance.transform.position, Quaternion.identity) as GameObject;
+                    GameObject plane = GameObject.Instantiate(wingPlanePrefabs[rid], PresentPlayer._Instance.transform.position, Quaternion.identity);
                     if (rid==4)
                     {
                         plane.GetComponent<WingPlane>().offset = new Vector3(-1, -1 + 1.5f * i, 0);
@@ -87,7 +87,7 @@ public class WingPlaneManager : MonoBehaviour {
         {
             for (int i = 0; i < 2; i++)
             {
-                GameObject plane = GameObject.Instantiate(wingPlanePrefabs[rid], Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject plane = GameObject.Instantiate(wingPlanePrefabs[rid], Vector3.zero, Quaternion.identity);
                 plane.GetComponent<WingPlane>().offset = new Vector3(-1, -1 + 2 * i, 0);
 
             }
